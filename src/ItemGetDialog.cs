@@ -1,0 +1,49 @@
+using System;
+using UnityEngine;
+
+namespace Evlelia {
+	/// <summary>
+	/// Dialog with only an OK button that shows an item has been received.
+	/// </summary>
+	public class ItemGetDialog : Dialog {
+		private int f_itemType = 0;
+
+		public ItemGetDialog() {
+		}
+
+		public override void OnAwake() {
+			// called only once.
+			base.OnAwake ();
+			SetName("ItemGetDialog");
+		}
+
+		protected override void CreateSprite() {
+			base.CreateSprite ();
+			f_sprite.SetData("MenuPrefabs/Dialogs/itemget_dialog");
+			SetMenuLabel(Dialog.Menu.OK, Data.GetText(1060));
+		}
+
+		protected override void _MenuSelect() {
+			base._MenuSelect();
+			if (f_sprite.GetButtonStatus("button_ok") == MenuSprite.ButtonStatus.Decided) {
+				sound.effect.Play((int)Sound.Effect.Type.SE_025_CONFIRM);
+				f_selectedMenu = Dialog.Menu.OK;
+				SetPhase(PHASE_CLOSE);
+			}
+		}
+
+		public void SetItemType(int itemType) {
+			ItemInfo info = Data.GetItemInfoBySerialNo(itemType);
+			if (info != null) {
+				f_sprite.SetSprite(info.spriteName, "item");
+				// Uses the same flag offset of 840 as the other item dialogs to choose the
+				// alternate name.
+				bool itemNew = Work.playData.IsFlagSet(840 + itemType);
+				string itemName = itemNew ? info.name2 : info.name;
+				string message = Data.GetText(1050);
+				message = message.Replace("<ITEM_NAME>", itemName);
+				SetMessage(message);
+			}
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Evlelia {
+	/// <summary>
+	/// メッセージイベントの情報.
+	/// </summary>
+	public class MessageEventInfo : EventInfo {
+	};
+};

@@ -1,0 +1,42 @@
+using System;
+
+namespace Evlelia
+{
+	public class ShotGun : Weapon
+	{
+		//ショットガンタスクを作る
+		public ShotGun()
+		{
+		}
+
+		//初期化処理を行う
+		public override void OnAwake()
+		{
+			base.OnAwake();
+
+			SetName("ShotGun");
+			SetType(Weapon.Type.ShotGun);
+		}
+
+		//位置移動開始時処理を行う
+		protected override void OnPositionMoveStart()
+		{
+			base.OnPositionMoveStart();
+
+			PlaySound(76, 1f, Sound.Effect.Channel.Error);
+		}
+
+		//位置移動終了時処理を行う
+		protected override void OnPositionMoveEnd()
+		{
+			// Effect and proficiency gain only when the shot hit something before its move ended.
+			if(f_hit == true)
+			{
+				f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_3, nf.x, nf.y+12, 3900.1f, 30, true);
+				UpProficiency();
+			}
+
+			Exit();
+		}
+	}
+}
