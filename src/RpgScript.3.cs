@@ -67,11 +67,6 @@ public partial class RpgScript : Object {
 	#endregion
 
 	#region [Variable definition]
-	private List<Data> f_dataList = new List<Data>();
-	private List<Text> f_textList = new List<Text>();
-	private Dictionary<int, int> f_labelDictionary = new Dictionary<int, int>();
-	private int f_ID;
-	private string f_fileName;
 	#endregion
 
 	#region [Static member function]

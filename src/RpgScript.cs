@@ -7,7 +7,7 @@ using LitJson;
 
 
 namespace Evlelia {
-    public partial class RpgScript : UnityEngine.Object {
+    public partial class RpgScript : Object {
         /// <summary>
         /// コマンド種別ID(開始点)
         /// </summary>

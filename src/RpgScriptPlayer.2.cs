@@ -4,7 +4,7 @@ namespace Evlelia {
     /// <summary>
     /// Rpgスクリプトプレイヤー
     /// </summary>
-    public class RpgScriptPlayer : Task {
+    public partial class RpgScriptPlayer : Task {
         // 再生
         void _Play() {
             // When not playing, this returns before the camera and stage view refresh at the end,
