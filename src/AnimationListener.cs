@@ -59,7 +59,7 @@ namespace Evlelia
 				if (number > 0) {
 					string name = t.Substring(0, number);
 					string state = t.Substring(number + 1);
-					GameObject child = Object.FindChildObject(name, gameObject);
+					GameObject child = FindChildObject(name, gameObject);
 					if (child != null) {
 						Animator animator = child.GetComponent<Animator>();
 						if (animator != null) {
@@ -68,6 +68,19 @@ namespace Evlelia
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// The first object of that name under parent, at any depth; null when there is none.
+		/// </summary>
+		private static GameObject FindChildObject(string name, GameObject parent)
+		{
+			foreach (Transform child in parent.GetComponentsInChildren<Transform>(true)) {
+				if (child.gameObject != parent && child.name == name) {
+					return child.gameObject;
+				}
+			}
+			return null;
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Crypt_StageScrambleForRelease;
 
 namespace Evlelia {
 	/// <summary>

@@ -76,8 +76,8 @@ namespace Evlelia
 			if (playerPointMapChip != null)
 			{
 				//キャラクターがいるマップチップには影を表示しない
-				if(playerPointMapChip.movableDirection == MapChip.MovableDirection.Down
-								|| playerPointMapChip.movableDirection == MapChip.MovableDirection.Nothing)
+				if(playerPointMapChip.movableDirection == MapChip.MovableDirection.BottomOnly
+								|| playerPointMapChip.movableDirection == MapChip.MovableDirection.All)
 				{
 					Show(Parts.Shadow);
 					shadow = true;
@@ -138,7 +138,7 @@ namespace Evlelia
 						else
 						{
 							//プレイヤーの隣のマップチップを検索
-							int playerNearChipNo = f_target.GetMapChipNoOnPosition(MapObject.Direction.Neutral);
+							int playerNearChipNo = f_target.GetMapChipNoOnPosition(Direction.Neutral);
 							if(playerNearChipNo != -1)
 							{
 								PlaySound(113, 1, Sound.Effect.Channel.G);

@@ -10,7 +10,7 @@ namespace Evlelia
 	/// <summary>
 	/// データ処理(ハードコーディング)
 	/// </summary>
-	public class Data : Object
+	public partial class Data : Object
 	{
 		/// <summary>
 		/// データタイプ

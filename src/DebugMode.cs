@@ -37,6 +37,12 @@ namespace Evlelia
         private const int PHASE_SERVER_LOAD = 52;
         private const int PHASE_CLOSE = 99;
 
+        /// <summary>
+        /// The debug server that keeps play data for the server save and load menus: the
+        /// EVLELIA_DEBUG_SERVER environment variable, else this machine.
+        /// </summary>
+        private static readonly string SERVER_URL = GetServerUrl("EVLELIA_DEBUG_SERVER", "http://127.0.0.1:8080/bk/");
+
         private enum Menu
         {
             Top = 0,
@@ -2506,7 +2512,7 @@ namespace Evlelia
                     string playDataHexText = Convert.ByteToHex(playData);
                     string postData = "savedata=" + playDataHexText;
                     byte[] bytes = System.Text.Encoding.GetEncoding("utf-8").GetBytes(postData);
-                    f_httpConnector.POST("http://203.0.113.10/bk/save.php", bytes, null);
+                    f_httpConnector.POST(SERVER_URL + "save.php", bytes, null);
                 }
             }
             else
@@ -2590,7 +2596,7 @@ namespace Evlelia
                 f_httpConnector.SetPauseGroup(GetPauseGroup());
                 if (File.Exists("play_data", File.DOCUMENT_DIRECTORY_NAME))
                 {
-                    f_httpConnector.GET("http://203.0.113.10/bk/load.php?no=" + f_loadNo, null);
+                    f_httpConnector.GET(SERVER_URL + "load.php?no=" + f_loadNo, null);
                 }
             }
             else
@@ -2955,6 +2961,18 @@ namespace Evlelia
                 if (f_itemInfoList[i].serialNo == itemType) return i;
             }
             return 0;
+        }
+
+
+
+        private static string GetServerUrl(string variable, string defaultUrl)
+        {
+            string url = System.Environment.GetEnvironmentVariable(variable);
+            if (string.IsNullOrEmpty(url))
+            {
+                url = defaultUrl;
+            }
+            return url.EndsWith("/") ? url : url + "/";
         }
     }
 }

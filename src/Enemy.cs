@@ -187,7 +187,7 @@ namespace Evlelia
                         {
                             // プレーヤーと近接しているか
                             float distance = GetDistanceBetweenPlayer();
-                            if (distance <= MapObject.MAP_CHIP_SIZE * 3 && Work.player.IsInJustCenterOfMapChip())
+                            if (distance <= Define.MAP_CHIP_SIZE_W * 3 && Work.player.IsInJustCenterOfMapChip())
                             {
                                 Work.player.CancelMovePosition();
                                 Work.playData.SetFlag(flagInfo.no);
@@ -219,7 +219,7 @@ namespace Evlelia
 
                 if (GetPhaseTime() == 8)
                 {
-                    SetPhase(Phase.Dead);
+                    SetPhase(PHASE_DEAD);
                 }
             }
         }
@@ -285,9 +285,9 @@ namespace Evlelia
                     f_howlSoundNo = enemyInfo.howlSoundNo >= INVALID_SOUND_NO ? -1 : enemyInfo.howlSoundNo;
 
                     // 当たり判定のサイズ
-                    f_size.w = enemyInfo.w * MAP_CHIP_SIZE;
-                    f_size.h = enemyInfo.h * MAP_CHIP_SIZE;
-                    f_size.d = enemyInfo.d * MAP_CHIP_SIZE;
+                    f_size.w = enemyInfo.w * Define.MAP_CHIP_SIZE_W;
+                    f_size.h = enemyInfo.h * Define.MAP_CHIP_SIZE_H;
+                    f_size.d = enemyInfo.d * Define.MAP_CHIP_SIZE_D;
 
                     // 属性
                     f_weaponTypeListOfWeak.Clear();
@@ -310,7 +310,7 @@ namespace Evlelia
                     }
                 }
 
-                SetPhase(Phase.WaitAndMove_Resource, false);
+                SetPhase(PHASE_PREFAB_LOAD, false);
             }
         }
 
@@ -366,7 +366,7 @@ namespace Evlelia
             f_attackEnabled = Work.playData.enemyAttackEnabled;
             f_damageMode = damageMode;
 
-            SetPhase(MapObject.Phase.Attack);
+            SetPhase(PHASE_ATTACK);
 
             return true;
         }
@@ -381,12 +381,12 @@ namespace Evlelia
             if (f_lifePoint == 0)
             {
                 f_dead = true;
-                SetPhase(Phase.Dead);
+                SetPhase(PHASE_DEAD);
             }
             // 待機と移動
             else
             {
-                SetPhase(Phase.WaitAndMove);
+                SetPhase(PHASE_WAIT_AND_MOVE);
             }
         }
 
@@ -540,8 +540,8 @@ namespace Evlelia
 
             SetAction(Action.Damage, false);
             // ダメージ演出
-            float effWOffset = ((float)(f_size.w / 24 - 1)) * (float)(MapObject.MAP_CHIP_SIZE / 2);
-            float effDOffset = ((float)(f_size.d / 24 - 1)) * (float)(MapObject.MAP_CHIP_SIZE / 2);
+            float effWOffset = ((float)(f_size.w / 24 - 1)) * (float)(Define.MAP_CHIP_SIZE_W / 2);
+            float effDOffset = ((float)(f_size.d / 24 - 1)) * (float)(Define.MAP_CHIP_SIZE_D / 2);
             if(0 == AddLifePoint(-damagePoint)){
                 // 死
                 if(MapChipEffect.Type.None != f_deadEffectType){
@@ -600,7 +600,7 @@ namespace Evlelia
 
             // 断末魔の叫び
             // ダメージから死にに行く時は、足のダメージ解除
-            if (GetLastPhase() == MapObject.Phase.Damage)
+            if (GetLastPhase() == PHASE_DAMAGE)
             {
                 // 選択された敵は、メインが無いかメインが自分自身
                 if (f_mainEnemy == null || f_mainEnemy == this)
@@ -744,8 +744,8 @@ namespace Evlelia
                 Size layerSize = f_targetStage.GetMapSize(Stage.Layer.FloorAndWall);
                 int mapChipNo = GetMapChipNoOnPosition();
                 int mapChipNoOfPlayer = Work.player.GetMapChipNoOnPosition();
-                int mapChipWidth = f_size.w / Const.MAP_CHIP_SIZE;
-                int mapChipHeight = f_size.d / Const.MAP_CHIP_SIZE;
+                int mapChipWidth = f_size.w / Define.MAP_CHIP_SIZE_W;
+                int mapChipHeight = f_size.d / Define.MAP_CHIP_SIZE_D;
 
                 // 左右チェック
                 for (int i = 0; i < mapChipHeight; i++)
@@ -803,7 +803,7 @@ namespace Evlelia
             if (Work.player != null)
             {
                 Vector3 playerPosition = Work.player.GetPosition();
-                return Mathf.CalcDistance(GetPosition().x + (f_size.w - Const.MAP_CHIP_SIZE) / 2, GetPosition().y - (f_size.d - Const.MAP_CHIP_SIZE) / 2,
+                return Mathf.CalcDistance(GetPosition().x + (f_size.w - Define.MAP_CHIP_SIZE_W) / 2, GetPosition().y - (f_size.d - Define.MAP_CHIP_SIZE_D) / 2,
                     playerPosition.x, playerPosition.y);
             }
 
@@ -899,7 +899,7 @@ namespace Evlelia
             if (character != null)
             {
                 Vector3 characterPosition = character.GetPosition();
-                return Mathf.CalcDistance(GetPosition().x + (f_size.w - Const.MAP_CHIP_SIZE) / 2, GetPosition().y + (f_size.d - Const.MAP_CHIP_SIZE) / 2,
+                return Mathf.CalcDistance(GetPosition().x + (f_size.w - Define.MAP_CHIP_SIZE_W) / 2, GetPosition().y + (f_size.d - Define.MAP_CHIP_SIZE_D) / 2,
                     characterPosition.x, characterPosition.y);
             }
 
@@ -922,8 +922,8 @@ namespace Evlelia
             if (character != null)
             {
                 Vector3 characterPosition = character.GetPosition();
-                float originX = GetPosition().x + (f_size.w - Const.MAP_CHIP_SIZE) / 2;
-                float originY = GetPosition().y + (f_size.d - Const.MAP_CHIP_SIZE) / 2;
+                float originX = GetPosition().x + (f_size.w - Define.MAP_CHIP_SIZE_W) / 2;
+                float originY = GetPosition().y + (f_size.d - Define.MAP_CHIP_SIZE_D) / 2;
 
                 float angle = 0f + Mathf.CalcAngle(originX, originY, characterPosition.x, characterPosition.y);
 
@@ -977,8 +977,8 @@ namespace Evlelia
                 Size layerSize = f_targetStage.GetMapSize(Stage.Layer.FloorAndWall);
                 int mapChipNo = GetMapChipNoOnPosition();
                 int mapChipNoOfTarget = character.GetMapChipNoOnPosition();
-                int mapChipWidth = f_size.w / Const.MAP_CHIP_SIZE;
-                int mapChipHeight = f_size.d / Const.MAP_CHIP_SIZE;
+                int mapChipWidth = f_size.w / Define.MAP_CHIP_SIZE_W;
+                int mapChipHeight = f_size.d / Define.MAP_CHIP_SIZE_D;
 
                 // 左右チェック
                 for (int i = 0; i < mapChipHeight; i++)

@@ -191,7 +191,7 @@ namespace Evlelia
 
 				f_sprite.SetName("EventCollection_sprite");
 				f_sprite.SetData("MenuPrefabs/Subs/sub_collection_event");
-				f_sprite.SetRenderTarget(RenderTargetIndex.RenderTarget2);
+				f_sprite.SetRenderTarget(12);
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
 				f_sprite.SetPosition(0.0f, 0.0f, -2000.0f);
 				f_sprite.SetDepth(3, true);
@@ -222,7 +222,7 @@ namespace Evlelia
 					f_tables[i] = graphic.AddSprite(typeof(MenuSprite)) as MenuSprite;
 					f_tables[i].SetData("MenuPrefabs/Subs/sub_collection_event_table");
 					f_tables[i].SetPosition(0.0f, 0.0f, -2001.0f);
-					f_tables[i].SetRenderTarget(RenderTargetIndex.RenderTarget2);
+					f_tables[i].SetRenderTarget(12);
 					f_tables[i].SetDepth(PAGES_PER_TAB, true);
 					f_tables[i].SetTextFilterMode(MenuSprite.TextFilterMode.Point);
 					for (int j = 0; j < ITEMS_PER_PAGE; ++j)
@@ -306,11 +306,11 @@ namespace Evlelia
 			switch (f_selectedButton)
 			{
 				case Button.Close:
-					sound.effect.Play((int)Sound.EffectList.click_decide001, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play((int)Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					SetPhase(PHASE_CLOSE);
 					break;
 				case Button.Prev:
-					sound.effect.Play((int)Sound.EffectList.page_001, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play((int)Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					// Stepping back past page 0 wraps to the previous tab, or from the first tab
 					// to the last one. UpdateTab must run before f_pageNo is set, because it
 					// recomputes f_pageMax for the new tab.
@@ -326,7 +326,7 @@ namespace Evlelia
 					SetPhase(PHASE_PAGE_CHANGE);
 					break;
 				case Button.Next:
-					sound.effect.Play((int)Sound.EffectList.page_001, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play((int)Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					// Stepping past the last page of a tab moves to page 0 of the next tab,
 					// wrapping from the last tab to the first.
 					if (++f_pageNo >= f_pageMax)
@@ -345,7 +345,7 @@ namespace Evlelia
 				case Button.Tab_050:
 				case Button.Tab_100:
 				case Button.Tab_150:
-					sound.effect.Play((int)Sound.EffectList.click_check001, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play((int)Define.SE_SELECTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					// The tab buttons are declared in tab order, so the offset from Tab_000 gives
 					// the tab index from 0 to 3.
 					f_tabNo = (int)f_selectedButton - (int)Button.Tab_000;

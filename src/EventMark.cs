@@ -36,7 +36,7 @@ namespace Evlelia
 				//パーツ作成
 				SetPartsPrefab(Parts.Body,     PREFAB_DIRECTORY_NAME + "debug_eventmark");
 				SetPartsPrefab(Parts.Shadow,   "SpritePrefabs/Characters/" + SHADOW_PREFAB_NAME);
-				SetPhase(Phase.Demo);
+				SetPhase(PHASE_PREFAB_LOAD);
 			}
 		}
 		//種類を取得

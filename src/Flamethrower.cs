@@ -57,7 +57,7 @@ namespace Evlelia
 		//位置移動更新後処理を行う
 		protected override void OnPositionMoveUpdateAfter()
 		{
-			float		distance	= Mathf.CalcDistance(f_pmStart.x, f_pmStart.y, nf.x, nf.y);
+			float		distance	= Mathf.CalcDistance(f_pmStart.x, f_pmStart.y, f_position.x, f_position.y);
 			if(IsShown(MapObject.Parts.Body) == false)
 			{
 				if(distance >= 24f)
@@ -97,7 +97,7 @@ namespace Evlelia
 
 				if(f_hit == true)
 				{
-					f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_6, nf.x, nf.y+12, 3900.1f, 30, true);
+					f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_6, f_position.x, f_position.y+12, 3900.1f, 30, true);
 					UpProficiency();
 				}
 			}

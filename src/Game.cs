@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Device;
-using Utility;
 
 namespace Evlelia {
     /// <summary>

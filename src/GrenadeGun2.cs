@@ -33,7 +33,7 @@ namespace Evlelia
 		{
 			if(f_hit == true)
 			{
-				f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_4_2, nf.x, nf.y+12, 3900.1f, 30, true);
+				f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_4_2, f_position.x, f_position.y+12, 3900.1f, 30, true);
 				UpProficiency();
 			}
 

@@ -31,7 +31,7 @@ namespace Evlelia
 		//!-------------------------------------------------------
 		public static void Enable()
 		{
-			Input.gyro.enabled = true;
+			UnityEngine.Input.gyro.enabled = true;
 			// Resets the filter so samples from an earlier session do not carry into the new one.
 			f_acceleration = Vector3.zero;
 		}
@@ -41,7 +41,7 @@ namespace Evlelia
 		//!-------------------------------------------------------
 		public static void Disable()
 		{
-			Input.gyro.enabled = false;
+			UnityEngine.Input.gyro.enabled = false;
 			f_acceleration = Vector3.zero;
 		}
 		#endregion
@@ -56,9 +56,9 @@ namespace Evlelia
 		{
 			Vector3 tempAcceleration = Vector3.zero;
 			// Rotates the axes by 90°: x takes -y and y takes x.
-			tempAcceleration.x = -Input.acceleration.y;
-			tempAcceleration.y = Input.acceleration.x;
-			tempAcceleration.z = Input.acceleration.z;
+			tempAcceleration.x = -UnityEngine.Input.acceleration.y;
+			tempAcceleration.y = UnityEngine.Input.acceleration.x;
+			tempAcceleration.z = UnityEngine.Input.acceleration.z;
 			
 			// Low-pass filter that keeps the state between calls. With factor 0.1 and a steady
 			// input of 1 from 0, the output goes 0.1, then 0.19. A factor of 1 returns the raw
@@ -80,9 +80,9 @@ namespace Evlelia
 			Vector3 val = Vector3.zero;
 			// Rotation by 90°: cos 90° is about 0 and sin 90° is 1, so x ≈ -y and y ≈ x, the same
 			// axis mapping as GetAcceleration.
-			val.x = (Input.gyro.userAcceleration.x * Mathf.Cos(90.0f * Mathf.Deg2Rad)) - (Input.gyro.userAcceleration.y * Mathf.Sin(90.0f * Mathf.Deg2Rad));
-			val.y = (Input.gyro.userAcceleration.x * Mathf.Sin(90.0f * Mathf.Deg2Rad)) + (Input.gyro.userAcceleration.y * Mathf.Cos(90.0f * Mathf.Deg2Rad));
-			val.z = Input.gyro.userAcceleration.z;
+			val.x = (UnityEngine.Input.gyro.userAcceleration.x * Mathf.Cos(90.0f * Mathf.Deg2Rad)) - (UnityEngine.Input.gyro.userAcceleration.y * Mathf.Sin(90.0f * Mathf.Deg2Rad));
+			val.y = (UnityEngine.Input.gyro.userAcceleration.x * Mathf.Sin(90.0f * Mathf.Deg2Rad)) + (UnityEngine.Input.gyro.userAcceleration.y * Mathf.Cos(90.0f * Mathf.Deg2Rad));
+			val.z = UnityEngine.Input.gyro.userAcceleration.z;
 			return val;
 		}
 
@@ -94,9 +94,9 @@ namespace Evlelia
 			// 値は-8～8付近
 			Vector3 val = Vector3.zero;
 			// Same 90° rotation as the user acceleration, so both readings share one axis layout.
-			val.x = (Input.gyro.rotationRate.x * Mathf.Cos(90.0f * Mathf.Deg2Rad)) - (Input.gyro.rotationRate.y * Mathf.Sin(90.0f * Mathf.Deg2Rad));
-			val.y = (Input.gyro.rotationRate.x * Mathf.Sin(90.0f * Mathf.Deg2Rad)) + (Input.gyro.rotationRate.y * Mathf.Cos(90.0f * Mathf.Deg2Rad));
-			val.z = Input.gyro.rotationRate.z;
+			val.x = (UnityEngine.Input.gyro.rotationRate.x * Mathf.Cos(90.0f * Mathf.Deg2Rad)) - (UnityEngine.Input.gyro.rotationRate.y * Mathf.Sin(90.0f * Mathf.Deg2Rad));
+			val.y = (UnityEngine.Input.gyro.rotationRate.x * Mathf.Sin(90.0f * Mathf.Deg2Rad)) + (UnityEngine.Input.gyro.rotationRate.y * Mathf.Cos(90.0f * Mathf.Deg2Rad));
+			val.z = UnityEngine.Input.gyro.rotationRate.z;
 			return val;
 		}
 
@@ -108,9 +108,9 @@ namespace Evlelia
 			// 値は-1～1
 			Vector3 val = Vector3.zero;
 			// Returned without rotation, unlike the other readings.
-			val.x = Input.gyro.gravity.x;
-			val.y = Input.gyro.gravity.y;
-			val.z = Input.gyro.gravity.z;
+			val.x = UnityEngine.Input.gyro.gravity.x;
+			val.y = UnityEngine.Input.gyro.gravity.y;
+			val.z = UnityEngine.Input.gyro.gravity.z;
 			return val;
 		}
 
@@ -119,7 +119,7 @@ namespace Evlelia
 		//!-------------------------------------------------------
 		public static Quaternion GetAttitude()
 		{
-			return Input.gyro.attitude;
+			return UnityEngine.Input.gyro.attitude;
 		}
 		#endregion
 	}

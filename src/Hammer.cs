@@ -54,7 +54,7 @@ namespace Evlelia
 		//位置移動更新後処理を行う
 		protected override void OnPositionMoveUpdateAfter()
 		{
-			float	distance	= Mathf.CalcDistance(f_pmStart.x, f_pmStart.y, nf.x, nf.y);
+			float	distance	= Mathf.CalcDistance(f_pmStart.x, f_pmStart.y, f_position.x, f_position.y);
 			if(distance >= 30f)
 			{
 				Exit();
@@ -75,7 +75,7 @@ namespace Evlelia
 						int					attackPoint	= GetAttackPoint();
 						// With the power-up flag set, a hit does double damage with knockback
 						// instead of damage on the spot.
-						if(Work.playData.IsFlagSet(ProgressData.Flag.HammerPowerUp) == true)
+						if(Work.playData.IsFlagSet(Define.FLAG_HAMMER_POWER_UP_ENABLED) == true)
 						{
 							mapObject.DamageFrom(this, MapObject.DamageMode.KnockBack, attackPoint*2);
 						}
@@ -84,7 +84,7 @@ namespace Evlelia
 							mapObject.DamageFrom(this, MapObject.DamageMode.OnSite, attackPoint, GetAttackTime());
 						}
 
-						f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_1, nf.x, nf.y+12, 3900.1f, 30, true);
+						f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_1, f_position.x, f_position.y+12, 3900.1f, 30, true);
 						// Runs per target hit, so hitting several enemies in one update raises
 						// proficiency several times.
 						UpProficiency();

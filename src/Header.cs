@@ -307,7 +307,7 @@ namespace Evlelia {
 		protected override void OnBackKey() {
 			// Acts only on the touch-end frame, so one press opens the quit dialog once.
 			TouchPanel.TouchStatus tstat = input.touchPanel.GetTouchStatus(0);
-			if (tstat != TouchPanel.TouchStatus.End) {
+			if (tstat != TouchPanel.TouchStatus.Ended) {
 				// タッチされた瞬間以外は何もしない
 				return;
 			}
@@ -382,7 +382,7 @@ namespace Evlelia {
 				// Index 25 is the purchase that unlocks banner and watch changes; changes are
 				// locked while streaming.
 				if (Work.playData.shopItemPurchaseds[25] && !Work.niconicoBroadcasting) {
-					sound.effect.Play((int)Sound.Effect.Type.SE_027_SELECT_BOARD);
+					sound.effect.Play((int)Define.SE_SELECTION);
 					int elMax = (int)BannerType.Num;
 					int el = (int)Work.playData.bannerType;
 					// Steps to the next type and wraps to 0 after the last.
@@ -395,7 +395,7 @@ namespace Evlelia {
 				break;
 			case Function.WatchTypeChange:
 				if (Work.playData.shopItemPurchaseds[25] && !Work.niconicoBroadcasting) {
-					sound.effect.Play((int)Sound.Effect.Type.SE_032_SELECT_MENU);
+					sound.effect.Play((int)Define.SE_FIT);
 					int elMax = (int)WatchType.Num;
 					int el = (int)Work.playData.watchType;
 					if (++el >= elMax) {
@@ -409,7 +409,7 @@ namespace Evlelia {
 				}
 				break;
 			case Function.NicoNico:
-				sound.effect.Play((int)Sound.Effect.Type.SE_022_ERROR);
+				sound.effect.Play((int)Define.SE_CANCEL);
 				SetPhase(PHASE_NICONICO_MENU);
 				break;
 			}
@@ -464,7 +464,7 @@ namespace Evlelia {
 
 		private void _AdHideConfirm() {
 			if (Work.yesNoDialog == null) {
-				sound.effect.Play((int)Sound.Effect.Type.SE_005_CANCEL);
+				sound.effect.Play((int)Define.SE_CANCEL);
 				f_sprite.DisableButton();
 				// ポーズ
 				SetPause();
@@ -505,7 +505,7 @@ namespace Evlelia {
 
 		private void _QuitConfirm() {
 			if (Work.quitConfirmDialog == null) {
-				sound.effect.Play((int)Sound.Effect.Type.SE_022_ERROR);
+				sound.effect.Play((int)Define.SE_CANCEL);
 				f_sprite.DisableButton();
 				// ポーズ
 				SetPause();

@@ -57,14 +57,14 @@ namespace Evlelia
 		
 		private void _Open()
 		{
-			Work.transition.FadeIn((int)Transition.TypeList.init);
+			Work.transition.FadeIn(0);
 
 			// A start after a fast clear sets the flag, commits to starting, and skips the content
 			// warning, going straight to the announcement.
 			if (Work.gameClearedAtFastTime)
 			{
 				Work.gameClearedAtFastTime = false;
-				Work.playData.SetFlag((int)PlayData.ScenarioFlagList.NormalTag0003);
+				Work.playData.SetFlag((int)Define.FLAG_INFINITE_ROCKET_LAUNCHER_ENABLED);
 				SetExitCode(EXIT_CODE_START);
 				// The exit code is set to start before the announcement. On this path the player
 				// is never offered cancel.
@@ -81,9 +81,9 @@ namespace Evlelia
 			if (GetPhaseTime() == 0)
 			{
 				// 開始時の暴力的な表現についての確認
-				sound.effect.Play((int)Sound.EffectList.seWarning, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play((int)Define.SE_WARNING, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				Work.warningDialog = AddTask(typeof(WarningDialog)) as WarningDialog;
-				Work.warningDialog.Open((int)WarningDialog.TypeList.violenceConfirm);
+				Work.warningDialog.Open(10);
 			}
 			else if (Work.warningDialog.IsMenuDecided())
 			{
@@ -131,10 +131,10 @@ namespace Evlelia
 			if (GetPhaseTime() == 0)
 			{
 				// 全クリ状態で開始する場合のアナウンス
-				sound.effect.Play((int)Sound.EffectList.seAnnounce, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play((int)Define.SE_JOY, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				Work.okDialog.SetMessage(Data.GetText((int)Data.GameTextList.textInitSetting22));
-				Work.okDialog.Open((int)OKDialog.TypeList.none);
+				Work.okDialog.Open(10);
 			}
 			else if (Work.okDialog.IsMenuDecided())
 			{
@@ -156,10 +156,10 @@ namespace Evlelia
 			if (GetPhaseTime() == 0)
 			{
 				// チュートリアルスキップについての確認
-				sound.effect.Play((int)Sound.EffectList.seVoice, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play((int)Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
 				Work.yesNoDialog.SetMessage(Data.GetText((int)Data.GameTextList.textInitSetting21));
-				Work.yesNoDialog.Open((int)YesNoDialog.TypeList.none);
+				Work.yesNoDialog.Open(10);
 			}
 			else if (Work.yesNoDialog.IsMenuDecided())
 			{
@@ -176,7 +176,7 @@ namespace Evlelia
 							break;
 						case Dialog.Menu.No:
 					        // チュートリアルを飛ばすのでそれに必要な全てのフラグをOnにする
-					        for (int i = (int)PlayData.ScenarioFlagList.Tutorial0001; i <= (int)PlayData.ScenarioFlagList.Tutorial0050; ++i)
+					        for (int i = (int)Define.FLAG_TUTORIAL_START; i <= (int)Define.FLAG_TUTORIAL_END; ++i)
 					        {
 					            Work.playData.SetFlag(i);
 					        }
@@ -195,9 +195,9 @@ namespace Evlelia
 			if (GetPhaseTime() == 0)
 			{
 				// プレイヤーに文字表示域を選択させる
-				sound.effect.Play((int)Sound.EffectList.seVoice, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play((int)Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				Work.fontSelectDialog = AddTask(typeof(FontSelectDialog)) as FontSelectDialog;
-				Work.fontSelectDialog.Open((int)FontSelectDialog.TypeList.none);
+				Work.fontSelectDialog.Open(10);
 			}
 			else if (Work.fontSelectDialog.IsMenuDecided())
 			{
@@ -228,9 +228,9 @@ namespace Evlelia
             if (GetPhaseTime() == 0)
             {
                 // プレイヤーに方向キータイプを選択させる
-                sound.effect.Play((int)Sound.EffectList.seVoice, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                sound.effect.Play((int)Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                 Work.keyTypeSelectDialog = AddTask(typeof(KeyTypeSelectDialog)) as KeyTypeSelectDialog;
-                Work.keyTypeSelectDialog.Open((int)KeyTypeSelectDialog.TypeList.none);
+                Work.keyTypeSelectDialog.Open(10);
             }
             else if (Work.keyTypeSelectDialog.IsMenuDecided())
             {
@@ -281,7 +281,7 @@ namespace Evlelia
 		/// </summary>
 		private void _Close()
 		{
-			Work.transition.FadeOut((int)Transition.TypeList.init);
+			Work.transition.FadeOut(0);
 			Exit();
 		}
 	}

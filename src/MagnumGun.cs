@@ -32,7 +32,7 @@ namespace Evlelia
 			// Effect and proficiency gain only when the shot hit something before its move ended.
 			if(f_hit == true)
 			{
-				f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_5, nf.x, nf.y+12, 3900.1f, 30, true);
+				f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_5, f_position.x, f_position.y+12, 3900.1f, 30, true);
 				UpProficiency();
 			}
 

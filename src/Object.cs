@@ -11,6 +11,14 @@ public class Object : MonoBehaviour
 {
 	private DebugLogGroup	f_debugLogGroup	= DebugLogGroup.Other;
 	
+	protected Input			input			{ get { return Input.GetInstance(); } }
+	protected Sound			sound			{ get { return Sound.GetInstance(); } }
+	protected Resource		resource		{ get { return Resource.GetInstance(); } }
+	protected Resource		resourceLoader	{ get { return Resource.GetInstance(); } }
+	protected Graphic		graphic			{ get { return Graphic.GetInstance(); } }
+	protected Display		display			{ get { return Display.GetInstance(); } }
+	protected SystemConfig	systemConfig	{ get { return (SystemConfig)FindObjectOfType(typeof(SystemConfig)); } }
+	
 	protected virtual void Awake()
 	{
 		OnAwake();
@@ -30,6 +38,17 @@ public class Object : MonoBehaviour
 	protected virtual void OnDisable()
 	{
 	}
+	private void OnApplicationPause(bool paused)
+	{
+		if (paused)
+		{
+			OnSuspend();
+		}
+		else
+		{
+			OnResume();
+		}
+	}
 	
 	public virtual void OnAwake()
 	{
@@ -44,6 +63,12 @@ public class Object : MonoBehaviour
 	{
 	}
 	public virtual void OnDestroy()
+	{
+	}
+	public virtual void OnSuspend()
+	{
+	}
+	public virtual void OnResume()
 	{
 	}
 	

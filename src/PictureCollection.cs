@@ -85,7 +85,7 @@ namespace Evlelia
 
 				f_sprite.SetName("PictureCollection_sprite");
 				f_sprite.SetData("MenuPrefabs/Subs/sub_collection_still");
-				f_sprite.SetRenderTarget(RenderTargetIndex.RenderTarget2);
+				f_sprite.SetRenderTarget(12);
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
 				f_sprite.SetPosition(0.0f, 0.0f, -2000.0f);
 				f_sprite.SetDepth(3, true);
@@ -97,7 +97,7 @@ namespace Evlelia
 				f_picture = graphic.AddSprite(typeof(StillSprite)) as StillSprite;
 
 				f_picture.SetName("PictureCollection_picture");
-				f_picture.SetRenderTarget(RenderTargetIndex.RenderTarget3);
+				f_picture.SetRenderTarget(13);
 				f_picture.SetPosition(0.0f, 0.0f, -2000.0f);
 				f_picture.Hide();
 			}
@@ -106,7 +106,7 @@ namespace Evlelia
 				f_detail = graphic.AddSprite(typeof(StillSprite)) as StillSprite;
 
 				f_detail.SetName("PictureCollection_detail");
-				f_detail.SetRenderTarget(RenderTargetIndex.RenderTarget3);
+				f_detail.SetRenderTarget(13);
 				f_detail.SetPosition(0.0f, 0.0f, -2001.0f);
 				f_detail.Hide();
 			}
@@ -115,7 +115,7 @@ namespace Evlelia
 				f_base = graphic.AddSprite(typeof(StillSprite)) as StillSprite;
 
 				f_base.SetName("PictureCollection_base");
-				f_base.SetRenderTarget(RenderTargetIndex.RenderTarget3);
+				f_base.SetRenderTarget(13);
 				f_base.SetPosition(0.0f, 0.0f, -2000.5f);
 				f_base.Hide();
 			}
@@ -174,16 +174,16 @@ namespace Evlelia
 			}
 
             // 拡大表示ボタン
-            TouchPanel.TouchStatus touchStatus = input.touchPanel.GetTouchStatus(TouchID.Finger1);
+            TouchPanel.TouchStatus touchStatus = input.touchPanel.GetTouchStatus(0);
             if (touchStatus == TouchPanel.TouchStatus.Began)
 		    {
-				Vector2 position = input.touchPanel.GetTouchPosition(TouchID.Finger1);
+				Vector2 position = input.touchPanel.GetTouchPosition(0);
 				// A touch on the picture opens the zoomed view only when the picture has a detail.
 				// The early return makes this take priority over any button decided in the same
 				// frame.
 				if (f_picture.HitTest(position.x, position.y)  && f_hasDetail)
 			    {
-					sound.effect.PlayOneShot((int)Sound.EffectList.decision001, 1.0f);
+					sound.effect.PlayOneShot((int)Define.SE_DECISION, 1.0f);
 					SetPhase(PHASE_DETAIL);
 					return;
 			    }
@@ -192,11 +192,11 @@ namespace Evlelia
 			switch (f_selectedButton)
 			{
 				case Button.Close:
-					sound.effect.Play((int)Sound.EffectList.click_decide001, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play((int)Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					SetPhase(PHASE_CLOSE);
 					break;
 				case Button.Prev:
-					sound.effect.Play((int)Sound.EffectList.page_001, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play((int)Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					// Page stepping wraps in both directions, though the buttons at the ends are
 					// hidden.
 					if (--f_pageNo < 0)
@@ -204,7 +204,7 @@ namespace Evlelia
 					SetPhase(PHASE_PAGE_CHANGE);
 					break;
 				case Button.Next:
-					sound.effect.Play((int)Sound.EffectList.page_001, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play((int)Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					if (++f_pageNo >= f_pageMax)
 						f_pageNo = 0;
 					SetPhase(PHASE_PAGE_CHANGE);
@@ -236,15 +236,15 @@ namespace Evlelia
             else
             {
 		        // 拡大表示ボタン
-                TouchPanel.TouchStatus touchStatus = input.touchPanel.GetTouchStatus(TouchID.Finger1);
+                TouchPanel.TouchStatus touchStatus = input.touchPanel.GetTouchStatus(0);
                 if (touchStatus == TouchPanel.TouchStatus.Began)
 		        {
-				    Vector2 position = input.touchPanel.GetTouchPosition(TouchID.Finger1);
+				    Vector2 position = input.touchPanel.GetTouchPosition(0);
 				    // Only a touch on the detail image itself leaves the zoomed view and restores
 				    // the buttons.
 				    if (f_detail.HitTest(position.x, position.y))
 			        {
-						sound.effect.PlayOneShot((int)Sound.EffectList.click_decide001, 1.0f);
+						sound.effect.PlayOneShot((int)Define.SE_DECISION, 1.0f);
 				        f_detail.Hide();
                         SetPhase(PHASE_MENU_SELECT);
                         f_sprite.EnableButton();
@@ -331,7 +331,7 @@ namespace Evlelia
 				);
             else
 				f_sprite.SetText(
-					text_title.Substring(text_title.Length - 2, 2) + " " + Data.GetText((int)Data.GameTextList.textCollection05),
+					text_title.Substring(text_title.Length - 2, 2) + " " + "？？？",
 					"text_title"
 				);
 		}

@@ -374,7 +374,7 @@ public class Plant42 : EnemyEx
 			f_attackItemType = 0;
 			f_attackTimeLag = 5;
 			OnAttackEnd();
-			SetPhase(Phase._Update);
+			SetPhase(PHASE_WAIT_AND_MOVE);
 		}
 		
 		UpdatePositionMove();
@@ -433,7 +433,7 @@ public class Plant42 : EnemyEx
 					f_damageMode = damageMode;
 					f_damagePoint = damagePoint;
 					f_damageTime = damageTime;
-					SetPhase(Phase._Damage);
+					SetPhase(PHASE_DAMAGE);
 					return true;
 				}
 			}
@@ -447,11 +447,11 @@ public class Plant42 : EnemyEx
 	protected override void _Damage()
 	{
 		if (!f_damageable || GetType() != Enemy.Type.Plant42_1) {
-			SetPhase(Phase._Update);
+			SetPhase(PHASE_WAIT_AND_MOVE);
 			return;
 		} else {
 			if (GetPhaseTime() == 0) {
-				if (GetLastPhase() == Phase._Attack) {
+				if (GetLastPhase() == PHASE_ATTACK) {
 					OnAttackCancel(f_attackerMapObject);
 				}
 				OnDamageStart(f_attackerMapObject, f_damageMode, f_damagePoint);
@@ -504,9 +504,9 @@ public class Plant42 : EnemyEx
 				}
 				OnDamageEnd();
 				if (f_lifePoint == 0) {
-					SetPhase(Phase._Dead);
+					SetPhase(PHASE_DEAD);
 				} else {
-					SetPhase(Phase._Update);
+					SetPhase(PHASE_WAIT_AND_MOVE);
 				}
 			}
 		}

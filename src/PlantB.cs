@@ -74,7 +74,7 @@ public class PlantB : Enemy
 	/// </summary>
 	protected override void _Damage()
 	{
-		SetPhase(Phase._Update);
+		SetPhase(PHASE_WAIT_AND_MOVE);
 	}
 
 	// 挙動更新

@@ -148,7 +148,7 @@ namespace Evlelia
 				if (Work.playData.IsFlagSet(2) == true)
 				{
 					f_menuSprite.SetText(Data.GetText((int)Data.TextNo.ButtonNewGame), "text_newgame", "button_newgame");
-					f_menuSprite.SetText(Data.GetText((int)Data.TextNo.ButtonTitle), "text_title", "button_title");
+					f_menuSprite.SetText(Data.GetText(8030), "text_title", "button_title");
 				}
 				else
 				{
@@ -198,7 +198,7 @@ namespace Evlelia
 
 				if (f_channel == Sound.Effect.Channel.Error)
 				{
-					f_channel = sound.effect.Play((int)Sound.Effect.List.BGM_SE_RESULT);	
+					f_channel = sound.effect.Play((int)Define.SE_FINDITEMS);	
 				}			
 			}
 
@@ -206,7 +206,7 @@ namespace Evlelia
 			{
 				// タイトルに戻る。
 				SetExitCode(EXIT_CODE_TITLE);
-				sound.effect.PlayOneShot((int)Sound.Effect.List.SE_OK);
+				sound.effect.PlayOneShot((int)Define.SE_DECISION);
 				// Buttons are disabled before changing phase so a second press cannot be decided
 				// while closing or capturing.
 				DisableButton();
@@ -216,14 +216,14 @@ namespace Evlelia
 			{
 				// 新たに始める。
 				SetExitCode(EXIT_CODE_NEW_GAME);
-				sound.effect.PlayOneShot((int)Sound.Effect.List.SE_OK);
+				sound.effect.PlayOneShot((int)Define.SE_DECISION);
 				DisableButton();
 				SetPhase(PHASE_CLOSE);
 			}
 			else if (f_menuSprite.GetButtonStatus("button_facebook") == MenuSprite.ButtonStatus.Decided)
 			{
 				// Facebookに送信する。
-				sound.effect.PlayOneShot((int)Sound.Effect.List.SE_OK);
+				sound.effect.PlayOneShot((int)Define.SE_DECISION);
 				f_postType = PostType.Facebook;
 				DisableButton();
 				SetPhase(PHASE_CAPTURE);
@@ -231,7 +231,7 @@ namespace Evlelia
 			else if (f_menuSprite.GetButtonStatus("button_line") == MenuSprite.ButtonStatus.Decided)
 			{
 				// LINEに送信する。
-				sound.effect.PlayOneShot((int)Sound.Effect.List.SE_OK);
+				sound.effect.PlayOneShot((int)Define.SE_DECISION);
 				f_postType = PostType.Line;
 				DisableButton();
 				SetPhase(PHASE_CAPTURE);
@@ -239,7 +239,7 @@ namespace Evlelia
 			else if (f_menuSprite.GetButtonStatus("button_twitter") == MenuSprite.ButtonStatus.Decided)
 			{
 				// Twitterに送信する。
-				sound.effect.PlayOneShot((int)Sound.Effect.List.SE_OK);
+				sound.effect.PlayOneShot((int)Define.SE_DECISION);
 				f_postType = PostType.Twitter;
 				DisableButton();
 				SetPhase(PHASE_CAPTURE);
@@ -265,7 +265,7 @@ namespace Evlelia
 				{
 					// Captures on the frame after phase entry, so the destroy on frame zero has
 					// taken effect first.
-					f_screenCapture = ScreenCapture.Capture(Work.cameras[(int)Work.CameraNo.Effect], 1);
+					f_screenCapture = ScreenCapture.Capture(Work.cameras[Define.CAMERA_UI], 1);
 				}
 				else
 				{
@@ -387,11 +387,11 @@ namespace Evlelia
 			{
 				f_menuSprite = graphic.AddSprite (typeof(MenuSprite)) as MenuSprite;
 				f_menuSprite.SetName ("Result_sprite");
-				f_menuSprite.SetRenderTarget ((int)Work.RenderTarget.Buffer4);
+				f_menuSprite.SetRenderTarget (10);
 
 				f_menuSprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
 
-				f_menuSprite.SetPosition(0.0f, 0.0f, (float)DrawingPriority.Menu.Front);
+				f_menuSprite.SetPosition(0.0f, 0.0f, Define.Z_SUB);
 				f_menuSprite.Hide();
 			}
 		}

@@ -80,7 +80,7 @@ namespace Evlelia
 			//boss特殊処理
 			if(normalAttack == true)
 			{
-				f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_7, nf.x, nf.y+12, 3900.1f, 30, true);
+				f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_7, f_position.x, f_position.y+12, 3900.1f, 30, true);
 			}
 
 			// Proficiency rises on every hit, whether the effect is shown or not.

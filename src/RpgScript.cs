@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 
-using Evlelia.Common;
-using Evlelia.Util;
 using LitJson;
 
 

@@ -42,9 +42,9 @@ namespace Evlelia
 
 	        // 再生開始
 	        f_playing= true;
-	        // f_playing is set before the phase changes, so the Operate phase starts with the
+	        // f_playing is set before the phase changes, so the play phase starts with the
 	        // player already running, from command index 0.
-	        SetPhase(Phase.Operate, false);
+	        SetPhase(PHASE_PLAY, false);
         }
 
         //----------------------------------------
@@ -55,7 +55,7 @@ namespace Evlelia
             f_playing= false;
             // Stop clears f_playing and changes the phase. Pause below only flips f_playing, so
             // the phase is kept and playback can resume.
-            SetPhase(Phase.Pserve, false);
+            SetPhase(PHASE_IDLE, false);
         }
 
         //----------------------------------------
@@ -1284,9 +1284,9 @@ namespace Evlelia
 	        Character character= GetCharacter(type);
 	        if (character != null)
 	        {
-                // With a third parameter of 1 and the hard difficulty flag set, the damage is
+                // With a third parameter of 1 and the defense-up flag set, the damage is
                 // doubled. For example, 15 becomes 30.
-                if (dLevel == 1 && Work.playData.IsFlagSet((int)Define.Flag.IsDifficalutyHard))
+                if (dLevel == 1 && Work.playData.IsFlagSet((int)Define.FLAG_DEFENSE_UP_ENABLED))
                 {
                     lifepoint *= 2;
                 }

@@ -90,7 +90,7 @@ public partial class RpgScriptPlayer : Task {
 				
 				// The effect table holds two variants for each type, at typeNo*2 and typeNo*2+1,
 				// and one is picked at random.
-				MapChipEffect effect = Work.stage.EntryMapChipEffect( MapChipEffectInfos[ typeNo * 2 + Random.NextInt( 1, 0 ) ], (float)intensity / 100.0f, (float)num / 100.0f, (float)size / 100.0f, (float)delay, true );
+				MapChipEffect effect = Work.stage.EntryMapChipEffect( MapChipEffectInfos[ typeNo * 2 + Random.NextInt( 1, 0 ) ], (float)intensity / 100.0f, (float)num / 100.0f, (float)size / 100.0f, delay, true );
 				
 				// A sixth parameter asks for an ID. The ID is returned to the script variable and
 				// then incremented, so each effect created this way gets a distinct number.
@@ -116,7 +116,7 @@ public partial class RpgScriptPlayer : Task {
 				
 				// Here x and y are tile coordinates passed as whole numbers, and the last argument
 				// true selects map coordinates.
-				MapChipEffect effect = Work.stage.EntryMapChipEffect( MapChipEffectInfos[ typeNo * 2 + Random.NextInt( 1, 0 ) ], (float)x, (float)y, (float)size / 100.0f, (float)delay, true );
+				MapChipEffect effect = Work.stage.EntryMapChipEffect( MapChipEffectInfos[ typeNo * 2 + Random.NextInt( 1, 0 ) ], (float)x, (float)y, (float)size / 100.0f, delay, true );
 				
 				if ( f_data.paramList.Count > 5 ) {
 					effect.SetUniqueID( f_mapChipEffectID );
@@ -140,7 +140,7 @@ public partial class RpgScriptPlayer : Task {
 				
 				// Screen positions are given in hundredths, and false selects screen coordinates
 				// rather than map coordinates.
-				MapChipEffect effect = Work.stage.EntryMapChipEffect( MapChipEffectInfos[ typeNo * 2 + Random.NextInt( 1, 0 ) ], (float)x / 100.0f, (float)y / 100.0f, (float)size / 100.0f, (float)delay, false );
+				MapChipEffect effect = Work.stage.EntryMapChipEffect( MapChipEffectInfos[ typeNo * 2 + Random.NextInt( 1, 0 ) ], (float)x / 100.0f, (float)y / 100.0f, (float)size / 100.0f, delay, false );
 				
 				if ( f_data.paramList.Count > 5 ) {
 					effect.SetUniqueID( f_mapChipEffectID );

@@ -784,9 +784,9 @@ namespace Evlelia
                     }
                     else
                     {
-                        // When skipping, only clearing to None takes effect, so no feeling starts
+                        // When skipping, only clearing to Normal takes effect, so no feeling starts
                         // during a skip while a cleared one still ends.
-                        if(feeling == MapObject.Feeling.None){
+                        if(feeling == MapObject.Feeling.Normal){
                             Work.partyMembers[i].SetFeeling(feeling, false, false);
                         }
                     }

@@ -351,7 +351,7 @@ namespace Evlelia
 				Work.selectWindow.Close();
 				// The menu enum value is stored as an int in the script variable at
 				// f_selectMenuAddress.
-				MathCommand(Calculation.Method.SET, f_selectMenuAddress, (int)menu);
+				MathCommand(100010000, f_selectMenuAddress, (int)menu);
 			}
 		}
 
@@ -400,7 +400,7 @@ namespace Evlelia
 				Dialog.Menu menu = Work.itemConfirmDialog.GetSelectedMenu();
 				Work.itemConfirmDialog.ResetSelectedMenu();
 				Work.itemConfirmDialog.Close();
-				MathCommand(Calculation.Method.SET, f_selectMenuAddress, (int)menu);
+				MathCommand(100010000, f_selectMenuAddress, (int)menu);
 			}
 		}
 		#endregion
@@ -505,7 +505,7 @@ namespace Evlelia
                 Dialog.Menu menu = Work.yesNoDialog.GetSelectedMenu();
                 Work.yesNoDialog.ResetSelectedMenu();
                 Work.yesNoDialog.Close();
-                MathCommand(Calculation.Method.SET, f_selectMenuAddress, (int)menu);
+                MathCommand(100010000, f_selectMenuAddress, (int)menu);
             }
         }
         #endregion
@@ -554,7 +554,7 @@ namespace Evlelia
                 Dialog.Menu menu = Work.okDialog.GetSelectedMenu();
                 Work.okDialog.ResetSelectedMenu();
                 Work.okDialog.Close();
-                MathCommand(Calculation.Method.SET, f_selectMenuAddress, (int)menu);
+                MathCommand(100010000, f_selectMenuAddress, (int)menu);
             }
         }
         #endregion

@@ -60,7 +60,7 @@ namespace Evlelia{
 			if(f_sprite == null){
 				f_sprite = (MenuSprite)graphic.AddMenuSprite(typeof(MenuSprite));
 				f_sprite.SetName("SkipMenu_sprite");
-				f_sprite.SetRenderTarget(RenderTexture.Name.HighGameScreen, true);
+				f_sprite.SetRenderTarget(Graphic.RenderTarget.HR, true);
 				f_sprite.SetData("MenuPrefabs/Systems/button_skip");
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
 

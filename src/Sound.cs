@@ -20,7 +20,7 @@ namespace Evlelia
 		
 		public static Sound GetInstance ()
 		{
-			return f_instance;
+			return ( f_instance != null ) ? f_instance : ( f_instance = new GameObject ("Sound").AddComponent (typeof(Sound)) as Sound );
 		}
 
 		private Sound ()
@@ -122,15 +122,15 @@ namespace Evlelia
 		private float f_tempEffectVolume = 1.0f;
 		private float f_tempVoiceVolume = 1.0f;
 		
-		private Camera f_targetCamera;
+		private UnityEngine.Camera f_targetCamera;
 		private string[] f_soundNames;
 
-		public void SetTargetCamera (Camera targetCamera)
+		public void SetTargetCamera (UnityEngine.Camera targetCamera)
 		{
 			f_targetCamera = targetCamera;
 		}
 
-		public Camera GetTargetCamera ()
+		public UnityEngine.Camera GetTargetCamera ()
 		{
 			return f_targetCamera;
 		}

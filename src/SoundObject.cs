@@ -112,7 +112,7 @@ namespace Evlelia
 			f_audio.panLevel = 0;
 			f_audio.pan = 0;
 
-			Camera camera = sound.GetTargetCamera ();
+			UnityEngine.Camera camera = sound.GetTargetCamera ();
 			if (camera != null) {
 				f_audio.minDistance = camera.nearClipPlane;
 				f_audio.maxDistance = camera.farClipPlane;

@@ -130,10 +130,10 @@ public class Spider : EnemyEx
 			
 			switch (behavior) {
 			case Behavior.Fall:
-				// After landing, f_count holds off the first rush action for BABY_NUM chip-centre
+				// After landing, nb holds off the first rush action for BABY_NUM chip-centre
 				// frames.
 				if (f_height <= 0) {
-					f_count = BABY_NUM;
+					nb = BABY_NUM;
 					Rush();
 				}
 				break;
@@ -159,8 +159,8 @@ public class Spider : EnemyEx
 				break;
 			
 			case Behavior.Rush:
-				if (f_count > 0) {
-					--f_count;
+				if (nb > 0) {
+					--nb;
 				} else {
 					Direction attackDirection = GetAdjacentDirectionToCharacter(f_target);
 					// Direction.Num means the target is not on an adjacent chip, so the spider
@@ -228,9 +228,9 @@ public class Spider : EnemyEx
 				break;
 			
 			case Behavior.Vomit:
-				// f_count is set to 60 by ShotWeb, so it pauses about 61 frames before going back
+				// nb is set to 60 by ShotWeb, so it pauses about 61 frames before going back
 				// to Wait.
-				if (f_count-- <= 0) {
+				if (nb-- <= 0) {
 					Wait();
 				}
 				break;
@@ -378,7 +378,7 @@ public class Spider : EnemyEx
 	private void ShotWeb(Direction direction)
 	{
 		Vomit(direction);
-		f_count = 60;
+		nb = 60;
 
 		int fromMapChipNo = GetMapChipNoOnPosition(Direction.Neutral);
 		int toMapChipNo = GetMapChipNoOnPosition(direction);

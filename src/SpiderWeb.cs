@@ -81,7 +81,7 @@ public class SpiderWeb : Enemy
 		f_attackerMapObject = attackerMapObject;
 		f_damageMode = damageMode;
 		f_damagePoint = damagePoint;
-		SetPhase(Phase._Damage);
+		SetPhase(PHASE_DAMAGE);
 		return true;
 	}
 }

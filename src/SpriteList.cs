@@ -16,14 +16,14 @@ private static readonly int INIT_SPRITE_NUM = 10;   /// 初期スプライト数
 // メンバ変数
 
 [SerializeField]
-public Sprite[] sprites = new Sprite[INIT_SPRITE_NUM];  /// スプライト
+public UnityEngine.Sprite[] sprites = new UnityEngine.Sprite[INIT_SPRITE_NUM];  /// スプライト
 
 
 ////////////////////////////////////////////////////////////////////////////////
 // メンバ関数
 
 /// 名前を指定してスプライトを取得
-public Sprite GetSprite(string spriteName) {
+public UnityEngine.Sprite GetSprite(string spriteName) {
     // The first sprite whose name matches is returned. Empty slots are skipped, and null is
     // returned when nothing matches.
     for (int i = 0; i < sprites.Length; i ++) {

@@ -656,9 +656,9 @@ namespace Evlelia {
 
 		// イベントマークを有効にする.
 		public void EnableEventMark() {
-			// Marks are enabled only when the play flag EventMarkEnable is set. Otherwise the call
+			// Marks are enabled only when the event-mark flag is set. Otherwise the call
 			// does nothing.
-			if( Work.playData.IsFlagSet( PlayData.Flag.EventMarkEnable ) ) {
+			if( Work.playData.IsFlagSet( Define.FLAG_EVENT_MARK_SHOWN ) ) {
 				f_eventMarkEnabled = true;
 				UpdateEventMark();
 			}

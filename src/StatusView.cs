@@ -701,7 +701,7 @@ namespace Evlelia {
 				
 				// The tutorial shows when the equipped weapon cannot fire. SetPhaseTime(0) reruns
 				// this setup after it ends, and buttons stay off meanwhile.
-				if (Work.game.GetEquippedItemType() != ItemName.None  &&  !Work.game.CanEquippedItemShot()) {
+				if (Work.game.GetEquippedItemType() != Define.ITEM_TYPE_NONE  &&  !Work.game.CanEquippedItemShot()) {
 					if (Work.PlayTutorial(180080)) {
 						SetPhaseTime(0);
 						
@@ -790,7 +790,7 @@ namespace Evlelia {
 					
 					// A second tap on the same non-empty slot opens the command dialog. A first
 					// tap only moves the cursor.
-					if (f_itemTrayNos[(int)ItemTrayCursor.BagMain] == f_lastItemTrayNos[(int)ItemTrayCursor.BagMain] && currentItemType != ItemName.None) {
+					if (f_itemTrayNos[(int)ItemTrayCursor.BagMain] == f_lastItemTrayNos[(int)ItemTrayCursor.BagMain] && currentItemType != Define.ITEM_TYPE_NONE) {
 						SetPhase(PHASE_ITEM_COMMAND);
 					} else {
 						UpdateSelectedItem(10, ItemTrayCursor.BagMain);
@@ -879,7 +879,7 @@ namespace Evlelia {
 					
 					// Combining needs a second tap on the same partner slot, a slot other than the
 					// main one, and a non-empty partner.
-					if (f_itemTrayNos[(int)ItemTrayCursor.BagSub] == f_lastItemTrayNos[(int)ItemTrayCursor.BagSub] && f_itemTrayNos[(int)ItemTrayCursor.BagSub] != f_itemTrayNos[(int)ItemTrayCursor.BagMain] && selectedItemType != ItemName.None) {
+					if (f_itemTrayNos[(int)ItemTrayCursor.BagSub] == f_lastItemTrayNos[(int)ItemTrayCursor.BagSub] && f_itemTrayNos[(int)ItemTrayCursor.BagSub] != f_itemTrayNos[(int)ItemTrayCursor.BagMain] && selectedItemType != Define.ITEM_TYPE_NONE) {
 						// 0 is treated as unset and replaced with item type 10 before the
 						// comparison below.
 						if (Work.playData.grenadeGunItemType == 0) {
@@ -935,8 +935,8 @@ namespace Evlelia {
 				
 				f_belonging = null;
 				f_lastBelonging = null;
-				f_itemType = ItemName.None;
-				f_lastItemType = ItemName.None;
+				f_itemType = Define.ITEM_TYPE_NONE;
+				f_lastItemType = Define.ITEM_TYPE_NONE;
 				
 				UpdateSelectedItem(0, ItemTrayCursor.BagMain, false);
 				
@@ -1016,7 +1016,7 @@ namespace Evlelia {
 						f_belonging = f_belongingsInBox[boxItemTrayNo];
 						
 						// 引き渡し済みアイテム
-						f_itemType = f_belonging.moved ? ItemName.None : f_belonging.itemType;
+						f_itemType = f_belonging.moved ? Define.ITEM_TYPE_NONE : f_belonging.itemType;
 					} else {
 						int bagItemTrayNo = f_itemTrayNos[(int)ItemTrayCursor.BagMain];
 						
@@ -1032,7 +1032,7 @@ namespace Evlelia {
 							if (f_mode == Mode.ItemBox) {
 								// Storage box swaps in both directions, and at least one side must
 								// hold an item.
-								if (f_itemType != ItemName.None || f_lastItemType != ItemName.None) {
+								if (f_itemType != Define.ITEM_TYPE_NONE || f_lastItemType != Define.ITEM_TYPE_NONE) {
 									UpdateSelectedItem(10, ItemTrayCursor.BagMain, false);
 									
 									SetPhase(PHASE_ITEM_EXCHANGE);
@@ -1040,7 +1040,7 @@ namespace Evlelia {
 							} else {
 								// Delivery only goes from box to bag: the bag slot must be empty
 								// and the box slot filled.
-								if (f_itemType == ItemName.None && f_lastItemType != ItemName.None) {
+								if (f_itemType == Define.ITEM_TYPE_NONE && f_lastItemType != Define.ITEM_TYPE_NONE) {
 									UpdateSelectedItem(10, ItemTrayCursor.BagMain, false);
 									
 									f_errorItemExists = false;
@@ -1098,7 +1098,7 @@ namespace Evlelia {
 			// The swap happens on frame 5, after the cursor move started when this phase was
 			// entered.
 			if (GetPhaseTime() == 5) {
-				sound.effect.Play(Sound.Effect.ID._32, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_FIT, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				if (f_mode == Mode.ItemBox) {
 					// Type and count are swapped through a temporary copy, because the two
@@ -1145,7 +1145,7 @@ namespace Evlelia {
 			if (Work.okDialog == null) {
 				f_sprite.DisableButton();
 				
-				sound.effect.Play(Sound.Effect.ID._118_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				
@@ -1173,7 +1173,7 @@ namespace Evlelia {
 			if (Work.okDialog == null) {
 				f_sprite.DisableButton();
 				
-				sound.effect.Play(Sound.Effect.ID._118_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				
@@ -1223,7 +1223,7 @@ namespace Evlelia {
 						
 						// Menu A with a non-empty first result commits. Anything else goes back to
 						// partner picking without changing the bag.
-						if (f_itemSynthesize.GetSelectedMenu() == Dialog.Menu.A  && f_results[0].itemType != ItemName.None) {
+						if (f_itemSynthesize.GetSelectedMenu() == Dialog.Menu.A  && f_results[0].itemType != Define.ITEM_TYPE_NONE) {
 							bool isComboned = false;
 							bool isNoGood = false;
 							
@@ -1246,17 +1246,17 @@ namespace Evlelia {
 							
 							// Both slots are emptied first. Result 0 goes into the partner slot
 							// and result 1 into the main slot.
-							f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].itemType = ItemName.None;
+							f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].itemType = Define.ITEM_TYPE_NONE;
 							f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].count = 0;
 							
-							f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagSub]].itemType = ItemName.None;
+							f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagSub]].itemType = Define.ITEM_TYPE_NONE;
 							f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagSub]].count = 0;
 							
-							if (f_results[0].itemType != ItemName.None) {
+							if (f_results[0].itemType != Define.ITEM_TYPE_NONE) {
 								f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagSub]].itemType = f_results[0].itemType;
 								f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagSub]].count = f_results[0].count;
 							}
-							if (f_results[1].itemType != ItemName.None) {
+							if (f_results[1].itemType != Define.ITEM_TYPE_NONE) {
 								f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].itemType = f_results[1].itemType;
 								f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].count = f_results[1].count;
 							}
@@ -1285,7 +1285,7 @@ namespace Evlelia {
 								
 								SetPhase(PHASE_SYNTHESIZE_FAILED);
 							} else {
-								sound.effect.Play(Sound.Effect.ID._32, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+								sound.effect.Play(Define.SE_FIT, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 								
 								UpdateSelectedItem(10, ItemTrayCursor.BagMain, true);
 								
@@ -1305,7 +1305,7 @@ namespace Evlelia {
 		
 		private void _ItemGet() {
 			if (f_itemGetDialog == null) {
-				sound.effect.Play(Sound.Effect.ID._54, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_FINDITEMS, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				f_sprite.Hide("cursor_1");
 				
@@ -1338,7 +1338,7 @@ namespace Evlelia {
 		
 		private void _ItemRemoveConfirm() {
 			if (GetPhaseTime() == 0) {
-				sound.effect.Play(Sound.Effect.ID._59, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				ItemInfo itemInfo = Data.GetItemInfoBySerialNo(f_itemType);
 				
@@ -1382,7 +1382,7 @@ namespace Evlelia {
 		
 		private void _ItemRemove() {
 			if (Work.okDialog == null) {
-				sound.effect.Play(Sound.Effect.ID._32, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_FIT, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				ItemInfo itemInfo = Data.GetItemInfoBySerialNo(f_itemType);
 				
@@ -1392,7 +1392,7 @@ namespace Evlelia {
 				
 				// Emptying the slot happens before the dialog opens, so the tray already shows the
 				// gap.
-				f_belongingsInBag[itemTrayNo].itemType = ItemName.None;
+				f_belongingsInBag[itemTrayNo].itemType = Define.ITEM_TYPE_NONE;
 				f_belongingsInBag[itemTrayNo].count = 0;
 				
 				UpdateItemTrayInBag();
@@ -1424,7 +1424,7 @@ namespace Evlelia {
 			if (Work.okDialog == null) {
 				f_sprite.DisableButton();
 				
-				sound.effect.Play(Sound.Effect.ID._118_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				
@@ -1447,11 +1447,11 @@ namespace Evlelia {
 		}
 		
 		private void Result() {
-			if (f_results[0].itemType != ItemName.None) {
+			if (f_results[0].itemType != Define.ITEM_TYPE_NONE) {
 				f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].itemType = f_results[0].itemType;
 				f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].count = f_results[0].count;
 			}
-			if (f_results[1].itemType != ItemName.None) {
+			if (f_results[1].itemType != Define.ITEM_TYPE_NONE) {
 				f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].itemType = f_results[1].itemType;
 				f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].count = f_results[1].count;
 			}
@@ -1731,7 +1731,7 @@ namespace Evlelia {
 			if (GetPhaseTime() == 0) {
 				f_sprite.DisableButton();
 				
-				sound.effect.Play(Sound.Effect.ID._32, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_FIT, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				f_equippedItemTrayNo = f_itemTrayNos[(int)ItemTrayCursor.BagMain];
 				
@@ -1755,7 +1755,7 @@ namespace Evlelia {
 			if (GetPhaseTime() == 0) {
 				f_sprite.DisableButton();
 				
-				sound.effect.Play(Sound.Effect.ID._32, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_FIT, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				f_sprite.SetScale(1.0f, 1.0f, 1.0f, "equip");
 				
@@ -1768,7 +1768,7 @@ namespace Evlelia {
 				// The slot is cleared only after the 10-frame shrink-out, so the icon stays
 				// visible during the animation.
 				f_equippedItemTrayNo = -1;
-				f_equippedItemType = ItemName.None;
+				f_equippedItemType = Define.ITEM_TYPE_NONE;
 				
 				UpdateEquippedItem();
 				
@@ -1988,7 +1988,7 @@ namespace Evlelia {
 		}
 		
 		private void ResetItemTrayInBag(int itemTrayNo) {
-			SetItemTrayInBag(itemTrayNo, ItemName.None, 0);
+			SetItemTrayInBag(itemTrayNo, Define.ITEM_TYPE_NONE, 0);
 		}
 		
 		private void SetItemTrayInBox(int itemTrayNo, int itemType, int count, bool moved = false) {
@@ -2036,7 +2036,7 @@ namespace Evlelia {
 		}
 		
 		private void ResetItemTrayInBox(int itemTrayNo) {
-			SetItemTrayInBox(itemTrayNo, ItemName.None, 0);
+			SetItemTrayInBox(itemTrayNo, Define.ITEM_TYPE_NONE, 0);
 		}
 		
 		private void ResetAllItemTray() {
@@ -2154,7 +2154,7 @@ namespace Evlelia {
 				
 				string itemName = isItemChanged ? itemInfo.name2 : itemInfo.name;
 				
-				f_sprite.SetText(itemType == ItemName.None ? string.Empty : itemName, "text_message");
+				f_sprite.SetText(itemType == Define.ITEM_TYPE_NONE ? string.Empty : itemName, "text_message");
 				
 				if (itemTrayNo < f_belongingsInBag.Length) {
 					for (int i = 0; i < ItemTrayNamesInBag.Length; i++) {
@@ -2181,11 +2181,11 @@ namespace Evlelia {
 					// item.
 					f_sprite.SetScale(0.0f, 0.0f, 0.0f, "view");
 					
-					if (itemType != ItemName.None) {
+					if (itemType != Define.ITEM_TYPE_NONE) {
 						f_sprite.MoveScale(3.0f, 3.0f, 1.0f, runTime, Mathf.InterpolationMode.Spring, Mathf.InterpolationLoopType.None, 0, "view");
 					}
 					
-					if (itemType == ItemName.None) {
+					if (itemType == Define.ITEM_TYPE_NONE) {
 						f_sprite.Hide("guide", "itembox");
 					} else {
 						// Up arrow: a bag item can be moved up into the box.
@@ -2216,7 +2216,7 @@ namespace Evlelia {
 					f_sprite.Show("cursor_3", ItemTrayNamesInBox[itemTrayNo / ITEM_PER_PAGE]);
 					
 					
-					if (itemType == ItemName.None) {
+					if (itemType == Define.ITEM_TYPE_NONE) {
 						f_sprite.Hide("guide", "itembox");
 					} else {
 						if (arrowShown) {
@@ -2238,7 +2238,7 @@ namespace Evlelia {
 				
 				f_sprite.Hide("guide", "itembox");
 				
-				f_sprite.SetSprite(Work.GetSpriteNameOfItem(ItemName.None), "view");
+				f_sprite.SetSprite(Work.GetSpriteNameOfItem(Define.ITEM_TYPE_NONE), "view");
 				f_sprite.SetText(string.Empty, "text_message");
 			}
 		}
@@ -2246,13 +2246,13 @@ namespace Evlelia {
 		private int GetItemType(int itemTrayNo) {
 			Belonging belonging = f_belongingsInBag[itemTrayNo];
 			
-			return belonging != null ? belonging.itemType : ItemName.None;
+			return belonging != null ? belonging.itemType : Define.ITEM_TYPE_NONE;
 		}
 		
 		/// <summary>
 		/// Must be called before OnStart. The item type argument is stored in f_itemType.
 		/// </summary>
-		public void SetMode(Mode mode, int itemType=ItemName.None) {
+		public void SetMode(Mode mode, int itemType=Define.ITEM_TYPE_NONE) {
 			f_mode = mode;
 			
 			f_itemType = itemType;

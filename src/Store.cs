@@ -360,7 +360,7 @@ namespace Evlelia
 		}
 
 		//! 所持品取得リクエスト
-		public void Request_InventoryGet(string[] productIDs)
+		public void Request_InventoryGet(string[] productIDs = null)
 		{
 			if (f_connectStatus == ConnectStatus.Ready)
 			{

@@ -1,15 +1,13 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using CharacterInfo = Evlelia.Character.Info;
-using AnimationSpriteInfo = Evlelia.AnimationSprite.Info;
-using ItemInfo = Evlelia.Item.Info;
-using MapObjectInfo = Evlelia.MapObject.Info;
-using WeaponInfo = Evlelia.Weapon.Info;
+using CharacterInfo = Evlelia.CharacterInfo;
+using ItemInfo = Evlelia.ItemInfo;
+using WeaponInfo = Evlelia.WeaponInfo;
 
 namespace Evlelia {
     /// <summary>
-    /// Brute that fights the companion dog first on map 200960 once the join flag is set, then
+    /// Brute that fights the companion dog first on map 200960 once the dog has joined the party, then
     /// turns on the party after taking a hit.
     /// </summary>
     public class SuperTyrant : EnemyEx {
@@ -48,10 +46,10 @@ namespace Evlelia {
             base.OnStart();
             f_defaultSpeed = GetMoveSpeed();
             
-            FlagInfo flagInfo = Data.GetFlagInfoByDefine(FlagInfo.Define.ENEMY_KOINU_JOIN);
-            // Both the join flag and map 200960 are required; elsewhere the dog fight never starts
+            bool koinuJoined = System.Array.IndexOf(Work.playData.partyMemberTypes, Character.Type.Koinu) >= 0;
+            // Both the dog in the party and map 200960 are required; elsewhere the dog fight never starts
             // and speed stays at the default.
-            if (Work.playData.IsFlagSet(flagInfo.no) && Work.playData.currentMapID == 200960) {
+            if (koinuJoined && Work.playData.currentMapID == 200960) {
                 f_inKoinuBattle = true;
                 // Half speed while facing the dog; every speed reset later restores the full
                 // default, so this lasts only until the first Wait, Rush or hit.
@@ -61,8 +59,8 @@ namespace Evlelia {
             f_playEffect = false;
             // Centres dust on the footprint: a w of 48 gives (48 / 24 - 1) * SIZE / 2 = SIZE / 2;
             // a w of 24 gives no offset.
-            f_effectOffsetX = (f_size.w / 24 - 1) * MapChip.SIZE / 2;
-            f_effectOffsetY = (f_size.d / 24 - 1) * MapChip.SIZE / 2;
+            f_effectOffsetX = (f_size.w / 24 - 1) * Define.MAP_CHIP_SIZE_W / 2;
+            f_effectOffsetY = (f_size.d / 24 - 1) * Define.MAP_CHIP_SIZE_D / 2;
         }
         
         protected override void OnDamageStart(MapObject attackerMapObject, MapObject.DamageMode damageMode, int damagePoint) {
@@ -96,7 +94,7 @@ namespace Evlelia {
             // boss; both run only while their flag is unset.
             if (Work.playData.currentMapID == 200960) {
                 // タイラント全滅（コイヌいるところ）
-                FlagInfo flagInfo = Data.GetFlagInfoByDefine(FlagInfo.Define.EVENT_ENEMY_DEAD_SUPER);
+                FlagInfo flagInfo = Data.GetFlagInfoByDefine(112030);
                 if (!Work.playData.IsFlagSet(flagInfo.no)) {
                     // 全滅イベントをスキップした場合、終了時にイベントを起動する
                     if (!f_eventDone) {
@@ -107,7 +105,7 @@ namespace Evlelia {
                 }
             } else {
                 // タイラント全滅（ボス前）
-                FlagInfo flagInfo = Data.GetFlagInfoByDefine(FlagInfo.Define.EVENT_ENEMY_DEAD_SUPER_BOSS);
+                FlagInfo flagInfo = Data.GetFlagInfoByDefine(112010);
                 if (!Work.playData.IsFlagSet(flagInfo.no)) {
                     // 全滅イベントをスキップした場合、終了時にイベントを起動する
                     if (!f_eventDone) {
@@ -149,7 +147,7 @@ namespace Evlelia {
                 };
                 
                 // Picks one of the four dust variants with equal chance.
-                Work.stage.EntryMapChipEffect(types[Random.NextInt(4, 0)], f_currentPosition.x + f_effectOffsetX, f_currentPosition.y + f_effectOffsetY, 3899.1f, 20, true);
+                Work.stage.EntryMapChipEffect(types[Random.NextInt(4, 0)], f_position.x + f_effectOffsetX, f_position.y + f_effectOffsetY, 3899.1f, 20, true);
             }
         }
         
@@ -175,7 +173,7 @@ namespace Evlelia {
                 // Howls every 6 frames while the dog stands still; the count only goes up here.
                 if (!f_koinu.IsPositionMoving()) {
                     if (f_howlTimer-- <= 0) {
-                        PlaySound(SoundInfo.Define.ENEMY_SUPER_TYRANT_VOICE_1, 1.0f, Sound.Effect.Channel.Error);
+                        PlaySound(Define.SE_BAKARANT_GROWL, 1.0f, Sound.Effect.Channel.Error);
                         f_howlTimer = 5;
                         f_howlCount++;
                     }
@@ -204,7 +202,7 @@ namespace Evlelia {
                     }
                     break;
                 case Behavior.Wander:
-                    if (--f_behaviorCount <= 0) {
+                    if (--nb <= 0) {
                         Rush();
                     }
                     break;
@@ -228,7 +226,7 @@ namespace Evlelia {
                 case Behavior.Charge:
                     // The charge holds CHARGE_TIME ticks; if the target has moved away by then, it
                     // backs off for 30 ticks and does not strike.
-                    if (--f_behaviorCount <= 0) {
+                    if (--nb <= 0) {
                         direction = GetAdjacentDirectionToCharacter(f_target);
                         if (direction != Direction.Num) {
                             SetDirection(direction, false);
@@ -239,7 +237,7 @@ namespace Evlelia {
                     }
                     break;
                 case Behavior.SpaceOut:
-                    if (--f_behaviorCount <= 0) {
+                    if (--nb <= 0) {
                         Wait();
                     }
                     break;
@@ -320,19 +318,19 @@ namespace Evlelia {
                 // Stays one tile from the dog and swings every 90 ticks, returning to the Wait
                 // pose at tick 30.
                 float distance = GetDistanceBetweenCharacter(Character.Type.Koinu);
-                if (distance <= MapChip.SIZE) {
-                    f_behaviorCount--;
-                    if (f_behaviorCount == 30) {
+                if (distance <= Define.MAP_CHIP_SIZE_W) {
+                    nb--;
+                    if (nb == 30) {
                         SetAction(MapObject.Action.Wait, false);
                     }
-                    if (f_behaviorCount <= 0) {
+                    if (nb <= 0) {
                         Direction direction = GetDirectionCharacterPosition(Character.Type.Koinu);
                         // Neutral means no usable direction, so the current facing is kept.
                         if (direction != Direction.Neutral) {
                             SetDirection(direction, false);
                         }
                         SetAction(MapObject.Action.Attack_1, false);
-                        f_behaviorCount = 90;
+                        nb = 90;
                     }
                 } else {
                     MovePositionToCharacter(Character.Type.Koinu);
@@ -370,9 +368,9 @@ namespace Evlelia {
             ++f_footStepType;
             // Alternates two step sounds so footfalls sound left and right.
             if ((f_footStepType % 2) == 0) {
-                PlaySound(SoundInfo.Define.ENEMY_TYRANT_FOOT_STEP_1, 0.5f, Sound.Effect.Channel.Error);
+                PlaySound(Define.SE_WALK_BAKARANT_1, 0.5f, Sound.Effect.Channel.Error);
             } else {
-                PlaySound(SoundInfo.Define.ENEMY_TYRANT_FOOT_STEP_2, 0.5f, Sound.Effect.Channel.Error);
+                PlaySound(Define.SE_WALK_BAKARANT_2, 0.5f, Sound.Effect.Channel.Error);
             }
         }
     }

@@ -170,10 +170,10 @@ namespace Evlelia
       // Frame counts are measured from the start of the demo phase: the first announcement plays
       // at frame 20, the second at 75, and the phase ends at 90.
       if( GetPhaseTime() == 20 ) {
-        sound.effect.Play( (int) Sound.EffectMenu.ANNOUNCE_02_COMMON );
+        sound.effect.Play( (int) Define.SE_TALK );
       }
       else if( GetPhaseTime() == 75 ) {
-        sound.effect.Play( (int) Sound.EffectMenu.ANNOUNCE_19_COMMON );
+        sound.effect.Play( (int) Define.SE_TALK_2 );
       }
 
       // 時間経過した
@@ -242,7 +242,7 @@ namespace Evlelia
       if( f_sprites[SPRITE_LR].GetButtonStatus( "button_start" ) == MenuSprite.ButtonStatus.Decided ||
           input.joypad.IsButtonDown( Joypad.Button.A ) ||
           input.joypad.IsButtonDown( Joypad.Button.Start ) ) {
-        sound.effect.Play( (int) Sound.EffectMenu.DECIDE_COMMON );
+        sound.effect.Play( (int) Define.SE_DECISION );
 
         // The start check and the menu check run in the same frame, so if both are pressed the
         // later SetPhase to the menu wins.
@@ -253,7 +253,7 @@ namespace Evlelia
       if( f_sprites[SPRITE_LR].GetButtonStatus( "button_menu" ) == MenuSprite.ButtonStatus.Decided ||
           input.joypad.IsButtonDown( Joypad.Button.B ) ||
           input.joypad.IsButtonDown( Joypad.Button.Select ) ) {
-        sound.effect.Play( (int) Sound.EffectMenu.CANCEL_COMMON );
+        sound.effect.Play( (int) Define.SE_CANCEL );
 
         SetPhase( PHASE_MENU, false );
       }
@@ -325,10 +325,10 @@ namespace Evlelia
 
         // Both sprites sit at the same depth but draw to separate render targets, one to the base
         // target and one to the high-resolution target.
-        f_sprites[SPRITE_LR].SetRenderTarget( GraphicManager.RenderTarget.Base, true );
+        f_sprites[SPRITE_LR].SetRenderTarget( Graphic.RenderTarget.Base, true );
         f_sprites[SPRITE_LR].SetPosition( 0.0f, 0.0f, -2000.0f );
         f_sprites[SPRITE_LR].Hide();
-        f_sprites[SPRITE_HR].SetRenderTarget( GraphicManager.RenderTarget.HR, true );
+        f_sprites[SPRITE_HR].SetRenderTarget( Graphic.RenderTarget.HR, true );
         f_sprites[SPRITE_HR].SetPosition( 0.0f, 0.0f, -2000.0f );
         f_sprites[SPRITE_HR].Hide();
       }

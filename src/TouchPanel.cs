@@ -28,7 +28,7 @@ public class TouchPanel : InputObject
 	private Vector3[] f_touchPositions = null;
 	private Vector3[] f_lastTouchPositions = null;
 	private int[] f_touchTimes;
-	private Camera f_targetCamera = null;
+	private UnityEngine.Camera f_targetCamera = null;
 	private bool f_pinching = false;
 	private float f_pinchDistance = 0.0f;
 	private float f_firstDistance = 0.0f;
@@ -48,7 +48,7 @@ public override void OnAwake()
 /// </summary>
 public override void OnUpdate()
 {
-	Camera camera = f_targetCamera;
+	UnityEngine.Camera camera = f_targetCamera;
 	if (camera != null)
 	{
 		// Converts pixels to world units. For example, orthographicSize 5 with rect height 1 and
@@ -193,12 +193,12 @@ private void InitTouchStatus()
 	}
 }
 
-public void SetTargetCamera(Camera targetCamera)
+public void SetTargetCamera(UnityEngine.Camera targetCamera)
 {
 	f_targetCamera = targetCamera;
 }
 
-public Camera GetTargetCamera()
+public UnityEngine.Camera GetTargetCamera()
 {
 	return f_targetCamera;
 }

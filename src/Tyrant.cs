@@ -1,10 +1,8 @@
 using UnityEngine;
 
-using CharacterInfo = Evlelia.Character.Info;
-using AnimationSpriteInfo = Evlelia.AnimationSprite.Info;
-using ItemInfo = Evlelia.Item.Info;
-using MapObjectInfo = Evlelia.MapObject.Info;
-using WeaponInfo = Evlelia.Weapon.Info;
+using CharacterInfo = Evlelia.CharacterInfo;
+using ItemInfo = Evlelia.ItemInfo;
+using WeaponInfo = Evlelia.WeaponInfo;
 
 namespace Evlelia {
     /// <summary>
@@ -48,9 +46,9 @@ namespace Evlelia {
             
             // The one-shot voice plays on exactly the 10th frame of the dead phase.
             if (GetPhaseTime() == 10) {
-                sound.effect.PlayOneShot(SoundInfo.Define.COMMON_FUCKING, 1.0f);
+                sound.effect.PlayOneShot(Define.SE_FELL, 1.0f);
             }
-            FlagInfo flagInfo = Data.GetFlagInfoByDefine(FlagInfo.Define.EVENT_ENEMY_DEAD);
+            FlagInfo flagInfo = Data.GetFlagInfoByDefine(111790);
             if (!Work.playData.IsFlagSet(flagInfo.no)) {
                 // 全滅イベントをスキップした場合、終了時にイベントを起動する
                 if (!f_eventDone) {
@@ -94,7 +92,7 @@ namespace Evlelia {
                     }
                     break;
                 case Behavior.Rotate:
-                    if (--f_behaviorCount <= 0) {
+                    if (--nb <= 0) {
                         Rush();
                     }
                     break;
@@ -113,7 +111,7 @@ namespace Evlelia {
                     }
                     break;
                 case Behavior.Charge:
-                    if (--f_behaviorCount <= 0) {
+                    if (--nb <= 0) {
                         direction = GetAdjacentDirectionToCharacter(f_target);
                         if (direction != Direction.Num) {
                             SetDirection(direction, false);
@@ -133,13 +131,13 @@ namespace Evlelia {
                         if (mapChipNo != -1) {
                             MovePositionByRouteSearch(mapChipNo, true, null, null, false);
                         }
-                        if (--f_behaviorCount <= 0) {
+                        if (--nb <= 0) {
                             Wait();
                         }
                     }
                     break;
                 case Behavior.SpaceOut:
-                    if (--f_behaviorCount <= 0) {
+                    if (--nb <= 0) {
                         Wait();
                     }
                     break;
@@ -201,9 +199,9 @@ namespace Evlelia {
             
             ++f_footStepType;
             if ((f_footStepType % 2) == 0) {
-                PlaySound(SoundInfo.Define.ENEMY_TYRANT_FOOT_STEP_1, 0.5f, Sound.Effect.Channel.Error);
+                PlaySound(Define.SE_WALK_BAKARANT_1, 0.5f, Sound.Effect.Channel.Error);
             } else {
-                PlaySound(SoundInfo.Define.ENEMY_TYRANT_FOOT_STEP_2, 0.5f, Sound.Effect.Channel.Error);
+                PlaySound(Define.SE_WALK_BAKARANT_2, 0.5f, Sound.Effect.Channel.Error);
             }
         }
     }

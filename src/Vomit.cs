@@ -57,7 +57,7 @@ namespace Evlelia
 		
 		protected override void OnPositionMoveUpdateAfter()
 		{
-			float dis = Mathf.CalcDistance(f_pmStart.x, f_pmStart.y, nf.x, nf.y);
+			float dis = Mathf.CalcDistance(f_pmStart.x, f_pmStart.y, f_position.x, f_position.y);
 			// The body stays hidden until the projectile is 24 units from its start. After that
 			// the move vector is zeroed, so it then sits in place.
 			if(IsShown(Parts.Body) == false && dis >= 12 * 2){

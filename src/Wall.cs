@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using CharacterInfo = Evlelia.Character.Info;
-using AnimationSpriteInfo = Evlelia.AnimationSprite.Info;
-using ItemInfo = Evlelia.Item.Info;
-using MapObjectInfo = Evlelia.MapObject.Info;
-using WeaponInfo = Evlelia.Weapon.Info;
+using CharacterInfo = Evlelia.CharacterInfo;
+using ItemInfo = Evlelia.ItemInfo;
+using WeaponInfo = Evlelia.WeaponInfo;
 
 namespace Evlelia {
     /// <summary>
@@ -71,10 +69,10 @@ namespace Evlelia {
                     // Its row goes up by 1 while the world y goes down by one tile, so advancing
                     // means a lower y.
                     if (mpos.y <= 9) {
-                        pos.y -= MapChip.SIZE;
+                        pos.y -= Define.MAP_CHIP_SIZE_D;
                     }
                     if (mpos.y == 9) {
-                        Work.playData.SetFlag(Data.GetFlagInfoByDefine(FlagInfo.Define.EVENT_MOVE_WALL_FINISH).no);
+                        Work.playData.SetFlag(Data.GetFlagInfoByDefine(170191).no);
                         // Each member is set to 1 life, then takes a 1000 hit; row 9 is reached
                         // once, so this runs once.
                         for (int i = 0; i < 9; i++) {
@@ -86,20 +84,20 @@ namespace Evlelia {
                         Work.player.DamageFrom(this, MapObject.DamageMode.OnSite, 1000, 30);
                         // The end sound stops on the same frame it starts, so it is cut off at
                         // once.
-                        f_channel = sound.effect.Play(SoundInfo.Define.ENEMY_MOVE_WALL_END, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                        f_channel = sound.effect.Play(Define.SE_EARTHQUAKE, false, 0, 0, 0, Sound.Effect.Channel.Error);
                         MovePosition(pos.x, pos.y, pos.z);
                         f_soundPlayed = false;
                         f_count = 0;
                         sound.effect.Stop(f_channel, 0, SoundObject.FadeMode.OutStop);
                     } else {
-                        f_channel = sound.effect.Play(SoundInfo.Define.ENEMY_MOVE_WALL_END, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                        f_channel = sound.effect.Play(Define.SE_EARTHQUAKE, false, 0, 0, 0, Sound.Effect.Channel.Error);
                         MovePosition(pos.x, pos.y, pos.z);
                     }
                     f_count = 0;
                 }
                 if (f_count == 50) {
                     Work.stage.RemoveMapChipEffect();
-                    Work.stage.EntryMapChipEffect(MapChipEffect.Type.MoveWall_1, f_currentPosition.x + MapChip.SIZE * 2, f_currentPosition.y - MapChip.SIZE, 3899.1f, 0, true);
+                    Work.stage.EntryMapChipEffect(MapChipEffect.Type.MoveWall_1, f_position.x + Define.MAP_CHIP_SIZE_W * 2, f_position.y - Define.MAP_CHIP_SIZE_D, 3899.1f, 0, true);
                 }
             }
             
@@ -168,7 +166,7 @@ namespace Evlelia {
             Vector3 pos = GetPosition();
             // True when the player is less than one tile above the wall's y, which means crowded
             // against its front.
-            if (pPos.y > pos.y - MapChip.SIZE) {
+            if (pPos.y > pos.y - Define.MAP_CHIP_SIZE_D) {
                 return true;
             }
             
@@ -214,7 +212,7 @@ namespace Evlelia {
                 if (character == null) { continue; }
                 Vector3 cPos = character.GetPosition();
                 Position cMpos = character.GetPositionOfMapChip();
-                if (cPos.y > pos.y - MapChip.SIZE) {
+                if (cPos.y > pos.y - Define.MAP_CHIP_SIZE_D) {
                     character.CancelMovePosition();
                     character.SetMoveSpeed(8);
                     if (nextY <= 10) {

@@ -1,10 +1,8 @@
 using UnityEngine;
 
-using CharacterInfo = Evlelia.Character.Info;
-using AnimationSpriteInfo = Evlelia.AnimationSprite.Info;
-using ItemInfo = Evlelia.Item.Info;
-using MapObjectInfo = Evlelia.MapObject.Info;
-using WeaponInfo = Evlelia.Weapon.Info;
+using CharacterInfo = Evlelia.CharacterInfo;
+using ItemInfo = Evlelia.ItemInfo;
+using WeaponInfo = Evlelia.WeaponInfo;
 
 namespace Evlelia {
     /// <summary>
@@ -12,8 +10,8 @@ namespace Evlelia {
     /// random tile.
     /// </summary>
     public class Wasp : EnemyEx {
-        private const float RUSH_HEIGHT = MapChip.SIZE / 2;
-        private const float DIRECT_ATTACK_DISTANCE = MapChip.SIZE * 3;
+        private const float RUSH_HEIGHT = Define.MAP_CHIP_SIZE_H / 2;
+        private const float DIRECT_ATTACK_DISTANCE = Define.MAP_CHIP_SIZE_W * 3;
         
         private int f_waitCount;
         private int f_flyCount;
@@ -80,14 +78,14 @@ namespace Evlelia {
                                 // The song plays only when channel G is free, so it does not
                                 // restart.
                                 if (!sound.effect.IsPlaying(Sound.Effect.Channel.G)) {
-                                    PlaySound(SoundInfo.Define.ENEMY_WASP_SONG, 1.0f, Sound.Effect.Channel.G);
+                                    PlaySound(Define.SE_BEEBUZZ, 1.0f, Sound.Effect.Channel.G);
                                 }
                                 MovePositionToCharacter(f_target);
                             } else {
                                 int mapChipNo = f_target.GetMapChipNoOnPosition();
                                 if (mapChipNo != -1) {
                                     if (!sound.effect.IsPlaying(Sound.Effect.Channel.G)) {
-                                        PlaySound(SoundInfo.Define.ENEMY_WASP_SONG, 1.0f, Sound.Effect.Channel.G);
+                                        PlaySound(Define.SE_BEEBUZZ, 1.0f, Sound.Effect.Channel.G);
                                     }
                                     MovePositionByMapChipNo(mapChipNo, true, Work.stage.GetMapObjectList());
                                 }

@@ -27,7 +27,7 @@ namespace Evlelia
 		{
 			// Proficiency only rises when the last update before the move ended registered a hit.
 			if(f_hit){
-				f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_2, nf.x, nf.y + 12, 3900 + 0.1f, 30, true);
+				f_targetStage.EntryMapChipEffect(MapChipEffect.Type.DamageAttack_2, f_position.x, f_position.y + 12, 3900 + 0.1f, 30, true);
 				UpProficiency();
 			}
 			

@@ -120,7 +120,7 @@ namespace Evlelia
 		
 		protected override void OnPositionMoveUpdateAfter()
 		{
-			float dis = Mathf.CalcDistance(f_pmStart.x, f_pmStart.y, nf.x, nf.y);
+			float dis = Mathf.CalcDistance(f_pmStart.x, f_pmStart.y, f_position.x, f_position.y);
 			// The body stays hidden for the first 12 units, so it does not draw over the shooter.
 			if(IsShown(Parts.Body) == false && dis >= 12){
 				Show(Parts.Body);

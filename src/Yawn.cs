@@ -56,9 +56,9 @@ namespace Evlelia
 				//ボディをセット
 				SetMain(this);
 				SetShadowSize(MapObject.ShadowSize.LargeLarge);
-				// Each body slot a takes the first enemy whose type is Yawn1_Body + a or
-				// Yawn1_Destroy + a, so the enum must keep six consecutive body types and six
-				// consecutive destroy types. A slot with no match is skipped, shifting later
+				// Each body slot a takes the first enemy whose type is Yawn1_2 + a or
+				// Yawn2_2 + a, so the enum must keep six consecutive Yawn1 body types and six
+				// consecutive Yawn2 body types. A slot with no match is skipped, shifting later
 				// bodies to earlier lag and shadow entries.
 				for(int a=0; a<BODY_NUM; a++)
 				{
@@ -67,8 +67,8 @@ namespace Evlelia
 						Enemy enemy = Work.enemies[b];
 						if(enemy != null)
 						{
-							if((int)enemy.GetType() == (int)(Enemy.Type.Yawn1_Body + a) ||
-							   (int)enemy.GetType() == (int)(Enemy.Type.Yawn1_Destroy + a))
+							if((int)enemy.GetType() == (int)(Enemy.Type.Yawn1_2 + a) ||
+							   (int)enemy.GetType() == (int)(Enemy.Type.Yawn2_2 + a))
 							{
 								// Bodies never act on their own: behaviour off, speed zero, and
 								// the head drives their position every frame.
@@ -86,13 +86,13 @@ namespace Evlelia
 				//開始位置をセット
 				for(int i=0; i<f_positionLogs.Length; i++)
 				{
-					f_positionLogs[i].x = f_currentPosition.x;
-					f_positionLogs[i].y = f_currentPosition.y;
-					f_positionLogs[i].z = f_currentPosition.z;
+					f_positionLogs[i].x = f_position.x;
+					f_positionLogs[i].y = f_position.y;
+					f_positionLogs[i].z = f_position.z;
 				}
 				// SetPosition runs its one-time body placement here, after f_bodyList is filled;
 				// calling it earlier would leave the bodies unplaced.
-				SetPosition(f_currentPosition.x, f_currentPosition.y, f_currentPosition.z);
+				SetPosition(f_position.x, f_position.y, f_position.z);
 				//行動開始
 				EnableBehavior();
 			}
@@ -239,9 +239,9 @@ namespace Evlelia
 						f_directionLogs[i] = f_directionLogs[i-1];
 					}
 					//メイン座標
-					f_positionLogs[0].x = f_currentPosition.x;
-					f_positionLogs[0].y = f_currentPosition.y;
-					f_positionLogs[0].z = f_currentPosition.z;
+					f_positionLogs[0].x = f_position.x;
+					f_positionLogs[0].y = f_position.y;
+					f_positionLogs[0].z = f_position.z;
 					//メイン方向
 					f_directionLogs[0] = f_direction;
 				}
@@ -551,7 +551,7 @@ namespace Evlelia
 					enemy.DisableExists();
 					enemy.DisableHit();
 				}
-				SetPhase(Enemy.Phase.Appear);
+				SetPhase(PHASE_WAIT_AND_MOVE);
 				//イベントフラグ
 				FlagInfo flagInfo = Data.GetFlagInfoByDefine(110380);
 				// The event plays only while its flag is unset, so a replay with the flag already
@@ -597,7 +597,7 @@ namespace Evlelia
 			//中央に大爆発を起こす
 			float offsetX = ((f_size.w / 24) - 1) * 12;
 			float offsetZ = ((f_size.d / 24) - 1) * 12;
-			Work.stage.EntryMapChipEffect(MapChipEffect.Type.DamageYawn_3, f_currentPosition.x + offsetX, f_currentPosition.y + offsetZ, 3899.1f, 720, true);
+			Work.stage.EntryMapChipEffect(MapChipEffect.Type.DamageYawn_3, f_position.x + offsetX, f_position.y + offsetZ, 3899.1f, 720, true);
 		}
 		//死亡終了
 		protected override void OnDeadEnd()

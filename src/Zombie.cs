@@ -101,7 +101,7 @@ namespace Evlelia
 								{
 									// Pre-increment makes the sound play every 50th centred update
 									// while in Special_1.
-									if((++registerTimer) % 50 == 0)
+									if((++nb) % 50 == 0)
 									{
 										PlaySound(46, 1.0f, Sound.Effect.Channel.Error);
 									}
@@ -121,7 +121,7 @@ namespace Evlelia
 							{
 								MovePositionByRouteSearch(movableMapChipNo, true);
 							}
-							if((--registerTimer) <= 0)
+							if((--nb) <= 0)
 							{
 								Rush();
 							}
@@ -138,7 +138,7 @@ namespace Evlelia
 							// Rush sets the timer to 3 with attacks off; the first expiry only
 							// enables attacking, so an attack comes no earlier than the second
 							// expiry.
-							if((--registerTimer) <= 0)
+							if((--nb) <= 0)
 							{
 								//広い突撃間隔の為、攻撃可能に
 								if(f_attackEnable == false)
@@ -150,7 +150,7 @@ namespace Evlelia
 									// 15-update delay is given after attacking is enabled.
 									if(weaponType == Weapon.Type.Hammer && Work.player.GetReverseDirection(Direction.Neutral) == aroundDirection)
 									{
-										registerTimer = 15;
+										nb = 15;
 									}
 									f_attackEnable = true;
 								}
@@ -165,7 +165,7 @@ namespace Evlelia
 										if(IsPlayerMovingOnHammerAttack() == true)
 										{
 											//リセット
-											registerTimer = 10;
+											nb = 10;
 										}
 										else
 										{
@@ -222,7 +222,7 @@ namespace Evlelia
 					{
 						// Post-decrement: hits come back once the 20-update timer set by PlayDead
 						// has run out.
-						if(registerTimer-- <= 0)
+						if(nb-- <= 0)
 						{
 							EnableHit();
 						}
@@ -265,15 +265,15 @@ namespace Evlelia
 					//ゲロ
 					case Behavior.Vomit:
 					{
-						registerTimer--;
+						nb--;
 						SetDirection(f_vomitDirection, false);
 						// Vomit sets the timer to 60, so the shot fires 2 updates into the windup
 						// and the zombie waits out the rest.
-						if(registerTimer == 58)
+						if(nb == 58)
 						{
 							ShotVomit();
 						}
-						if(registerTimer <= 0)
+						if(nb <= 0)
 						{
 							Wait();
 						}
@@ -355,7 +355,7 @@ namespace Evlelia
 		void Rush()
 		{//突撃
 			base.Rush();
-			registerTimer = 3;
+			nb = 3;
 			f_attackEnable = false;
 		}
 		void SpaceOut()
@@ -383,14 +383,14 @@ namespace Evlelia
 			Work.shotTarget.SetTargetMapObject(null);
 			Hide(MapObject.Parts.Shadow);
 			DisableHit();
-			registerTimer = 20;
+			nb = 20;
 		}
 		
 		//嘔吐
 		void Vomit(Direction direction)
 		{
 			base.Vomit(direction);
-			registerTimer = 60;
+			nb = 60;
 			f_vomitDirection = direction;
 			SetDirection(direction, false);
 			SetAction(MapObject.Action.Wait, false);
@@ -422,11 +422,11 @@ namespace Evlelia
 
 		protected bool IsPlayerMovingOnHammerAttack()
 		{
-			// True while the player, with Weapon1 equipped, moves and is aimed at this zombie; a
+			// True while the player, with the hammer equipped, moves and is aimed at this zombie; a
 			// vomit is then delayed instead of fired.
 			return
 			(
-				Work.game.GetEquippedItemType() == (int)Item.Type.Weapon1 &&
+				Work.game.GetEquippedItemType() == Define.ITEM_TYPE_WEAPON_HAMMER &&
 				Work.player.IsPositionMoving() &&  
 				Work.shotTarget.GetTargetMapObject() == this
 			);

@@ -246,7 +246,7 @@ namespace Evlelia {
 
 			CreateSprite();
 
-			f_adRemoved = Work.playData.shopItemPurchaseds[Data.SHOP_ITEM_HIDE_AD];
+			f_adRemoved = Work.playData.shopItemPurchaseds[Define.SHOP_ITEM_TYPE_AD_REMOVE];
 		}
 
 		/// <summary>
@@ -375,13 +375,13 @@ namespace Evlelia {
 
 				int textNo = 0;
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
-				if(f_purchasedItemSetNo == Data.SHOP_ITEM_INBIRGINNER_SET) {
+				if(f_purchasedItemSetNo == Define.SHOP_ITEM_TYPE_BIGINNER_SET) {
 					textNo = 2130;
 				}
-				else if(f_purchasedItemSetNo == Data.SHOP_ITEM_INSPECIALL_SET) {
+				else if(f_purchasedItemSetNo == Define.SHOP_ITEM_TYPE_SPECIAL_SET) {
 					textNo = 2120;
 				}
-				else if(f_purchasedItemSetNo == Data.SHOP_ITEM_ADVANCED_SET) {
+				else if(f_purchasedItemSetNo == Define.SHOP_ITEM_TYPE_SAVE_POINT_PACK) {
 					textNo = 2140;
 				}
 				else if(f_purchasedItemSetNo == 10) {
@@ -417,7 +417,7 @@ namespace Evlelia {
 				/// 購入確認ダイアログの作成
 				Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
 				Work.yesNoDialog.SetPauseGroup(GetPauseGroup());
-				Work.yesNoDialog.SetMessage(Data.GetText(f_shopItemType == Data.SHOP_ITEM_INBIRGINNER_SET ? 2100 : 2110));
+				Work.yesNoDialog.SetMessage(Data.GetText(f_shopItemType == Define.SHOP_ITEM_TYPE_BIGINNER_SET ? 2100 : 2110));
 				Work.yesNoDialog.Open(PHASE_WARNING);
 			}
 			else {
@@ -444,20 +444,20 @@ namespace Evlelia {
 		/// </summary>
 		private void _ResourceLoad() {
 			if(GetPhaseTime() == 0) {
-				resourceLoader.LoadRsPrefab(Data.RS_SUB_SHOP);
+				resourceLoader.LoadRsPrefab("MenuPrefabs/Subs/sub_shop");
 
 				/// 購入確認ダイアログのリソースロード
-				resourceLoader.LoadRsPrefab(Data.RS_DIALOG_PRODUCT_CONFIRM_DIALOG);
+				resourceLoader.LoadRsPrefab("MenuPrefabs/Dialogs/productconfirm_dialog");
 			}
 			else if(!resourceLoader.IsLoading()) {
-				f_sprite.SetData(Data.RS_SUB_SHOP);
+				f_sprite.SetData("MenuPrefabs/Subs/sub_shop");
 
 				f_sprite.PlayAnimation(Data.ANM_WAIT, true);
 
 				f_sprite.SetScale(Screen.width * display.GetScreenScale(),
 								  Screen.height * display.GetScreenScale(),
 								  1,
-								  ParentName.BASE);
+								  "base");
 
 				for(int i = 0 ; i < (int)Page.Num ; i++) {
 					f_pagePositions[i] = f_sprite.GetPosition(TableNames[i]);
@@ -485,7 +485,7 @@ namespace Evlelia {
 
 				if(!f_directJumped) {
 					f_sprite.Show();
-					Work.transition.FadeIn(Transition.Type.R);
+					Work.transition.FadeIn(5);
 				}
 			}
  
@@ -501,7 +501,7 @@ namespace Evlelia {
 
 		private void _AndroidWarning() {
 			if(GetPhaseTime() == 0) {
-				sound.effect.Play(SND.SE_OT_SHOW_DIALOG, false, 0f);
+				sound.effect.Play(Define.SE_QUESTION, false, 0f);
 
 				/// ダイアログ作成
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
@@ -539,11 +539,11 @@ namespace Evlelia {
 			}
 			switch(f_selectedButton) {
 			case Button.Close:
-				sound.effect.Play(SND.SE_OT_CANCEL, false, 0f);
+				sound.effect.Play(Define.SE_CANCEL, false, 0f);
 				SetPhase(PHASE_CLOSE);
 				break;
 			case Button.Prev: {
-					sound.effect.Play(SND.SE_OT_TAB, false, 0f);
+					sound.effect.Play(Define.SE_PAGE, false, 0f);
 
 					int pageIndex = (int)f_currentPage;
 					if(pageIndex > 0) {
@@ -554,7 +554,7 @@ namespace Evlelia {
 				}
 				break;
 			case Button.Next: {
-					sound.effect.Play(SND.SE_OT_TAB, false, 0f);
+					sound.effect.Play(Define.SE_PAGE, false, 0f);
 
 					int pageIndex = (int)f_currentPage;
 					if(pageIndex < (int)Page.E) {
@@ -594,7 +594,7 @@ namespace Evlelia {
 			case Button.ShopItem_28:
 			case Button.ShopItem_29:
 			case Button.ShopItem_30: {
-					sound.effect.Play(SND.SE_OT_BUTTON, false, 0f);
+					sound.effect.Play(Define.SE_DECISION, false, 0f);
 
 					int shelfNo = (int)f_selectedButton - (int)Button.ShopItem_01;
 					f_shelfNo = shelfNo;
@@ -603,10 +603,10 @@ namespace Evlelia {
 				}
 				break;
 			case Button.Banner_1:
-				sound.effect.Play(SND.SE_OT_BUTTON, false, 0f);
+				sound.effect.Play(Define.SE_DECISION, false, 0f);
 
 				f_shelfNo = SHELF_BIGINNER_SET;
-				if(CountPurchasedItemForSet(Data.SHOP_ITEM_INBIRGINNER_SET) > 0) {
+				if(CountPurchasedItemForSet(Define.SHOP_ITEM_TYPE_BIGINNER_SET) > 0) {
 					SetPhase(PHASE_WARNING);
 				}
 				else {
@@ -614,10 +614,10 @@ namespace Evlelia {
 				}
 				break;
 			case Button.Banner_2:
-				sound.effect.Play(SND.SE_OT_BUTTON, false, 0f);
+				sound.effect.Play(Define.SE_DECISION, false, 0f);
 
 				f_shelfNo = SHELF_SPECIAL_SET;
-				if(CountPurchasedItemForSet(Data.SHOP_ITEM_INSPECIALL_SET) > 0) {
+				if(CountPurchasedItemForSet(Define.SHOP_ITEM_TYPE_SPECIAL_SET) > 0) {
 					SetPhase(PHASE_WARNING);
 				}
 				else {
@@ -652,7 +652,7 @@ namespace Evlelia {
 		private void _PurchaseConfirm() {
 			if(Work.shopItemPurchaseDialog == null) {
 				if(f_directJumped) {
-					sound.effect.Play(SND.SE_OT_SHOW_DIALOG, false, 0f);
+					sound.effect.Play(Define.SE_QUESTION, false, 0f);
 				}
 
 				f_sprite.DisableButton();
@@ -677,8 +677,8 @@ namespace Evlelia {
 						switch(Work.shopItemPurchaseDialog.GetSelectedMenu()) {
 						case Dialog.Menu.Yes:
 							if(CanPost(f_shopItemType)) {
-								if(f_shopItemType == Data.SHOP_ITEM_INBIRGINNER_SET ||
-								   f_shopItemType == Data.SHOP_ITEM_INSPECIALL_SET) {
+								if(f_shopItemType == Define.SHOP_ITEM_TYPE_BIGINNER_SET ||
+								   f_shopItemType == Define.SHOP_ITEM_TYPE_SPECIAL_SET) {
 									SetPhase(PHASE_SET_ITEM_CONFIRM);
 								}
 								else {
@@ -725,31 +725,31 @@ namespace Evlelia {
  					Data.GetShopItemInfoList().Find(c => c.no == f_shopItemType);
 				if(curShopItemInfo != null) {
 					if(f_shopItemType == 11) {
- 						if(!Work.playData.shopItemPurchaseds[Data.SHOP_ITEM_INSPECIALL_SET])
- 							f_setItemNos.Add(Data.SHOP_ITEM_INSPECIALL_SET);
+ 						if(!Work.playData.shopItemPurchaseds[Define.SHOP_ITEM_TYPE_SPECIAL_SET])
+ 							f_setItemNos.Add(Define.SHOP_ITEM_TYPE_SPECIAL_SET);
  						if(!Work.playData.shopItemPurchaseds[10])
  							f_setItemNos.Add(10);
  					}
  					else {
-	 					if(f_shopItemType == Data.SHOP_ITEM_MAX_BATTERY ||
-	 					   f_shopItemType == Data.SHOP_ITEM_MAX_BAG ||
-	 					   f_shopItemType == Data.SHOP_ITEM_MAX_PAN ||
-	 					   f_shopItemType == Data.SHOP_ITEM_TEN_LIVES ||
-	 					   f_shopItemType == Data.SHOP_ITEM_INBIRGINNER_SET) {
-	 						if(!Work.playData.shopItemPurchaseds[Data.SHOP_ITEM_INSPECIALL_SET])
-	 							f_setItemNos.Add(Data.SHOP_ITEM_INSPECIALL_SET);
+	 					if(f_shopItemType == Define.SHOP_ITEM_TYPE_INK_RIBBON_INFINITE ||
+	 					   f_shopItemType == Define.SHOP_ITEM_TYPE_ITEM_BAG_SIZE_UP_X3 ||
+	 					   f_shopItemType == Define.SHOP_ITEM_TYPE_HAMMER_POWER_UP ||
+	 					   f_shopItemType == Define.SHOP_ITEM_TYPE_CONTINUE_1 ||
+	 					   f_shopItemType == Define.SHOP_ITEM_TYPE_BIGINNER_SET) {
+	 						if(!Work.playData.shopItemPurchaseds[Define.SHOP_ITEM_TYPE_SPECIAL_SET])
+	 							f_setItemNos.Add(Define.SHOP_ITEM_TYPE_SPECIAL_SET);
 	 					}
 	 					else if(f_shopItemType == 1 ||
 	 							  f_shopItemType == 31 ||
 	 							  f_shopItemType == 32) {
-	 						if(!Work.playData.shopItemPurchaseds[Data.SHOP_ITEM_INBIRGINNER_SET])
-	 							f_setItemNos.Add(Data.SHOP_ITEM_INBIRGINNER_SET);
-	 						if(!Work.playData.shopItemPurchaseds[Data.SHOP_ITEM_INSPECIALL_SET])
-	 							f_setItemNos.Add(Data.SHOP_ITEM_INSPECIALL_SET);
+	 						if(!Work.playData.shopItemPurchaseds[Define.SHOP_ITEM_TYPE_BIGINNER_SET])
+	 							f_setItemNos.Add(Define.SHOP_ITEM_TYPE_BIGINNER_SET);
+	 						if(!Work.playData.shopItemPurchaseds[Define.SHOP_ITEM_TYPE_SPECIAL_SET])
+	 							f_setItemNos.Add(Define.SHOP_ITEM_TYPE_SPECIAL_SET);
 	 					}
-	 					else if(f_shopItemType == Data.SHOP_ITEM_INSPECIALL_SET) {
-	 						if(!Work.playData.shopItemPurchaseds[Data.SHOP_ITEM_INBIRGINNER_SET])
-	 							f_setItemNos.Add(Data.SHOP_ITEM_INBIRGINNER_SET);
+	 					else if(f_shopItemType == Define.SHOP_ITEM_TYPE_SPECIAL_SET) {
+	 						if(!Work.playData.shopItemPurchaseds[Define.SHOP_ITEM_TYPE_BIGINNER_SET])
+	 							f_setItemNos.Add(Define.SHOP_ITEM_TYPE_BIGINNER_SET);
 	 					}
  					}
 
@@ -807,7 +807,7 @@ namespace Evlelia {
 				Work.game.UpdateBag();
 
 				/// 広告除去が購入されていたらバナーパターンをプレゼントに設定する
-				if(Work.playData.shopItemPurchaseds[Data.SHOP_ITEM_HIDE_AD] && !f_adRemoved) {
+				if(Work.playData.shopItemPurchaseds[Define.SHOP_ITEM_TYPE_AD_REMOVE] && !f_adRemoved) {
 					Work.playData.bannerType	= Header.BannerType.Default;
 					Work.playData.watchType		= Header.WatchType.A;
 
@@ -826,11 +826,11 @@ namespace Evlelia {
 					f_purchasedItem		= false;
 					f_itemConsumed		= false;
 				}
-				else if(f_purchasedShopItemCategory == Data.SHOPITEM_CATE_RESCUELIFE ||
-						f_purchasedShopItemCategory == Data.SHOPITEM_CATE_CONSUMABLE) {
+				else if(f_purchasedShopItemCategory == Define.SHOP_ITEM_CATEGORY_NOT_CONSUMED_ITEM ||
+						f_purchasedShopItemCategory == Define.SHOP_ITEM_CATEGORY_CONSUMED_ITEM) {
 					Work.okDialog.SetMessage(Data.GetText(2000));
 				}
-				else if(f_purchasedShopItemCategory == Data.SHOPITEM_CATE_OTHER) {
+				else if(f_purchasedShopItemCategory == Define.SHOP_ITEM_CATEGORY_FUNCTION) {
 					Work.okDialog.SetMessage(Data.GetText(2010));
 				}
 				else {
@@ -844,7 +844,7 @@ namespace Evlelia {
 				if(Work.okDialog.IsMenuDecided()) {
 					// ダイアログ開閉設定
 					if(Work.okDialog.IsOpened()) {
-						sound.effect.Play(SND.SE_OT_DTYPE, false, 0f);
+						sound.effect.Play(Define.SE_DECISION, false, 0f);
 
 						Work.okDialog.Close();
 					}
@@ -870,7 +870,7 @@ namespace Evlelia {
 			if(Work.okDialog == null) {
 				f_sprite.DisableButton();
 
-				sound.effect.Play(SND.SE_OT_ERROR, false, 0f);
+				sound.effect.Play(Define.SE_ERROR, false, 0f);
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				Work.okDialog.SetMessage(Data.GetText(2030));
 				Work.okDialog.Open(PHASE_WARNING);
@@ -901,7 +901,7 @@ namespace Evlelia {
 			if(Work.okDialog == null) {
 				f_sprite.DisableButton();
 
-				sound.effect.Play(SND.SE_OT_ERROR, false, 0f);
+				sound.effect.Play(Define.SE_ERROR, false, 0f);
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				Work.okDialog.SetMessage("ウケトリボックスが\nいっぱいです！");
 				Work.okDialog.Open(PHASE_WARNING);
@@ -946,7 +946,7 @@ namespace Evlelia {
 					Work.longMessageWindow.ShowCursor();
 					if(input.touchPanel.GetTouchStatus(0) == TouchPanel.TouchStatus.Ended ||
 					   input.joypad.IsButtonDown(Joypad.Button.A)) {
-						sound.effect.Play(SND.SE_OT_CANCEL, false, 0f);
+						sound.effect.Play(Define.SE_CANCEL, false, 0f);
 						Work.longMessageWindow.Close();
 					}
 				}
@@ -965,12 +965,12 @@ namespace Evlelia {
 				Data.GetShopItemInfoList().Find(c => c.no == shopItemType);
 			if(shopItemInfo != null) {
 				int category = Work.GetShopItemCategory(shopItemType);
-				if(category == Data.SHOPITEM_CATE_SET) {
+				if(category == Define.SHOP_ITEM_CATEGORY_SET) {
 					foreach(int setItemNo in shopItemInfo.setItemList) {
  						if(Work.playData.shopItemPurchaseds[setItemNo]) {
  							category = Work.GetShopItemCategory(setItemNo);
- 							if(category == Data.SHOPITEM_CATE_RESCUELIFE ||
- 							   category == Data.SHOPITEM_CATE_OTHER) {
+ 							if(category == Define.SHOP_ITEM_CATEGORY_NOT_CONSUMED_ITEM ||
+ 							   category == Define.SHOP_ITEM_CATEGORY_FUNCTION) {
  								count++;
  							}
  						}
@@ -985,7 +985,7 @@ namespace Evlelia {
 			if(Work.okDialog == null) {
  				f_sprite.DisableButton();
 
-				sound.effect.Play(SND.SE_OT_SHOW_DIALOG, false, 0f);
+				sound.effect.Play(Define.SE_QUESTION, false, 0f);
 
 				/// 棚番号からショップアイテム種類を探す
 				ShopItemInfo shopItemInfo = Data.GetShopItemInfoList().Find(c => c.shelfNo == f_shelfNo);
@@ -994,7 +994,7 @@ namespace Evlelia {
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 
 				string message = Data.GetText(2060);
-				message = message.Replace(TEXT.PLURAL_A, "" + count);
+				message = message.Replace("<N>", "" + count);
 				Work.okDialog.SetMessage(message);
 				Work.okDialog.Open(PHASE_WARNING);
 			}
@@ -1018,7 +1018,7 @@ namespace Evlelia {
 		/// </summary>
 		private void _Close() {
 			if(GetPhaseTime() == 0 && !f_directJumped) {
-				Work.transition.FadeOut(Transition.Type.R);
+				Work.transition.FadeOut(5);
 			}
  
 			if(!Work.transition.IsPlaying()) {
@@ -1035,7 +1035,7 @@ namespace Evlelia {
 
 			int no = shopItemInfo.no;
 			if(Work.playData.shopItemPurchaseds[no]) {
-				no = Data.SHOP_ITEM_NONE;
+				no = Define.SHOP_ITEM_TYPE_NONE;
 			}
 			string name = ShelfButtonNames[shelfNo];
 			bool isGetItem = false;
@@ -1107,7 +1107,7 @@ namespace Evlelia {
 
 			int no = shopItemInfo.no;
 			if(Work.playData.shopItemPurchaseds[no]) {
-				no = Data.SHOP_ITEM_NONE;
+				no = Define.SHOP_ITEM_TYPE_NONE;
 			}
 			string name = BannerButtonNames[bannerNo];
 			bool isGetItem = false;
@@ -1249,12 +1249,12 @@ namespace Evlelia {
 			int count = 0;
 			ShopItemInfo shopItemInfo = Data.GetShopItemInfoList().Find(c => c.no == shopItemType);
 			int category = Work.GetShopItemCategory(shopItemType);
-			if(category == Data.SHOPITEM_CATE_SET) {
+			if(category == Define.SHOP_ITEM_CATEGORY_SET) {
 				foreach(int setItemNo in shopItemInfo.setItemList) {
 					ShopItemInfo setShopItemInfo = Data.GetShopItemInfo(setItemNo);
 					category = Work.GetShopItemCategory(setShopItemInfo.no);
 					ItemInfo itemInfo = Data.GetItemInfo(setShopItemInfo.itemID);
-					if(category == Data.SHOPITEM_CATE_CONSUMABLE) {
+					if(category == Define.SHOP_ITEM_CATEGORY_CONSUMED_ITEM) {
 						if(itemInfo.maxNum == 1) {
 							count += setShopItemInfo.itemNum;
 						}
@@ -1262,7 +1262,7 @@ namespace Evlelia {
 							count++;
 						}
 					}
-					if(category == Data.SHOPITEM_CATE_RESCUELIFE) {
+					if(category == Define.SHOP_ITEM_CATEGORY_NOT_CONSUMED_ITEM) {
 						if(!Work.playData.HaveItemInBag(itemInfo.serialNo) && 
 						   !Work.playData.HaveItemInPost(itemInfo.serialNo)) {
 							count++;
@@ -1272,7 +1272,7 @@ namespace Evlelia {
 			}
 			else {
 				ItemInfo itemInfo = Data.GetItemInfo(shopItemInfo.itemID);
-				if(category == Data.SHOPITEM_CATE_CONSUMABLE) {
+				if(category == Define.SHOP_ITEM_CATEGORY_CONSUMED_ITEM) {
 					if(itemInfo.maxNum == 1) {
 						count += shopItemInfo.itemNum;
 					}
@@ -1280,7 +1280,7 @@ namespace Evlelia {
 						count++;
 					}
 				}
-				if(category == Data.SHOPITEM_CATE_RESCUELIFE) {
+				if(category == Define.SHOP_ITEM_CATEGORY_NOT_CONSUMED_ITEM) {
 					if(!Work.playData.HaveItemInBag(itemInfo.serialNo) && 
 					   !Work.playData.HaveItemInPost(itemInfo.serialNo)) {
 						count++;
@@ -1340,7 +1340,7 @@ namespace Evlelia {
 		/// Callbacks
 		///////////////////////////////////////////////////////////
 		public void OnConnectStarted(StoreConnector.RequestInfo requestInfo) {
-			Shared.TraceMethodName();
+			DebugPrint(nameof(OnConnectStarted));
 		}
 
 		public int GetPurchasedItemSetNo() {
@@ -1362,13 +1362,13 @@ namespace Evlelia {
 		}
 
 		public void OnConnectEnded(StoreConnector.ResponseInfo responseInfo) {
-			Shared.TraceMethodName();
-			Shared.Trace("requestType:" + responseInfo.requestType);
+			DebugPrint(nameof(OnConnectEnded));
+			DebugPrint("requestType:" + responseInfo.requestType);
 
 			switch(responseInfo.requestType) {
 			case StoreConnector.RequestType.InventoryGetAll:
-				Shared.Trace("responseCode:" + responseInfo.responseCode);
-				Shared.Trace("消費型商品:" + responseInfo.storeItemInfo.consumable);
+				DebugPrint("errorCode:" + responseInfo.errorCode);
+				DebugPrint("productID:" + responseInfo.productID);
 				f_purchasedItemSetNo = GetPurchasedItemSetNo();
 
 				// 消化できていない未消費の消費型商品に存在するかをチェックする。
@@ -1418,8 +1418,8 @@ namespace Evlelia {
 				}
 				break;
 			case StoreConnector.RequestType.Buy:
-				Shared.Trace("responseCode:" + responseInfo.responseCode);
-				Shared.Trace("消費型商品:" + responseInfo.storeItemInfo.consumable);
+				DebugPrint("errorCode:" + responseInfo.errorCode);
+				DebugPrint("productID:" + responseInfo.productID);
 
 				// ここで各自アイテムの付与を行うなら、完了コールバックの適時なタイミングで行う
 				//(上記のようなパターンで、購入済み確認が一部必要な場合、完了コールバックがきてから購入済みチェック
@@ -1431,15 +1431,15 @@ namespace Evlelia {
 				Connect(StoreConnector.RequestType.Consume, responseInfo);
 				break;
 			case StoreConnector.RequestType.Consume:
-				Shared.Trace("responseCode:" + responseInfo.responseCode);
-				Shared.Trace("requestedItemType:" + responseInfo.requestedItemType);
+				DebugPrint("errorCode:" + responseInfo.errorCode);
+				DebugPrint("productID:" + responseInfo.productID);
 
 				SaveConsumedItemFlag();
 
 				f_connectEnded = true;
 				break;
 			case StoreConnector.RequestType.ConsumeItemGet:
-				Shared.Trace("responseCode:" + responseInfo.responseCode);
+				DebugPrint("errorCode:" + responseInfo.errorCode);
 				bool isConsumed = false;
 				List<Store.ItemInfo> consumeItemInfoList = Work.storeConnector.GetConsumeItemInfoList();
 				{
@@ -1479,9 +1479,9 @@ namespace Evlelia {
 		}
 
 		public void OnConnectErrored(StoreConnector.ResponseInfo responseInfo) {
-			Shared.TraceMethodName();
-			Shared.Trace("requestType:" + responseInfo.requestType);
-			Shared.Trace("errorCode:" + responseInfo.errorCode);
+			DebugPrint(nameof(OnConnectErrored));
+			DebugPrint("requestType:" + responseInfo.requestType);
+			DebugPrint("errorCode:" + responseInfo.errorCode);
 		}
 
 		private void Connect(StoreConnector.RequestType requestType) {
