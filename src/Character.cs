@@ -225,6 +225,51 @@ public class Character : MapObject
 	}
 	
 	/// <summary>
+	/// Strikes or shoots with the equipped weapon at the target, or straight ahead without one.
+	/// An empty gun is loaded from the bag instead, and the next attack shoots.
+	/// </summary>
+	public override bool AttackTo( MapObject targetMapObject, DamageMode damageMode=DamageMode.OnSite )
+	{
+		int itemType = Work.game.GetEquippedItemType();
+		if( itemType == 0 || !IsWaitAndMove() ) {
+			return false;
+		}
+		if( !Work.game.CanEquippedItemShot() ) {
+			return Work.game.ReloadEquippedItem();
+		}
+		base.AttackTo( targetMapObject, damageMode );
+		SetDirection( targetMapObject );
+		f_attackItemType = itemType;
+		f_attackEnabled = true;
+		return true;
+	}
+	protected override void OnWeaponShot( MapObject targetMapObject, int attackItemType )
+	{
+		Vector3 start = GetPosition();
+		Vector3 end = start;
+		if( targetMapObject != null ) {
+			end = targetMapObject.GetPosition();
+		} else {
+			// Eight chips ahead; the map's y grows upward.
+			switch( f_direction ) {
+			case Direction.Up:		end.y += 192;	break;
+			case Direction.Down:	end.y -= 192;	break;
+			case Direction.Left:	end.x -= 192;	break;
+			case Direction.Right:	end.x += 192;	break;
+			}
+		}
+		Work.game.ShotWeapon( attackItemType, start, end );
+		Work.game.ConsumeEquippedItem();
+	}
+	/// <summary>
+	/// Any live enemy on the screen can be locked as the target.
+	/// </summary>
+	public override bool CanAttack( MapObject mapObject )
+	{
+		return mapObject is Enemy && mapObject.IsHitEnabled() && !mapObject.IsDead() && mapObject.IsInScreen();
+	}
+	
+	/// <summary>
 	/// Poison takes one point at a time and leaves the last one.
 	/// </summary>
 	protected override void OnPoisonDamage()

@@ -616,6 +616,13 @@ namespace Evlelia
                 {
                     f_recoveryTime = Work.playData.playTime + Data.GetEnemyInfoBySerialNo((int)f_type).recoveryTime;
                 }
+
+                // 倒した時のスクリプト
+                EnemyEventInfo enemyEventInfo = Data.GetEnemyEventInfo(f_uniqueID);
+                if (enemyEventInfo != null && enemyEventInfo.diedScriptID > 0)
+                {
+                    Work.game.PlayEvent(enemyEventInfo.diedScriptID);
+                }
             }
             // 死んでいたら死亡アクションをする
             else

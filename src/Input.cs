@@ -20,7 +20,7 @@ private Input()
 
 public static Input GetInstance()
 {
-	return (f_instance != null) ? f_instance : (f_instance = new GameObject("Input").AddComponent(typeof(Input)) as Input);
+	return f_instance;
 }
 
 /// <summary>

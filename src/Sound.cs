@@ -20,7 +20,7 @@ namespace Evlelia
 		
 		public static Sound GetInstance ()
 		{
-			return ( f_instance != null ) ? f_instance : ( f_instance = new GameObject ("Sound").AddComponent (typeof(Sound)) as Sound );
+			return f_instance;
 		}
 
 		private Sound ()

@@ -12,15 +12,15 @@ public class DataTests : IDisposable
 	/// </summary>
 	public void Dispose()
 	{
-		EngineLoop.Reset();
+		Engine.Reset();
 	}
 	
 	/// <summary>
 	/// Loads the workbooks into a new Data, as Main does on boot.
 	/// </summary>
-	public static void LoadData()
+	internal static void LoadData()
 	{
-		EngineLoop.Reset();
+		Engine.Reset();
 		Data.CreateInstance().Load();
 		for (int i = 0; i < 10 && Data.IsLoading(); i++)
 		{

@@ -56,7 +56,7 @@ public class DialogTests
 	
 	private static DialogHost StartHost()
 	{
-		EngineLoop.Reset();
+		Engine.Reset();
 		new GameObject("SystemConfig").AddComponent<SystemConfig>();
 		Data.CreateInstance().Load();
 		for (int i = 0; i < 600 && Data.IsLoading(); i++)

@@ -45,7 +45,7 @@ public class GameClassTests : System.IDisposable
 	/// </summary>
 	public void Dispose()
 	{
-		EngineLoop.Reset();
+		Engine.Reset();
 	}
 	
 	private static void Run(int frames)
@@ -58,7 +58,7 @@ public class GameClassTests : System.IDisposable
 	
 	private static void StartEngine()
 	{
-		EngineLoop.Reset();
+		Engine.Reset();
 		new GameObject("SystemConfig").AddComponent<SystemConfig>();
 		Data.CreateInstance().Load();
 		for (int i = 0; i < 600 && Data.IsLoading(); i++)

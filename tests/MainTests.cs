@@ -9,7 +9,7 @@ public class MainTests
 	[Fact]
 	public void MainRunsItsPhasesFromBootOnThroughTheFrameLoop()
 	{
-		EngineLoop.Reset();
+		Engine.Reset();
 		Player.Host.Start(PlayerRun.NewSaveFolder());
 		EngineLoop.Step();
 		Assert.NotNull(Work.main);

@@ -13,7 +13,7 @@ public class PlayDataTests : IDisposable
 	/// </summary>
 	public void Dispose()
 	{
-		EngineLoop.Reset();
+		Engine.Reset();
 	}
 	
 	private static PlayData NewPlayData(string directory)

@@ -1,12 +1,25 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Evlelia.Tests
 {
+
+/// <summary>
+/// Ends the game that a test ran in this process: every object goes but the game's singletons
+/// (input, sound, play data), which a real start makes once and keeps.
+/// </summary>
+public static class Engine
+{
+	public static void Reset()
+	{
+		EngineLoop.Reset(Input.GetInstance().gameObject, Sound.GetInstance().gameObject, Work.playData.gameObject);
+	}
+}
 
 /// <summary>
 /// Runs the start (player/) in a process of its own, as a player does, on an input script and a

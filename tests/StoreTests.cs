@@ -16,7 +16,7 @@ public class StoreGameFixture : IDisposable
 	
 	public StoreGameFixture()
 	{
-		EngineLoop.Reset();
+		Engine.Reset();
 		GoogleIAB.TestReset();
 		dataDirectory = PlayerRun.NewSaveFolder();
 		Player.Host.Start(dataDirectory);
@@ -28,7 +28,7 @@ public class StoreGameFixture : IDisposable
 	/// </summary>
 	public void Dispose()
 	{
-		EngineLoop.Reset();
+		Engine.Reset();
 		try
 		{
 			Directory.Delete(dataDirectory, true);

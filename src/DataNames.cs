@@ -12,7 +12,6 @@ namespace Evlelia
 		{
 			textInitSetting21	= 1370,		// tutorial skip question
 			textInitSetting22	= 1371,		// start announcement after a fast clear
-			textCollection05	= 1460,		// collection picture caption
 		}
 
 		/// <summary>
@@ -21,7 +20,6 @@ namespace Evlelia
 		public enum TextNo
 		{
 			ButtonNewGame		= 1760,
-			ButtonTitle			= 1761,
 			PostFacebookText	= 1770,
 			TwitterMessage		= 1771,
 			TwitterHashTag		= 1772,
