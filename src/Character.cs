@@ -182,6 +182,7 @@ public class Character : MapObject
 				f_sprites[i].SetName( GetName() + "_StillSprite_" + i );
 			}
 		}
+		CreateFeelingSprite();
 	}
 	
 	protected override void OnPositionMapChipChanged( int mapChipNo, bool moving )

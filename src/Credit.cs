@@ -38,6 +38,11 @@ public class Credit : Task{
 		CreateSprite();
 	}
 
+	//--------------------------------------------------------------------------------
+	public override void OnDestroy(){
+		graphic.RemoveSprite( f_sprite );
+	}
+
 
 	//--------------------------------------------------------------------------------
 	public override void OnUpdate(){

@@ -305,10 +305,9 @@ namespace Evlelia {
 
 
 		protected override void OnBackKey() {
-			// Acts only on the touch-end frame, so one press opens the quit dialog once.
+			// Acts only while no finger is on the screen.
 			TouchPanel.TouchStatus tstat = input.touchPanel.GetTouchStatus(0);
-			if (tstat != TouchPanel.TouchStatus.Ended) {
-				// タッチされた瞬間以外は何もしない
+			if (tstat != TouchPanel.TouchStatus.None) {
 				return;
 			}
 			if (Work.webView != null) {
@@ -365,7 +364,9 @@ namespace Evlelia {
 			}
 
 			// Judge button select event.
-			if (IsButtonDecided(Button.A)) {
+			if (IsButtonDecided(Button.Banner)) {
+				button0 = f_functions[(int)Button.Banner];
+			} else if (IsButtonDecided(Button.A)) {
 				button0 = f_functions[(int)Button.A];
 			} else if (IsButtonDecided(Button.B)) {
 				button0 = f_functions[(int)Button.B];

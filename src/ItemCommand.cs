@@ -34,22 +34,22 @@ namespace Evlelia {
 			if (f_sprite.GetButtonStatus("button_1") == MenuSprite.ButtonStatus.Decided) {
 				sound.effect.Play((int)Define.SE_DECISION);
 				f_selectedMenu = Dialog.Menu.A;
-				SetPhase(PHASE_CLOSE);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
 			if (f_sprite.GetButtonStatus("button_2") == MenuSprite.ButtonStatus.Decided) {
 				sound.effect.Play((int)Define.SE_DECISION);
 				f_selectedMenu = Dialog.Menu.B;
-				SetPhase(PHASE_CLOSE);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
 			if (f_sprite.GetButtonStatus("button_3") == MenuSprite.ButtonStatus.Decided) {
 				sound.effect.Play((int)Define.SE_DECISION);
 				f_selectedMenu = Dialog.Menu.C;
-				SetPhase(PHASE_CLOSE);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
 			if (f_sprite.GetButtonStatus("button_close") == MenuSprite.ButtonStatus.Decided) {
 				sound.effect.Play((int)Define.SE_CANCEL);
 				f_selectedMenu = Dialog.Menu.Cancel;
-				SetPhase(PHASE_CLOSE);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
 		}
 

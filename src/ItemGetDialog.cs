@@ -28,7 +28,7 @@ namespace Evlelia {
 			if (f_sprite.GetButtonStatus("button_ok") == MenuSprite.ButtonStatus.Decided) {
 				sound.effect.Play((int)Define.SE_DECISION);
 				f_selectedMenu = Dialog.Menu.OK;
-				SetPhase(PHASE_CLOSE);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
 		}
 

@@ -385,7 +385,8 @@ public class MenuSprite : Sprite
 	}
 	
 	/// <summary>
-	/// With no name, the prefab as a whole is the button.
+	/// With no name, the prefab as a whole is the button. A disabled button takes no press, so it
+	/// reports Normal, as an idle menu's buttons do.
 	/// </summary>
 	public virtual ButtonStatus GetButtonStatus(string buttonName = null, string parentName = null)
 	{
@@ -394,10 +395,6 @@ public class MenuSprite : Sprite
 		if (listener == null)
 		{
 			return ButtonStatus.Normal;
-		}
-		if (!listener.IsEnabled())
-		{
-			return ButtonStatus.Invalided;
 		}
 		if (listener.IsDoubleClicked())
 		{

@@ -87,6 +87,11 @@ namespace Evlelia
             CreateMenuSprite();
         }
 
+		public override void OnDestroy()
+		{
+			graphic.RemoveSprite(f_menuSprite);
+		}
+
 		public override void OnUpdate()
 		{
 			switch (GetPhase())

@@ -50,7 +50,7 @@ namespace Evlelia
 			{
 				sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.OK;
-				SetPhase(PHASE_CLOSE);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
 			else if (f_sprite.GetButtonStatus("button_star_1") == MenuSprite.ButtonStatus.Decided)
 			{

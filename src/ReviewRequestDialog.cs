@@ -33,7 +33,7 @@ namespace Evlelia
 			{
                 sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.Yes;
-				SetPhase(PHASE_CLOSE);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
             // Both buttons are checked independently; if both decide on one frame, No wins as it
             // is set last.
@@ -41,7 +41,7 @@ namespace Evlelia
 			{
                 sound.effect.Play((int)Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.No;
-				SetPhase(PHASE_CLOSE);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
 		}
 	}

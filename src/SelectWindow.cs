@@ -33,7 +33,7 @@ namespace Evlelia
 			{
                 sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.A;
-				SetPhase(PHASE_CLOSE);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
 
             // Not an else branch, so button_2 overrides button_1 if both decide together.
@@ -41,7 +41,7 @@ namespace Evlelia
 			{
                 sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.B;
-				SetPhase(PHASE_CLOSE);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
 		}
 

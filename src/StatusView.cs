@@ -1221,9 +1221,9 @@ namespace Evlelia {
 					} else if (f_itemSynthesize.IsClosed()) {
 						f_results = f_itemSynthesize.GetResult();
 						
-						// Menu A with a non-empty first result commits. Anything else goes back to
+						// OK with a non-empty first result commits. Anything else goes back to
 						// partner picking without changing the bag.
-						if (f_itemSynthesize.GetSelectedMenu() == Dialog.Menu.A  && f_results[0].itemType != Define.ITEM_TYPE_NONE) {
+						if (f_itemSynthesize.GetSelectedMenu() == Dialog.Menu.OK  && f_results[0].itemType != Define.ITEM_TYPE_NONE) {
 							bool isComboned = false;
 							bool isNoGood = false;
 							

@@ -68,7 +68,7 @@ public class NameTests
 	/// The purchases, pending consumes, function flags and post that a purchase changes, kept so
 	/// that the game's other tests find them as they were.
 	/// </summary>
-	private class PlayDataState
+	internal class PlayDataState
 	{
 		private bool[]	purchaseds	= new bool[Work.playData.shopItemPurchaseds.Length];
 		private int		consuming	= Work.playData.consumingShopItemFlag;

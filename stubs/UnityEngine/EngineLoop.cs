@@ -5,7 +5,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	/// <summary>Runs frames: Start, Update, coroutines, LateUpdate, camera image effects (OnRenderImage), end-of-frame destroys, then time moves on.</summary>
+	/// <summary>Runs frames: Start, Update, coroutines, LateUpdate, camera image effects (OnRenderImage, once started), end-of-frame destroys, then time moves on.</summary>
 	public static class EngineLoop
 	{
 		enum Hook { Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy, OnApplicationPause, OnApplicationQuit, OnRenderImage, Count }
@@ -153,7 +153,7 @@ namespace UnityEngine
 				foreach (Component c in cam.m_gameObject.m_components)
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null && mb.m_live && Hooks(mb.GetType())[(int)Hook.OnRenderImage] != null) effects.Add(mb);
+					if (mb != null && mb.m_live && mb.m_started && Hooks(mb.GetType())[(int)Hook.OnRenderImage] != null) effects.Add(mb);
 				}
 				if (effects.Count == 0) continue;
 				RenderTexture source = new RenderTexture(cam.pixelWidth, cam.pixelHeight, 24);

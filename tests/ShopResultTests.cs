@@ -1,0 +1,116 @@
+using UnityEngine;
+using Xunit;
+
+namespace Evlelia.Tests
+{
+
+/// <summary>
+/// Issue 15: a function item bought through the shop, and the result screen's medal and exits.
+/// </summary>
+[Collection("Game")]
+public class ShopResultTests
+{
+	private static readonly int[] AliveFlagDefines = { 111870, 111800, 111911, 111912, 111890, 111910, 111900, 111080 };
+	
+	public ShopResultTests(StoreGameFixture fixture)
+	{
+	}
+	
+	[Fact]
+	public void ABoughtFunctionItemSetsItsFlagAndIsSaved()
+	{
+		// The life gauge (item 4) turns on flag 11.
+		ShopItemInfo item = Data.GetShopItemInfo(4);
+		Assert.Equal(Define.SHOP_ITEM_CATEGORY_FUNCTION, Work.GetShopItemCategory(item.no));
+		GooglePurchase purchase = new GooglePurchase();
+		purchase.productId = item.productID;
+		purchase.purchaseToken = "function";
+		GoogleIAB.TestAddPurchase(purchase);
+		NameTests.PlayDataState before = new NameTests.PlayDataState();
+		
+		try
+		{
+			Assert.False(Work.playData.IsFlagSet(11));
+			Work.shop = Work.main.AddTask(typeof(Shop)) as Shop;
+			Work.shop.SetShopItemType(item.no);
+			StoreGameFixture.RunUntil(() => Work.shopItemPurchaseDialog != null && Work.shopItemPurchaseDialog.IsOpened() && Graphic.Dump().Contains("button_yes"), 600);
+			Assert.Contains(item.name, Graphic.Dump());
+			Assert.True(UICamera.Tap("button_yes"));
+			StoreGameFixture.RunUntil(() => Work.playData.shopItemPurchaseds[item.no], 600);
+			Assert.True(Work.playData.IsFlagSet(11));
+			
+			// The purchase is in the saved file.
+			PlayData saved = new GameObject("Saved").AddComponent<PlayData>();
+			Assert.True(saved.Load());
+			Assert.True(saved.shopItemPurchaseds[item.no]);
+		}
+		finally
+		{
+			Work.shop.Exit();
+			Work.shop = null;
+			before.Restore();
+			Work.playData.Save();
+			GoogleIAB.TestReset();
+		}
+	}
+	
+	[Theory]
+	[InlineData(true, true, "button_newgame", Result.EXIT_CODE_NEW_GAME)]
+	[InlineData(false, true, "button_title", Result.EXIT_CODE_TITLE)]
+	[InlineData(false, false, "button_title", Result.EXIT_CODE_TYPE_WRITER)]
+	public void TheResultShowsTheMedalAndLeavesByItsButtons(bool allAlive, bool cleared, string button, int exitCode)
+	{
+		NameTests.PlayDataState before = new NameTests.PlayDataState();
+		try
+		{
+			foreach (int define in AliveFlagDefines)
+			{
+				Work.playData.SetFlag(Data.GetFlagInfoByDefine(define).no);
+			}
+			if (!allAlive)
+			{
+				Work.playData.ResetFlag(Data.GetFlagInfoByDefine(AliveFlagDefines[7]).no);
+			}
+			if (cleared)
+			{
+				Work.playData.SetFlag(2);
+			}
+			Work.playData.ResetFlag(16);
+			
+			Work.result = Work.main.AddTask(typeof(Result)) as Result;
+			StoreGameFixture.RunUntil(() => IsEnabled(button), 600);
+			Assert.Contains(Data.GetText(8020), Graphic.Dump());
+			// The good medal (flag 16) only when all eight survived.
+			Assert.Equal(allAlive, Work.playData.IsFlagSet(16));
+			Assert.Equal(cleared, Graphic.Dump().Contains("button_newgame"));
+			Assert.True(UICamera.Tap(button));
+			StoreGameFixture.RunUntil(() => Work.result.IsExited(), 600);
+			Assert.Equal(exitCode, Work.result.GetExitCode());
+		}
+		finally
+		{
+			Work.result = null;
+			Work.gameCleared = false;
+			foreach (int define in AliveFlagDefines)
+			{
+				Work.playData.ResetFlag(Data.GetFlagInfoByDefine(define).no);
+			}
+			before.Restore();
+		}
+	}
+	
+	private static bool IsEnabled(string name)
+	{
+		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
+		{
+			UIButton button = (UIButton)o;
+			if (button.gameObject.name == name && button.gameObject.activeInHierarchy && button.isEnabled)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+}
+
+}
