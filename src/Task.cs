@@ -52,12 +52,18 @@ public class Task : Object
 		if (f_exited)
 		{
 			// The exit stays visible for one whole frame so that the parent sees IsExited before
-			// the task is gone.
-			if (f_exitDelayed)
+			// the task is gone: the task goes at the end of the frame after its exit, before a
+			// task that replaces it can be started.
+			if (!f_exitDelayed)
 			{
 				Destroy(gameObject);
 			}
 			f_exitDelayed = true;
+			return;
+		}
+		// A task goes with its parent: once the parent has exited, it no longer updates.
+		if (IsParentExited())
+		{
 			return;
 		}
 		
@@ -173,6 +179,12 @@ public class Task : Object
 	{
 		Transform parent = transform.parent;
 		return (parent != null) ? parent.GetComponent(typeof(Task)) as Task : null;
+	}
+	
+	private bool IsParentExited()
+	{
+		Task parent = GetParentTask();
+		return parent != null && (parent.f_exited || parent.IsParentExited());
 	}
 	
 	public void Exit()
