@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -110,6 +113,80 @@ public class ShopResultTests
 			}
 		}
 		return false;
+	}
+}
+
+/// <summary>
+/// Issue 15 from the player: the shop from the status screen, and the ending through the credits,
+/// the result screen and its game-cleared save to a new game.
+/// </summary>
+public class ShopResultPlayerTests : IDisposable
+{
+	public void Dispose()
+	{
+		Engine.Reset();
+		Work.playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
+	}
+	
+	private static string[] Run(string name, string folder, [CallerFilePath] string source = "")
+	{
+		string script = System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(source), "..", "player", name + ".txt"));
+		return PlayerRun.Run(folder, script).Split("--\n");
+	}
+	
+	/// <summary>
+	/// The play data saved in the folder, read by the game's own Load (after a change, saved back).
+	/// </summary>
+	private static PlayData Saved(string folder, Action<PlayData> change = null)
+	{
+		DataTests.LoadData();
+		Application.SetPersistentDataPath(folder);
+		PlayData data = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
+		Assert.True(data.Load(PlayData.SAVE_OPTION_ALL));
+		if (change != null)
+		{
+			change(data);
+			Assert.True(data.Save(PlayData.SAVE_OPTION_ALL));
+		}
+		return data;
+	}
+	
+	[Fact]
+	public void AnUnpaidPurchaseFromTheStatusScreenShowsTheFailureAndGrantsNothing()
+	{
+		string folder = PlayerRun.NewSaveFolder();
+		string[] screens = Run("shop", folder);
+		Assert.Contains("button_shop", screens[1]);
+		Assert.Contains("button_product_00", screens[3]);
+		Assert.Contains("コンティニューが手に入る。", screens[4]);
+		Assert.Contains("購入できませんでした。", screens[5]);
+		PlayData saved = Saved(folder);
+		Assert.False(saved.shopItemPurchaseds[1]);
+		Assert.Equal(0, saved.continueCount);
+	}
+	
+	[Fact]
+	public void TheEndingRollsTheCreditsAndItsResultLeadsThroughTheClearedSaveToANewGame()
+	{
+		string folder = PlayerRun.NewSaveFolder();
+		string[] screens = Run("ending", folder);
+		Assert.Contains("ありがとう", screens[1]);
+		Assert.Contains("クリアおめでとう！", screens[2]);
+		Assert.DoesNotContain("ありがとう", screens[2]);
+		Assert.DoesNotContain("button_newgame", screens[2]);
+		// Twitter shared the screenshot saved in the folder.
+		Assert.True(System.IO.File.Exists(Path.Combine(folder, "image.png")));
+		Assert.Contains("button_start", screens[3]);
+		
+		// The cleared slot keeps flag 2; a weapon proficiency in it goes on into the new game.
+		Saved(folder, data => {
+			Assert.True(data.slots[0].IsFlagSet(2));
+			data.slots[0].weaponProficiencies[0] = 7;
+		});
+		screens = Run("cleared", folder);
+		Assert.Contains("button_newgame", screens[0]);
+		Assert.Contains("おまけつきで始めます。", screens[1]);
+		Assert.Equal(7, Saved(folder).weaponProficiencies[0]);
 	}
 }
 
