@@ -42,7 +42,6 @@ public class Issue12Tests : IDisposable
 	private static void Start()
 	{
 		Engine.Reset();
-		Work.playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
 		Player.Host.Start(PlayerRun.NewSaveFolder());
 		Do(NEW_GAME + TO_ZOMBIE);
 		Assert.NotNull(Zombie());

@@ -19,7 +19,6 @@ public class Issue14Tests : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
-		Work.playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
 	}
 	
 	private static string Script(string name, [CallerFilePath] string source = "")
@@ -34,7 +33,6 @@ public class Issue14Tests : IDisposable
 	private static void Start(string folder)
 	{
 		Engine.Reset();
-		Work.playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
 		Player.Host.Start(folder);
 	}
 	

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Reflection;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -10,14 +13,59 @@ namespace Evlelia.Tests
 {
 
 /// <summary>
-/// Ends the game that a test ran in this process: every object goes but the game's singletons
-/// (input, sound, play data), which a real start makes once and keeps.
+/// Ends the game that a test ran in this process, so that the next one starts as a new process
+/// would: every object goes, and the game's globals and singletons are made anew.
 /// </summary>
 public static class Engine
 {
+	private static readonly Type[] Globals =
+	{
+		typeof(Work), typeof(Task), typeof(Data), typeof(RpgScriptPlayer), typeof(MapObject), typeof(Graphic), typeof(Display),
+	};
+	private static readonly Dictionary<FieldInfo, object> First = new Dictionary<FieldInfo, object>();
+	
 	public static void Reset()
 	{
-		EngineLoop.Reset(Input.GetInstance().gameObject, Sound.GetInstance().gameObject, Work.playData.gameObject);
+		EngineLoop.Reset();
+		foreach (Type type in Globals)
+		{
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (!field.IsLiteral && !field.IsInitOnly)
+				{
+					Restore(field);
+				}
+			}
+		}
+		typeof(Input).GetField("f_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new GameObject("Input").AddComponent(typeof(Input)));
+		typeof(Sound).GetField("f_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new GameObject("Sound").AddComponent(typeof(Sound)));
+		Work.playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
+	}
+	
+	/// <summary>
+	/// Puts a global back as it first was: values and tables as first seen and lists emptied; the
+	/// game's objects are left as the engine reset left them, gone.
+	/// </summary>
+	private static void Restore(FieldInfo field)
+	{
+		object value = field.GetValue(null);
+		if (!First.ContainsKey(field))
+		{
+			First[field] = (value is Array array) ? array.Clone() : value;
+		}
+		object first = First[field];
+		if (first is Array table)
+		{
+			field.SetValue(null, table.Clone());
+		}
+		else if (value is IList list)
+		{
+			list.Clear();
+		}
+		else if (!(value is UnityEngine.Object))
+		{
+			field.SetValue(null, first);
+		}
 	}
 }
 

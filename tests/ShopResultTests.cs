@@ -125,7 +125,6 @@ public class ShopResultPlayerTests : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
-		Work.playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
 	}
 	
 	private static string[] Run(string name, string folder, [CallerFilePath] string source = "")

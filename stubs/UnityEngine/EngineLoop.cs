@@ -85,22 +85,16 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Destroys every object at once (no callbacks), but for the hierarchies under keep, and clears input, time, frame counters and recorded URLs.</summary>
-		public static void Reset(params GameObject[] keep)
+		/// <summary>Destroys every object at once (no callbacks) and clears input, time, frame counters and recorded URLs.</summary>
+		public static void Reset()
 		{
-			HashSet<GameObject> kept = new HashSet<GameObject>();
-			foreach (GameObject root in keep)
-			{
-				foreach (Transform t in root.GetComponentsInChildren<Transform>(true)) kept.Add(t.gameObject);
-			}
 			foreach (GameObject go in s_objects)
 			{
-				if (kept.Contains(go)) continue;
 				go.m_destroyed = true;
 				foreach (Component c in go.m_components) c.m_destroyed = true;
 			}
-			s_objects.RemoveAll(go => !kept.Contains(go));
-			s_behaviours.RemoveAll(b => !kept.Contains(b.gameObject));
+			s_objects.Clear();
+			s_behaviours.Clear();
 			s_coroutines.Clear();
 			s_destroys.Clear();
 			s_dirty = false;
