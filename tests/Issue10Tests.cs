@@ -23,15 +23,6 @@ public class Issue10Tests : IDisposable
 		Engine.Reset();
 	}
 	
-	private static PlayData LoadPlayData(string folder)
-	{
-		DataTests.LoadData();
-		Application.SetPersistentDataPath(folder);
-		PlayData playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
-		Assert.True(playData.Load());
-		return playData;
-	}
-	
 	[Fact]
 	public void TheSavePointWritesTheSlotAndUsesTheInkRibbon()
 	{
@@ -41,7 +32,7 @@ public class Issue10Tests : IDisposable
 		Assert.Contains("はじまりの部屋", screens[1]);
 		Assert.Contains("／００１", screens[1]);
 		
-		PlayData playData = LoadPlayData(folder);
+		PlayData playData = PlayerRun.LoadPlayData(folder);
 		PlayData.Slot slot = playData.slots[0];
 		Assert.Equal(SaveSlot.Slot1, playData.currentSaveSlot);
 		Assert.Equal(1, slot.saveCount);
@@ -58,14 +49,14 @@ public class Issue10Tests : IDisposable
 		string folder = PlayerRun.NewSaveFolder();
 		string output = PlayerRun.Run(folder, SAVE_TO_SLOT_1 + "key RightArrow 5\nwait 60\ntap button_slot_2\nwait 30\ndump\ntap button_ok\nwait 30\nquit\n");
 		Assert.Contains("ここではセーブできません。", output);
-		Assert.Equal(0L, LoadPlayData(folder).slots[1].saveTime);
+		Assert.Equal(0L, PlayerRun.LoadPlayData(folder).slots[1].saveTime);
 	}
 	
 	[Fact]
 	public void LoadGoesOnFromTheChosenSlotsMap()
 	{
 		string folder = PlayerRun.NewSaveFolder();
-		PlayData saved = LoadPlayData(folder);
+		PlayData saved = PlayerRun.LoadPlayData(folder);
 		saved.keyTypeSelected = true;
 		saved.slots[1].playTime = 600;
 		saved.slots[1].saveTime = 1700000000;
@@ -84,7 +75,7 @@ public class Issue10Tests : IDisposable
 		Assert.Contains("はじめから始めますか？", screens[2]);
 		Assert.Contains("２から始めますか？", screens[3]);
 		
-		PlayData loaded = LoadPlayData(folder);
+		PlayData loaded = PlayerRun.LoadPlayData(folder);
 		Assert.Equal(SaveSlot.Slot2, loaded.currentSaveSlot);
 		Assert.Equal(201190, loaded.currentMapID);
 		Assert.Equal(4, loaded.saveCount);

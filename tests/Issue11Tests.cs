@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -35,14 +34,13 @@ public class Issue11Tests : IDisposable
 	/// Plays the script in this process on a clean game, as the player does, and keeps a screen
 	/// at every dump.
 	/// </summary>
-	private static List<Screen> Play(string name, [CallerFilePath] string source = "")
+	private static List<Screen> Play(string name)
 	{
 		string folder = PlayerRun.NewSaveFolder();
 		Engine.Reset();
 		Player.Host.Start(folder);
 		List<Screen> screens = new List<Screen>();
-		string path = Path.Combine(Path.GetDirectoryName(source), "..", "player", name + ".txt");
-		foreach (string line in System.IO.File.ReadAllLines(path))
+		foreach (string line in PlayerRun.Script(name).Split('\n'))
 		{
 			StringWriter writer = new StringWriter();
 			if (!Player.Host.Execute(line, writer))

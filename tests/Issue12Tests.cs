@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -84,15 +83,6 @@ public class Issue12Tests : IDisposable
 		return life - Zombie().GetLifePoint();
 	}
 	
-	private static PlayData LoadPlayData(string folder)
-	{
-		DataTests.LoadData();
-		Application.SetPersistentDataPath(folder);
-		PlayData playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
-		Assert.True(playData.Load());
-		return playData;
-	}
-	
 	[Fact]
 	public void TheHammerAndTheGunStrikeByPowerTolerationAndWeaknessAndTheDeadZombiesScriptPlays()
 	{
@@ -137,11 +127,10 @@ public class Issue12Tests : IDisposable
 	/// <summary>
 	/// Runs a script of player/ on a new save folder; gives the screens of its dumps and the folder.
 	/// </summary>
-	private static string[] RunScript(string name, out string folder, [CallerFilePath] string source = "")
+	private static string[] RunScript(string name, out string folder)
 	{
 		folder = PlayerRun.NewSaveFolder();
-		string script = System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(source), "..", "player", name + ".txt"));
-		return PlayerRun.Run(folder, script).Split("--\n");
+		return PlayerRun.Screens(folder, PlayerRun.Script(name));
 	}
 	
 	/// <summary>
@@ -165,7 +154,7 @@ public class Issue12Tests : IDisposable
 		AssertGameOverMenus(screens);
 		Assert.Contains("つづきから始めます。", screens[3]);
 		Assert.Contains("button_status", screens[4]);
-		PlayData playData = LoadPlayData(folder);
+		PlayData playData = PlayerRun.LoadPlayData(folder);
 		Assert.True(playData.continuePresented);
 		Assert.Equal(0, playData.continueCount);
 	}
@@ -177,7 +166,7 @@ public class Issue12Tests : IDisposable
 		string[] screens = RunScript("gameover_retry", out folder);
 		AssertGameOverMenus(screens);
 		Assert.Contains("button_status", screens[3]);
-		PlayData playData = LoadPlayData(folder);
+		PlayData playData = PlayerRun.LoadPlayData(folder);
 		Assert.Equal(SaveSlot.Slot1, playData.currentSaveSlot);
 		Assert.Equal(1, playData.deadCounts[(int)SaveSlot.Slot1]);
 		Assert.Equal(1, playData.continueCount);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -18,10 +17,9 @@ public class Issue13Tests : IDisposable
 		Engine.Reset();
 	}
 	
-	private static string[] Run(string name, string folder = null, [CallerFilePath] string source = "")
+	private static string[] Run(string name, string folder = null)
 	{
-		string script = System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(source), "..", "player", name + ".txt"));
-		return PlayerRun.Run(folder ?? PlayerRun.NewSaveFolder(), script).Split("--\n");
+		return PlayerRun.Screens(folder ?? PlayerRun.NewSaveFolder(), PlayerRun.Script(name));
 	}
 	
 	[Fact]
@@ -56,10 +54,7 @@ public class Issue13Tests : IDisposable
 		Assert.Contains("button_box_item_00", screens[0]);
 		Assert.Contains("はじまりの部屋", screens[2]);
 		
-		DataTests.LoadData();
-		Application.SetPersistentDataPath(folder);
-		PlayData playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
-		Assert.True(playData.Load());
+		PlayData playData = PlayerRun.LoadPlayData(folder);
 		PlayData.Slot slot = playData.slots[0];
 		Assert.Equal(14, slot.belongingsInBox[0].itemType);
 		Assert.Equal(0, slot.belongingsInBag1[1].itemType);

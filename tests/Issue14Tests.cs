@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -19,11 +18,6 @@ public class Issue14Tests : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
-	}
-	
-	private static string Script(string name, [CallerFilePath] string source = "")
-	{
-		return System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(source), "..", "player", name + ".txt"));
 	}
 	
 	/// <summary>
@@ -50,31 +44,12 @@ public class Issue14Tests : IDisposable
 	}
 	
 	/// <summary>
-	/// The play data saved in the folder, read by the game's own Load (after a change, saved back).
-	/// </summary>
-	private static PlayData Saved(string folder, Action<PlayData> change = null)
-	{
-		Application.SetPersistentDataPath(folder);
-		PlayData data = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
-		Assert.True(data.Load(PlayData.SAVE_OPTION_ALL));
-		if (change != null)
-		{
-			change(data);
-			Assert.True(data.Save(PlayData.SAVE_OPTION_ALL));
-		}
-		return data;
-	}
-	
-	/// <summary>
 	/// A save with one played slot, as the load screen needs.
 	/// </summary>
 	private static string SaveWithSlot(Action<PlayData> change)
 	{
 		string folder = PlayerRun.NewSaveFolder();
-		Start(PlayerRun.NewSaveFolder());
-		Play("wait 10");		// the workbooks are read
-		Engine.Reset();
-		Saved(folder, data => {
+		PlayerRun.LoadPlayData(folder, PlayData.SAVE_OPTION_ALL, data => {
 			data.InitTempSlot();
 			data.playTime = 60;
 			change(data);
@@ -112,7 +87,7 @@ public class Issue14Tests : IDisposable
 	{
 		string folder = PlayerRun.NewSaveFolder();
 		Start(folder);
-		string script = Script("settings");
+		string script = PlayerRun.Script("settings");
 		int split = script.IndexOf("dump\n");
 		Play(script.Substring(0, split));
 		SetSlider("slider_sound_volume_bgm", 0.5f);
@@ -121,7 +96,7 @@ public class Issue14Tests : IDisposable
 		
 		Assert.Contains(Data.GetText(1410), output);
 		Assert.NotNull(Work.title);
-		PlayData saved = Saved(folder);
+		PlayData saved = PlayerRun.LoadPlayData(folder, PlayData.SAVE_OPTION_ALL);
 		Assert.Equal(MessageSpeed.Fastest, saved.messageSpeed);
 		Assert.Equal(TextResolution.High, saved.textResolution);
 		Assert.Equal(DirectionKeyType.Fixed, saved.directionKeyType);
@@ -137,7 +112,7 @@ public class Issue14Tests : IDisposable
 	{
 		string folder = PlayerRun.NewSaveFolder();
 		Start(folder);
-		string output = Play(Script("titlemenu"));
+		string output = Play(PlayerRun.Script("titlemenu"));
 		
 		Assert.Contains(Data.GetText(1300), output);
 		Assert.Contains("http://manual.example/webview/manual/index.html", output);
@@ -148,7 +123,7 @@ public class Issue14Tests : IDisposable
 		Assert.Contains("http://www.developer.example/apps/", Application.openedURLs);
 		Assert.Contains(Data.GetText(1350), output);
 		Assert.Contains(Data.GetText(1330), output);
-		Assert.False(Saved(folder).notificationEnabled);
+		Assert.False(PlayerRun.LoadPlayData(folder, PlayData.SAVE_OPTION_ALL).notificationEnabled);
 	}
 	
 	[Fact]
@@ -167,7 +142,7 @@ public class Issue14Tests : IDisposable
 	public void Step3_CollectionsShowWhatWasSeen()
 	{
 		string folder = SaveWithSlot(data => { data.SetFlag(1930); data.SetFlag(1931); data.SetFlag(1932); });
-		string output = PlayerRun.Run(folder, Script("collection"));
+		string output = PlayerRun.Run(folder, PlayerRun.Script("collection"));
 		
 		int events = 0;
 		while (Data.GetStoryEventInfoByCollectionNo(events + 1) != null)
@@ -186,19 +161,19 @@ public class Issue14Tests : IDisposable
 	{
 		string folder = SaveWithSlot(data => data.playCount = 5);
 		Start(folder);
-		string output = Play(Script("review"));
+		string output = Play(PlayerRun.Script("review"));
 		
 		Assert.Contains(Data.GetText(1700), output);
 		Assert.Contains(Data.GetText(1730), output);
 		Assert.StartsWith("mailto:" + Data.GetText(1720), Application.openedURLs[Application.openedURLs.Count - 1]);
-		Assert.True(Saved(folder).reviewAnswered);
-		Assert.DoesNotContain(Data.GetText(1700), PlayerRun.Run(folder, Script("review")));
+		Assert.True(PlayerRun.LoadPlayData(folder, PlayData.SAVE_OPTION_ALL).reviewAnswered);
+		Assert.DoesNotContain(Data.GetText(1700), PlayerRun.Run(folder, PlayerRun.Script("review")));
 	}
 	
 	[Fact]
 	public void Step5_TheBackKeyAsksAndYesQuits()
 	{
-		string output = PlayerRun.Run(PlayerRun.NewSaveFolder(), Script("quit"));
+		string output = PlayerRun.Run(PlayerRun.NewSaveFolder(), PlayerRun.Script("quit"));
 		
 		string[] dumps = output.Split("--\n", StringSplitOptions.RemoveEmptyEntries);
 		Assert.Equal(2, dumps.Length);		// the last dump never runs: yes quit the program
@@ -210,7 +185,7 @@ public class Issue14Tests : IDisposable
 	public void Step6_SuspendSchedulesTheReminderAndResumeCancelsIt()
 	{
 		Start(PlayerRun.NewSaveFolder());
-		string[] lines = Script("notification").Split('\n');
+		string[] lines = PlayerRun.Script("notification").Split('\n');
 		Play(string.Join("\n", lines, 0, Array.IndexOf(lines, "suspend") + 1));
 		Notification.Call call = Notification.calls[Notification.calls.Count - 1];
 		Assert.Equal("Play", call.name);
@@ -225,7 +200,7 @@ public class Issue14Tests : IDisposable
 	public void Step7_TheRewardMoviePutsTheChosenItemInTheBag()
 	{
 		Start(PlayerRun.NewSaveFolder());
-		string output = Play(Script("rewardmovie"));
+		string output = Play(PlayerRun.Script("rewardmovie"));
 		
 		Assert.Contains(Data.GetText(1750), output);
 		Assert.Contains(Data.GetItemInfoBySerialNo(120).name, output);
@@ -237,7 +212,7 @@ public class Issue14Tests : IDisposable
 	public void Step8_HeaderTypesChangeOnlyOnceItem25IsBought()
 	{
 		Start(PlayerRun.NewSaveFolder());
-		string output = Play(Script("header"));
+		string output = Play(PlayerRun.Script("header"));
 		
 		Assert.Contains("tap: no shown button button_watch", output);
 		Assert.Equal(Header.BannerType.Default, Work.playData.bannerType);

@@ -24,24 +24,11 @@ public class Issue9Tests : IDisposable
 		Engine.Reset();
 	}
 	
-	private static PlayData LoadPlayData(string folder)
-	{
-		Application.SetPersistentDataPath(folder);
-		PlayData playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
-		Assert.True(playData.Load());
-		return playData;
-	}
-	
-	private static string[] Screens(string output)
-	{
-		return output.Split("--\n");
-	}
-	
 	[Fact]
 	public void BootReachesTheTitleAndABrokenSaveIsInitialised()
 	{
 		string folder = PlayerRun.NewSaveFolder();
-		string[] screens = Screens(PlayerRun.Run(folder, BOOT));
+		string[] screens = PlayerRun.Screens(folder, BOOT);
 		Assert.Contains("button_start", screens[0]);
 		string path = Path.Combine(folder, "play_data");
 		Assert.True(System.IO.File.Exists(path));
@@ -49,22 +36,22 @@ public class Issue9Tests : IDisposable
 		byte[] bytes = System.IO.File.ReadAllBytes(path);
 		bytes[bytes.Length / 2] ^= 0x01;
 		System.IO.File.WriteAllBytes(path, bytes);
-		screens = Screens(PlayerRun.Run(folder, BOOT + "tap button_ok\nwait 250\ndump\n"));
+		screens = PlayerRun.Screens(folder, BOOT + "tap button_ok\nwait 250\ndump\n");
 		Assert.Contains("セーブデータがこわれています", screens[0]);
 		Assert.Contains("button_start", screens[1]);
-		LoadPlayData(folder);
+		PlayerRun.LoadPlayData(folder);
 		
 		// Refused, the storage permission is asked for on a new folder, and closing quits.
 		string output = PlayerRun.Run(PlayerRun.NewSaveFolder(), BOOT + "tap button_ok\nwait 60\ndump\n", "--refuse-permission");
 		Assert.Contains("ストレージの権限を", output);
-		Assert.Single(Screens(output), s => s.Length > 0);
+		Assert.Single(output.Split("--\n"), s => s.Length > 0);
 	}
 	
 	[Fact]
 	public void TheTitleShowsItsVersionAndButtonsAndThePadsALeavesIt()
 	{
 		DataTests.LoadData();
-		string[] screens = Screens(PlayerRun.Run(PlayerRun.NewSaveFolder(), BOOT + "key Z 2\nwait 60\ndump\n"));
+		string[] screens = PlayerRun.Screens(PlayerRun.NewSaveFolder(), BOOT + "key Z 2\nwait 60\ndump\n");
 		Assert.Contains("Ver.1.5.0\n", screens[0]);
 		Assert.Contains("button_menu\n", screens[0]);
 		Assert.DoesNotContain("button_start", screens[1]);
@@ -77,15 +64,15 @@ public class Issue9Tests : IDisposable
 		DataTests.LoadData();
 		string folder = PlayerRun.NewSaveFolder();
 		// No on the warning returns to the title; on a first play the tutorial is not asked.
-		string[] screens = Screens(PlayerRun.Run(folder, TO_WARNING + "tap button_no\nwait 150\ndump\n"
-			+ "tap button_start\nwait 60\ntap button_yes\nwait 60\ndump\ntap button_2\nwait 60\ndump\ntap button_c-r\nwait 120\n"));
+		string[] screens = PlayerRun.Screens(folder, TO_WARNING + "tap button_no\nwait 150\ndump\n"
+			+ "tap button_start\nwait 60\ntap button_yes\nwait 60\ndump\ntap button_2\nwait 60\ndump\ntap button_c-r\nwait 120\n");
 		Assert.Contains(Data.GetText(1361), screens[1]);
 		Assert.Contains(Data.GetText(1362), screens[1]);
 		Assert.Contains("button_start", screens[2]);
 		Assert.Contains(Data.GetText(1400), screens[3]);
 		Assert.Contains(Data.GetText(1402), screens[3]);
 		Assert.Contains("button_c-r", screens[4]);
-		PlayData playData = LoadPlayData(folder);
+		PlayData playData = PlayerRun.LoadPlayData(folder);
 		Assert.Equal(TextResolution.High, playData.textResolution);
 		Assert.Equal(DirectionKeyType.Fixed_R, playData.directionKeyType);
 		Assert.Equal(5, playData.moveStartDistance);
@@ -93,10 +80,10 @@ public class Issue9Tests : IDisposable
 		Assert.True(playData.keyTypeSelected);
 		
 		// Again on that folder, with no saved slot: the tutorial is asked, and No skips it.
-		screens = Screens(PlayerRun.Run(folder, TO_WARNING + "tap button_yes\nwait 60\ndump\n"
-			+ "tap button_no\nwait 60\ntap button_1\nwait 60\ntap button_a\nwait 120\nkey Z 2\nwait 30\nkey Z 2\nwait 60\n"));
+		screens = PlayerRun.Screens(folder, TO_WARNING + "tap button_yes\nwait 60\ndump\n"
+			+ "tap button_no\nwait 60\ntap button_1\nwait 60\ntap button_a\nwait 120\nkey Z 2\nwait 30\nkey Z 2\nwait 60\n");
 		Assert.Contains(Data.GetText(1370), screens[2]);
-		playData = LoadPlayData(folder);
+		playData = PlayerRun.LoadPlayData(folder);
 		Assert.Equal(TextResolution.Low, playData.textResolution);
 		Assert.Equal(DirectionKeyType.Follow, playData.directionKeyType);
 		Assert.True(playData.IsFlagSet(Define.FLAG_TUTORIAL_START) && playData.IsFlagSet(Define.FLAG_TUTORIAL_END));
@@ -116,7 +103,7 @@ public class Issue9Tests : IDisposable
 		{
 			Player.Host.Execute(line, output);
 		}
-		string[] screens = Screens(output.ToString());
+		string[] screens = output.ToString().Split("--\n");
 		Assert.Contains("ここはどこだろう？", screens[2]);
 		Assert.Contains("あるいてみよう。", screens[3]);
 		// The script made the stage of the map, and the party stands on the start chip.
@@ -139,7 +126,7 @@ public class Issue9Tests : IDisposable
 		string folder = PlayerRun.NewSaveFolder();
 		PlayerRun.Run(folder, TO_MAP + "touch 320 568 2\nwait 30\ntouch 320 568 2\nwait 60\nkey UpArrow 6\nwait 20\n");
 		// A slot saved before, as the save point leaves one.
-		PlayData playData = LoadPlayData(folder);
+		PlayData playData = PlayerRun.LoadPlayData(folder);
 		Assert.True(playData.tempSlotSaveDataEnabled);
 		playData.CopyTempToSlot(SaveSlot.Slot1);
 		playData.slots[0].playTime = 60;
@@ -147,16 +134,16 @@ public class Issue9Tests : IDisposable
 		string copy = PlayerRun.NewSaveFolder();
 		System.IO.File.Copy(Path.Combine(folder, "play_data"), Path.Combine(copy, "play_data"));
 		
-		string[] screens = Screens(PlayerRun.Run(folder, TO_WARNING + "tap button_yes\nwait 120\ndump\n"));
+		string[] screens = PlayerRun.Screens(folder, TO_WARNING + "tap button_yes\nwait 120\ndump\n");
 		Assert.Contains(Data.GetText(1390), screens[1]);
 		Assert.Contains("button_status", screens[2]);
 		Assert.DoesNotContain("ここはどこだろう？", screens[2]);
-		playData = LoadPlayData(folder);
+		playData = PlayerRun.LoadPlayData(folder);
 		Assert.Equal(201180, playData.currentMapID);
 		Assert.Equal(518, playData.currentMapChipNo);
 		Assert.Equal(2, playData.playCount);
 		
-		screens = Screens(PlayerRun.Run(copy, TO_WARNING + "tap button_no\nwait 120\ndump\n"));
+		screens = PlayerRun.Screens(copy, TO_WARNING + "tap button_no\nwait 120\ndump\n");
 		Assert.Contains("button_new", screens[2]);
 		Assert.Contains("button_slot_1", screens[2]);
 	}

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -80,6 +81,45 @@ public static class PlayerRun
 		string folder = Path.Combine(Path.GetTempPath(), "evlelia-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		return folder;
+	}
+	
+	/// <summary>
+	/// The input script player/NAME.txt.
+	/// </summary>
+	public static string Script(string name)
+	{
+		return System.IO.File.ReadAllText(Path.Combine(PlayerFolder(), name + ".txt"));
+	}
+	
+	private static string PlayerFolder([CallerFilePath] string source = "")
+	{
+		return Path.Combine(Path.GetDirectoryName(source), "..", "player");
+	}
+	
+	/// <summary>
+	/// What each dump of the run printed, one screen an element.
+	/// </summary>
+	public static string[] Screens(string saveFolder, string script)
+	{
+		return Run(saveFolder, script).Split("--\n");
+	}
+	
+	/// <summary>
+	/// The play data saved in the folder, read by the game's own Load with the workbooks loaded
+	/// (after a change, saved back).
+	/// </summary>
+	public static PlayData LoadPlayData(string saveFolder, int option = 0, Action<PlayData> change = null)
+	{
+		DataTests.LoadData();
+		Application.SetPersistentDataPath(saveFolder);
+		PlayData playData = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
+		Assert.True(playData.Load(option));
+		if (change != null)
+		{
+			change(playData);
+			Assert.True(playData.Save(option));
+		}
+		return playData;
 	}
 	
 	public static string Run(string saveFolder, string script, params string[] options)

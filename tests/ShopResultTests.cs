@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -127,27 +126,9 @@ public class ShopResultPlayerTests : IDisposable
 		Engine.Reset();
 	}
 	
-	private static string[] Run(string name, string folder, [CallerFilePath] string source = "")
+	private static string[] Run(string name, string folder)
 	{
-		string script = System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(source), "..", "player", name + ".txt"));
-		return PlayerRun.Run(folder, script).Split("--\n");
-	}
-	
-	/// <summary>
-	/// The play data saved in the folder, read by the game's own Load (after a change, saved back).
-	/// </summary>
-	private static PlayData Saved(string folder, Action<PlayData> change = null)
-	{
-		DataTests.LoadData();
-		Application.SetPersistentDataPath(folder);
-		PlayData data = new GameObject("PlayData").AddComponent(typeof(PlayData)) as PlayData;
-		Assert.True(data.Load(PlayData.SAVE_OPTION_ALL));
-		if (change != null)
-		{
-			change(data);
-			Assert.True(data.Save(PlayData.SAVE_OPTION_ALL));
-		}
-		return data;
+		return PlayerRun.Screens(folder, PlayerRun.Script(name));
 	}
 	
 	[Fact]
@@ -159,7 +140,7 @@ public class ShopResultPlayerTests : IDisposable
 		Assert.Contains("button_product_00", screens[3]);
 		Assert.Contains("コンティニューが手に入る。", screens[4]);
 		Assert.Contains("購入できませんでした。", screens[5]);
-		PlayData saved = Saved(folder);
+		PlayData saved = PlayerRun.LoadPlayData(folder, PlayData.SAVE_OPTION_ALL);
 		Assert.False(saved.shopItemPurchaseds[1]);
 		Assert.Equal(0, saved.continueCount);
 	}
@@ -178,14 +159,14 @@ public class ShopResultPlayerTests : IDisposable
 		Assert.Contains("button_start", screens[3]);
 		
 		// The cleared slot keeps flag 2; a weapon proficiency in it goes on into the new game.
-		Saved(folder, data => {
+		PlayerRun.LoadPlayData(folder, PlayData.SAVE_OPTION_ALL, data => {
 			Assert.True(data.slots[0].IsFlagSet(2));
 			data.slots[0].weaponProficiencies[0] = 7;
 		});
 		screens = Run("cleared", folder);
 		Assert.Contains("button_newgame", screens[0]);
 		Assert.Contains("おまけつきで始めます。", screens[1]);
-		Assert.Equal(7, Saved(folder).weaponProficiencies[0]);
+		Assert.Equal(7, PlayerRun.LoadPlayData(folder, PlayData.SAVE_OPTION_ALL).weaponProficiencies[0]);
 	}
 }
 
