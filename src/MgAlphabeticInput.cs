@@ -56,41 +56,12 @@ public class MgAlphabeticInput : MgBase
 	protected override void _Play()
 	{
 		base._Play();
-		
-		if( IsCancelKeyDown() ) {
-			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
-			Finish( Result.Cancel );
-			return;
-		}
-		
-		int button = GetDecidedButton();
-		if( button < 0 ) {
-			return;
-		}
-		switch( button ) {
-		case BUTTON_DELETE:
-			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
-			if( f_inputLetters.Count > 0 ) {
-				f_inputLetters.RemoveAt( f_inputLetters.Count - 1 );
-			}
-			UpdateDisplay();
-			break;
-		case BUTTON_ENTER:
-			sound.effect.Play( 25, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
-			Finish( ( f_inputLetters.Count == LETTER_MAX ) ? Result.Success : Result.Failure );
-			break;
-		case BUTTON_CANCEL:
-			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
-			Finish( Result.Cancel );
-			break;
-		default:
-			sound.effect.Play( 41, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
-			if( f_inputLetters.Count < LETTER_MAX ) {
-				f_inputLetters.Add( button );
-			}
-			UpdateDisplay();
-			break;
-		}
+		PlayEntry( f_inputLetters, LETTER_NUM, 0, LETTER_MAX );
+	}
+	
+	protected override bool IsEntryRight()
+	{
+		return f_inputLetters.Count == LETTER_MAX;
 	}
 	
 	protected override void UpdateDisplay()

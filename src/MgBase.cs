@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 namespace Evlelia
 {
@@ -182,6 +183,52 @@ public abstract class MgBase : Task
 	protected bool IsCancelKeyDown()
 	{
 		return input.joypad.IsButtonDown( Joypad.Button.B );
+	}
+	
+	/// <summary>
+	/// The keyed entry of a lock, whose buttons are keyNum keys, then delete, enter and cancel.
+	/// Delete takes the last key back, enter decides by IsEntryRight, cancel (or the pad's B)
+	/// backs out, and a key adds its number plus keyBase while the entry is shorter than entryMax.
+	/// </summary>
+	protected void PlayEntry( List<int> entry, int keyNum, int keyBase, int entryMax )
+	{
+		if( IsCancelKeyDown() ) {
+			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			Finish( Result.Cancel );
+			return;
+		}
+		
+		int button = GetDecidedButton();
+		if( button < 0 ) {
+			return;
+		}
+		if( button == keyNum ) {
+			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			if( entry.Count > 0 ) {
+				entry.RemoveAt( entry.Count - 1 );
+			}
+			UpdateDisplay();
+		}
+		else if( button == keyNum + 1 ) {
+			sound.effect.Play( 25, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			Finish( IsEntryRight() ? Result.Success : Result.Failure );
+		}
+		else if( button == keyNum + 2 ) {
+			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			Finish( Result.Cancel );
+		}
+		else {
+			sound.effect.Play( 41, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			if( entry.Count < entryMax ) {
+				entry.Add( button + keyBase );
+			}
+			UpdateDisplay();
+		}
+	}
+	
+	protected virtual bool IsEntryRight()
+	{
+		return false;
 	}
 	
 	protected void UpdateCursor()

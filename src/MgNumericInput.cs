@@ -12,8 +12,6 @@ public class MgNumericInput : MgBase
 	private const int NUMBER_MAX		= 9;
 	
 	private const int BUTTON_DELETE		= 9;
-	private const int BUTTON_ENTER		= 10;
-	private const int BUTTON_CANCEL		= 11;
 	
 	/// <summary>
 	/// Button i below BUTTON_DELETE keys in the digit i + 1; the pad walks them three a row.
@@ -58,42 +56,8 @@ public class MgNumericInput : MgBase
 	protected override void _Play()
 	{
 		base._Play();
-		
-		if( IsCancelKeyDown() ) {
-			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
-			Finish( Result.Cancel );
-			return;
-		}
-		
-		int button = GetDecidedButton();
-		if( button < 0 ) {
-			return;
-		}
-		switch( button ) {
-		case BUTTON_DELETE:
-			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
-			if( f_inputNumbers.Count > 0 ) {
-				f_inputNumbers.RemoveAt( f_inputNumbers.Count - 1 );
-			}
-			UpdateDisplay();
-			break;
-		case BUTTON_ENTER:
-			sound.effect.Play( 25, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
-			Finish( IsAnswer() ? Result.Success : Result.Failure );
-			break;
-		case BUTTON_CANCEL:
-			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
-			Finish( Result.Cancel );
-			break;
-		default:
-			// Digits past the length of the answer are not taken.
-			sound.effect.Play( 41, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
-			if( f_inputNumbers.Count < GetInputLength() ) {
-				f_inputNumbers.Add( button + 1 );
-			}
-			UpdateDisplay();
-			break;
-		}
+		// Digits past the length of the answer are not taken.
+		PlayEntry( f_inputNumbers, BUTTON_DELETE, 1, GetInputLength() );
 	}
 	
 	private int GetInputLength()
@@ -101,7 +65,7 @@ public class MgNumericInput : MgBase
 		return ( f_numbers.Count > 0 ) ? f_numbers.Count : NUMBER_MAX;
 	}
 	
-	private bool IsAnswer()
+	protected override bool IsEntryRight()
 	{
 		if( f_inputNumbers.Count != f_numbers.Count ) {
 			return false;
