@@ -166,12 +166,20 @@ public class GraphicObject : Object
 	{
 	}
 	
-	protected virtual UITweenListener AddTweenListener(GameObject target, PartsInfo partsInfo)
+	/// <summary>
+	/// The kind of tween listener that a part gets.
+	/// </summary>
+	protected virtual System.Type GetTweenListenerType()
+	{
+		return typeof(UITweenListener);
+	}
+	
+	protected UITweenListener AddTweenListener(GameObject target, PartsInfo partsInfo)
 	{
 		UITweenListener listener = target.GetComponent<UITweenListener>();
 		if (listener == null)
 		{
-			listener = target.AddComponent<UITweenListener>();
+			listener = target.AddComponent(GetTweenListenerType()) as UITweenListener;
 		}
 		listener.Initialized(this, partsInfo);
 		return listener;

@@ -19,15 +19,9 @@ public class PinHoleMenuSprite : MenuSprite
 	protected float		f_pinHoleSize		= 0.0f;
 	protected float		f_pinHoleBlurThick	= 0.0f;
 	
-	protected override UITweenListener AddTweenListener(GameObject target, PartsInfo partsInfo)
+	protected override System.Type GetTweenListenerType()
 	{
-		UITweenListener listener = target.GetComponent<UITweenListener>();
-		if (listener == null)
-		{
-			listener = target.AddComponent<PinHoleTweenListener>();
-		}
-		listener.Initialized(this, partsInfo);
-		return listener;
+		return typeof(PinHoleTweenListener);
 	}
 	
 	public virtual void SetPinHolePosition(float x, float y)

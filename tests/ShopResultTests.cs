@@ -80,7 +80,7 @@ public class ShopResultTests
 			Work.playData.ResetFlag(16);
 			
 			Work.result = Work.main.AddTask(typeof(Result)) as Result;
-			StoreGameFixture.RunUntil(() => IsEnabled(button), 600);
+			StoreGameFixture.RunUntil(() => StoreTests.IsEnabled(button), 600);
 			Assert.Contains(Data.GetText(8020), Graphic.Dump());
 			// The good medal (flag 16) only when all eight survived.
 			Assert.Equal(allAlive, Work.playData.IsFlagSet(16));
@@ -100,19 +100,7 @@ public class ShopResultTests
 			before.Restore();
 		}
 	}
-	
-	private static bool IsEnabled(string name)
-	{
-		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
-		{
-			UIButton button = (UIButton)o;
-			if (button.gameObject.name == name && button.gameObject.activeInHierarchy && button.isEnabled)
-			{
-				return true;
-			}
-		}
-		return false;
-	}
+
 }
 
 /// <summary>

@@ -129,7 +129,7 @@ public class StoreTests
 		Assert.True(UICamera.Tap(name));
 	}
 	
-	private static bool IsEnabled(string name)
+	internal static bool IsEnabled(string name)
 	{
 		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
 		{
