@@ -7,7 +7,7 @@ namespace Evlelia.Tests
 {
 
 /// <summary>
-/// Issue 15: a function item bought through the shop, and the result screen's medal and exits.
+/// A function item bought through the shop, and the result screen's medal and exits.
 /// </summary>
 [Collection("Game")]
 public class ShopResultTests
@@ -104,7 +104,7 @@ public class ShopResultTests
 }
 
 /// <summary>
-/// Issue 15 from the player: the shop from the status screen, and the ending through the credits,
+/// From the player: the shop from the status screen, and the ending through the credits,
 /// the result screen and its game-cleared save to a new game.
 /// </summary>
 public class ShopResultPlayerTests : IDisposable

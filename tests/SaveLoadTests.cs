@@ -9,7 +9,7 @@ namespace Evlelia.Tests
 /// Saving to a slot at the save point, and loading from a slot on leaving the title, run through
 /// the player as a player does.
 /// </summary>
-public class Issue10Tests : IDisposable
+public class SaveLoadTests : IDisposable
 {
 	/// <summary>
 	/// A new game to the first map, then one step right and a press against the save point.

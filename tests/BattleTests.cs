@@ -9,7 +9,7 @@ namespace Evlelia.Tests
 /// <summary>
 /// Battle, poison, game over and its exits, on the second map's poison zombie (敵 event 150012).
 /// </summary>
-public class Issue12Tests : IDisposable
+public class BattleTests : IDisposable
 {
 	/// <summary>
 	/// A new game, the first map's messages, its door down to the second map, the weapon rack on

@@ -7,10 +7,10 @@ namespace Evlelia.Tests
 {
 
 /// <summary>
-/// Issue 13: the status screen's item commands, synthesis, the item box, the map view and
+/// The status screen's item commands, synthesis, the item box, the map view and
 /// documents, each played from a new game on its script under player/.
 /// </summary>
-public class Issue13Tests : IDisposable
+public class ItemTests : IDisposable
 {
 	public void Dispose()
 	{

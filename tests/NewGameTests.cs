@@ -10,7 +10,7 @@ namespace Evlelia.Tests
 /// From a new install to the first map: boot, a broken save, the title, a new game's questions,
 /// the first map and the resume, each run through Main as the player joins it.
 /// </summary>
-public class Issue9Tests : IDisposable
+public class NewGameTests : IDisposable
 {
 	private const string BOOT = "wait 120\ndump\n";
 	private const string TO_WARNING = BOOT + "tap button_start\nwait 60\ndump\n";

@@ -7,10 +7,10 @@ namespace Evlelia.Tests
 {
 
 /// <summary>
-/// Issue 14: settings, the title menu, collections, web pages, review, quit, notifications, the
+/// Settings, the title menu, collections, web pages, review, quit, notifications, the
 /// reward movie and the header, each played on its script under player/.
 /// </summary>
-public class Issue14Tests : IDisposable
+public class MenuTests : IDisposable
 {
 	/// <summary>
 	/// Leaves no objects and no changed play data behind for the next test.

@@ -8,10 +8,10 @@ namespace Evlelia.Tests
 {
 
 /// <summary>
-/// Issue 11: playing the map (movement, doors, events and their scripts, the minigames, the
+/// Playing the map (movement, doors, events and their scripts, the minigames, the
 /// tutorial), each played on its script under player/.
 /// </summary>
-public class Issue11Tests : IDisposable
+public class MapTests : IDisposable
 {
 	/// <summary>
 	/// What a dump showed, with where the play data had the player then.
