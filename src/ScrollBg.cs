@@ -35,6 +35,13 @@ public class ScrollBg : Task
 	{
 	}
 
+	public override void OnDestroy()
+	{
+		for(int i=0; i<SPRITE_MAX; i++) {
+			graphic.RemoveSprite(f_sprites[i]);
+		}
+	}
+
 	public override void OnUpdate()
 	{
 		switch(GetPhase()) {

@@ -167,6 +167,21 @@ public class GameClassTests : System.IDisposable
 		Assert.Equal(Character.Condition.Poison, character.GetCondition());
 		character.SetPoisoned(false);
 	}
+	
+	[Fact]
+	public void TheScrollBackgroundTakesItsTwoSpritesAwayWhenDeleted()
+	{
+		StartEngine();
+		CharacterHost host = new GameObject("Host").AddComponent<CharacterHost>();
+		Run(5);
+		int before = Graphic.GetInstance().GetSprites().Count;
+		ScrollBg scrollBg = host.AddTask(typeof(ScrollBg)) as ScrollBg;
+		Run(5);
+		Assert.Equal(before + 2, Graphic.GetInstance().GetSprites().Count);
+		scrollBg.Exit();
+		Run(2);
+		Assert.Equal(before, Graphic.GetInstance().GetSprites().Count);
+	}
 }
 
 }
