@@ -644,6 +644,11 @@ namespace Evlelia
         public const int FLAG_MOVIE_AD_INVALID = 15;      // 動画広告を利用不能に
         public const int FLAG_GOOD_END_CLEARED = 16;      // 一度でもグットエンドクリアした
 
+        public enum Flag
+        {
+            IsDifficalutyHard = 17,                       // 難易度ハード
+        }
+
         /// <summary>
         /// Flag numbers from 64 up are tied to door numbers, and from 128 up to map events. Keep
         /// new system flags below 64.

@@ -1284,9 +1284,9 @@ namespace Evlelia
 	        Character character= GetCharacter(type);
 	        if (character != null)
 	        {
-                // With a third parameter of 1 and the defense-up flag set, the damage is
+                // With a third parameter of 1 and the hard difficulty flag set, the damage is
                 // doubled. For example, 15 becomes 30.
-                if (dLevel == 1 && Work.playData.IsFlagSet((int)Define.FLAG_DEFENSE_UP_ENABLED))
+                if (dLevel == 1 && Work.playData.IsFlagSet((int)Define.Flag.IsDifficalutyHard))
                 {
                     lifepoint *= 2;
                 }
