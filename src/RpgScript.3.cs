@@ -394,15 +394,13 @@ public partial class RpgScript : Object {
 			// Int32.MaxValue marks end of data; IsInvalidValue treats it as the stop value, so a
 			// stored value equal to it would also end parsing.
 			ret = Int32.MaxValue;
-			// The cursor moves on here too, so that RestoreInt after reading the end goes back to it.
-			f_bufferCursor += 4;
 		}
 		return ret;
 	}
 	// バイナリをロードでき無かったときは戻す
 	private void RestoreInt(){
-		// Steps back exactly one ReadInt; every ReadInt, the one at the end of data too, moves the
-		// cursor on by 4.
+		// Steps back exactly one ReadInt, so it must be called only after a read that advanced the
+		// cursor.
 		f_bufferCursor -= 4;
 	}
 	// コマンドかどうか判定
