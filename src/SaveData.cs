@@ -559,9 +559,9 @@ protected byte[] GetTempBuffer() {
 /// テンポラリバッファを設定
 protected bool SetTempBuffer(byte[] tempbuffer) {
     // バッファサイズ比較
-    if (tempbuffer != null && tempbuffer.Length == f_tempBufferSize) {
-        // A buffer of any other size is refused, so Encrypt, Decrypt and CalcCheckSum always work
-        // on the size that they were set up for.
+    if (tempbuffer != null) {
+        // The buffer size field is not updated here. Encrypt, Decrypt and CalcCheckSum still use
+        // it, or the array length, as they are written.
         f_tempBuffer = tempbuffer;
         return true;
     }
