@@ -16,7 +16,8 @@ public class SaveLoadTests : IDisposable
 	/// </summary>
 	private const string TO_SAVE_POINT = "wait 120\ntap button_start\nwait 60\ntap button_yes\nwait 60\ntap button_1\nwait 60\ntap button_a\nwait 120\n"
 		+ "touch 320 568 2\nwait 30\ntouch 320 568 2\nwait 120\nkey RightArrow 20\nwait 20\nkey RightArrow 5\nwait 20\nkey RightArrow 5\nwait 60\n";
-	private const string SAVE_TO_SLOT_1 = TO_SAVE_POINT + "tap button_slot_1\nwait 30\ndump\ntap button_yes\nwait 40\ndump\nwait 120\n";
+	private const string FIRST_SAVE_TUTORIAL = "タイプライターで　いまの　きろくを　のこせるよ。";
+	private const string SAVE_TO_SLOT_1 = TO_SAVE_POINT + "dump\nkey Z 2\nwait 30\ntap button_slot_1\nwait 30\ndump\ntap button_yes\nwait 40\ndump\nwait 120\n";
 	
 	public void Dispose()
 	{
@@ -28,9 +29,11 @@ public class SaveLoadTests : IDisposable
 	{
 		string folder = PlayerRun.NewSaveFolder();
 		string[] screens = PlayerRun.Run(folder, SAVE_TO_SLOT_1 + "quit\n").Split("--\n");
-		Assert.Contains("１にセーブしますか？", screens[0]);
-		Assert.Contains("はじまりの部屋", screens[1]);
-		Assert.Contains("／００１", screens[1]);
+		Assert.Contains(FIRST_SAVE_TUTORIAL, screens[0]);
+		Assert.DoesNotContain(FIRST_SAVE_TUTORIAL, screens[1]);
+		Assert.Contains("１にセーブしますか？", screens[1]);
+		Assert.Contains("はじまりの部屋", screens[2]);
+		Assert.Contains("／００１", screens[2]);
 		
 		PlayData playData = PlayerRun.LoadPlayData(folder);
 		PlayData.Slot slot = playData.slots[0];
@@ -47,8 +50,10 @@ public class SaveLoadTests : IDisposable
 	{
 		// The start bag's one ribbon goes on the first save; the second try is refused.
 		string folder = PlayerRun.NewSaveFolder();
-		string output = PlayerRun.Run(folder, SAVE_TO_SLOT_1 + "key RightArrow 5\nwait 60\ntap button_slot_2\nwait 30\ndump\ntap button_ok\nwait 30\nquit\n");
-		Assert.Contains("ここではセーブできません。", output);
+		string[] screens = PlayerRun.Run(folder, SAVE_TO_SLOT_1 + "key RightArrow 5\nwait 60\ntap button_slot_2\nwait 30\ndump\ntap button_ok\nwait 30\nquit\n").Split("--\n");
+		Assert.Contains("ここではセーブできません。", screens[3]);
+		// the typewriter's tutorial played on the first save only
+		Assert.DoesNotContain(FIRST_SAVE_TUTORIAL, screens[3]);
 		Assert.Equal(0L, PlayerRun.LoadPlayData(folder).slots[1].saveTime);
 	}
 	
