@@ -63,6 +63,13 @@ public static class Host
 				}
 				Run(1);
 				break;
+			case "slide":
+				if (!Slide(words[1], float.Parse(words[2])))
+				{
+					output.WriteLine("slide: no shown slider " + words[1]);
+				}
+				Run(1);
+				break;
 			case "suspend":
 				EngineLoop.ApplicationPause(true);
 				break;
@@ -82,6 +89,24 @@ public static class Host
 				throw new ArgumentException("unknown command: " + line);
 		}
 		return !EngineLoop.quitRequested;
+	}
+	
+	/// <summary>
+	/// Moves the shown slider of that GameObject name to the value, as a drag would: its change
+	/// handlers run. Returns false when there is none.
+	/// </summary>
+	private static bool Slide(string objectName, float value)
+	{
+		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UISlider)))
+		{
+			UISlider slider = (UISlider)o;
+			if (slider.gameObject.name == objectName && slider.gameObject.activeInHierarchy)
+			{
+				slider.value = value;
+				return true;
+			}
+		}
+		return false;
 	}
 	
 	private static int Frames(string[] words, int index)

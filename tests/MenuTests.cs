@@ -71,30 +71,15 @@ public class MenuTests : IDisposable
 		return null;
 	}
 	
-	private static void SetSlider(string name, float value)
-	{
-		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(UISlider)))
-		{
-			if (((UISlider)o).gameObject.name == name)
-			{
-				((UISlider)o).value = value;
-			}
-		}
-	}
-	
 	[Fact]
 	public void Step1_SettingsAreSavedOnCloseAndReadBack()
 	{
 		string folder = PlayerRun.NewSaveFolder();
 		Start(folder);
-		string script = PlayerRun.Script("settings");
-		int split = script.IndexOf("dump\n");
-		Play(script.Substring(0, split));
-		SetSlider("slider_sound_volume_bgm", 0.5f);
-		SetSlider("slider_move_time", 0.3f);
-		string output = Play(script.Substring(split));
+		string output = Play(PlayerRun.Script("settings"));
 		
 		Assert.Contains(Data.GetText(1410), output);
+		Assert.DoesNotContain("slide: no shown slider", output);
 		Assert.NotNull(Work.title);
 		PlayData saved = PlayerRun.LoadPlayData(folder, PlayData.SAVE_OPTION_ALL);
 		Assert.Equal(MessageSpeed.Fastest, saved.messageSpeed);
