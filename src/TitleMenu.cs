@@ -282,6 +282,11 @@ namespace Evlelia {
                     // External links leave the menu in menu select and do not change phase.
                     f_selectedMenu = Menu.None;
                     break;
+                case Menu.OfficialSite_2:
+                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    Work.guaSendPageView("公式サイト");
+                    CallToSub(PHASE_OFFICIAL_SITE_2);
+                    break;
                 case Menu.Collection:
                     sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("コレクション");

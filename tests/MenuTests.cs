@@ -106,6 +106,7 @@ public class MenuTests : IDisposable
 		Assert.Contains("http://app-site.example/webview/contact/index.html", output);
 		Assert.Contains("http://terms.example/webview/terms/index.html", output);
 		Assert.Contains("http://www.developer.example/apps/", Application.openedURLs);
+		Assert.Contains("http://www.evlelia.example", output);
 		Assert.Contains(Data.GetText(1350), output);
 		Assert.Contains(Data.GetText(1330), output);
 		Assert.False(PlayerRun.LoadPlayData(folder, PlayData.SAVE_OPTION_ALL).notificationEnabled);
