@@ -111,6 +111,16 @@ namespace Evlelia {
 
         Menu
             f_selectedMenu = Menu.None;
+
+        /// <summary>
+        /// The cloud save service, made when the cloud save starts and exited when it ends.
+        /// f_cloudSaveSent is set once the play data has been sent to it.
+        /// </summary>
+        GameService
+            f_gameService;
+
+        bool
+            f_cloudSaveSent;
         
         #region カスタムメソッド
 
@@ -543,8 +553,30 @@ namespace Evlelia {
         
         void _CloudSave()
         {
-            // Passes straight on to the completion dialog in the next frame.
-            SetPhase(PHASE_CLOUD_SAVE_COMPLETE);
+            if (GetPhaseTime() == 0){
+                // Signs in first when needed; the play data is sent once no request is pending.
+                Work.connectingIcon.Show();
+                f_gameService = AddTask(typeof(GameService)) as GameService;
+                f_cloudSaveSent = false;
+                if (!f_gameService.IsPlayerActive()){
+                    f_gameService.Connection();
+                }
+            }else
+            if (!f_gameService.IsConnecting()){
+                if (f_gameService.IsPlayerActive() && !f_cloudSaveSent){
+                    f_cloudSaveSent = true;
+                    f_gameService.Save("play_data", File.Read("play_data", File.DOCUMENT_DIRECTORY_NAME));
+                }else{
+                    Work.connectingIcon.Hide();
+                    if (f_cloudSaveSent && f_gameService.IsSuccess()){
+                        SetPhase(PHASE_CLOUD_SAVE_COMPLETE);
+                    }else{
+                        SetPhase(PHASE_RESTORE_ERROR);
+                    }
+                    f_gameService.Exit();
+                    f_gameService = null;
+                }
+            }
         }
 
         void _CloudSaveComplete()

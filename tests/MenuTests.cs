@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Prime31;
 using UnityEngine;
 using Xunit;
 
@@ -108,8 +109,32 @@ public class MenuTests : IDisposable
 		Assert.Contains("http://www.developer.example/apps/", Application.openedURLs);
 		Assert.Contains("http://www.evlelia.example", output);
 		Assert.Contains(Data.GetText(1350), output);
-		Assert.Contains(Data.GetText(1330), output);
 		Assert.False(PlayerRun.LoadPlayData(folder, PlayData.SAVE_OPTION_ALL).notificationEnabled);
+	}
+	
+	[Fact]
+	public void Step2_CloudSaveSendsThePlayDataOnlyWhenSignedIn()
+	{
+		string folder = PlayerRun.NewSaveFolder();
+		Start(folder);
+		const string CLOUD_SAVE = "tap button_cloud\nwait 30\ntap button_yes\nwait 60\ndump\ntap button_ok\nwait 30\ndump\n";
+		string[] screens = Play("wait 120\ntap button_menu\nwait 40\n" + CLOUD_SAVE).Split("--\n");
+		Assert.Contains(Data.GetText(1351), screens[0]);
+		Assert.DoesNotContain(Data.GetText(1351), screens[1]);
+		Assert.Empty(PlayGameServices.snapshots);
+		
+		// signed in as a player would be on the device; the menu is back, so its button answers
+		PlayGameServices.TestSignIn();
+		try
+		{
+			Assert.Contains(Data.GetText(1330), Play(CLOUD_SAVE));
+			Assert.Equal(System.IO.File.ReadAllBytes(Path.Combine(folder, "play_data")), PlayGameServices.snapshots["play_data"]);
+		}
+		finally
+		{
+			PlayGameServices.signOut();
+			PlayGameServices.snapshots.Clear();
+		}
 	}
 	
 	[Fact]
