@@ -221,7 +221,7 @@ namespace Evlelia
 				// Height is an absolute world Y, not relative to the target. For example, target
 				// (0,0,0), distance 1, angle 270 and height 1 give position (0, 1, -1), since cos
 				// 270° = 0 and sin 270° = -1.
-				f_targetCamera.SetPosition(targetPoint.x + Mathf.Cos(angle) * f_param.distance, f_param.height, targetPoint.y + Mathf.Sin(angle) * f_param.distance);	// カメラの位置を設定
+				f_targetCamera.SetPosition(targetPoint.x + Mathf.Cos(angle) * f_param.distance, f_param.height, targetPoint.z + Mathf.Sin(angle) * f_param.distance);	// カメラの位置を設定
 				// Aiming must come after positioning, so the view is taken from the new position.
 				f_targetCamera.LookAt(targetPoint);												// カメラの注視点を設定
 			}
@@ -624,7 +624,7 @@ namespace Evlelia
 			{
 				Tween.TweenInfo tweenInfo = new Tween.TweenInfo();
 				tweenInfo.SetParamOfValueTo(fieldOfView, f_param.fieldOfView, time, mode, loopType, delay,	
-					"OnTweenEventStart", MoveEventType.FieldOfView, "OnTweenAngleEventUpdate", this.gameObject,
+					"OnTweenEventStart", MoveEventType.FieldOfView, "OnTweenFieldOfViewEventUpdate", this.gameObject,
 					"OnTweenEventComplete", MoveEventType.FieldOfView
 				);
 				Tween.PlayValueTo(this.gameObject, tweenInfo);
