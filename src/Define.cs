@@ -814,7 +814,7 @@ namespace Evlelia
         public const int FLAG_ITEM_100_CHECKED = 940;     // 屋上への鍵を調べた
         public const int FLAG_ITEM_101_CHECKED = 941;     // ロングマグナムを調べた
         public const int FLAG_ITEM_102_CHECKED = 942;     // 珊瑚蘭を調べた
-        public const int FLAG_ITEM_103_CHECKED = 843;     // プラス線を調べた
+        public const int FLAG_ITEM_103_CHECKED = 943;     // プラス線を調べた
         public const int FLAG_ITEM_104_CHECKED = 944;     // 真海さんの手箱を調べた
         public const int FLAG_ITEM_105_CHECKED = 945;     // ターンテーブルを調べた
         public const int FLAG_ITEM_106_CHECKED = 946;     // ゲート１の鍵を調べた
@@ -824,7 +824,7 @@ namespace Evlelia
         public const int FLAG_ITEM_110_CHECKED = 950;     // 地図06を調べた
         public const int FLAG_ITEM_111_CHECKED = 951;     // プレゼントBOXを調べた
         public const int FLAG_ITEM_112_CHECKED = 952;     // ファイルNo.06を調べた
-        public const int FLAG_ITEM_113_CHECKED = 853;     // 持ち運び用ハンドルを調べた
+        public const int FLAG_ITEM_113_CHECKED = 953;     // 持ち運び用ハンドルを調べた
         public const int FLAG_ITEM_114_CHECKED = 954;     // 突起レバーを調べた
         public const int FLAG_ITEM_115_CHECKED = 955;     // １２４コードを調べた
         public const int FLAG_ITEM_116_CHECKED = 956;     // 地図02を調べた
