@@ -143,10 +143,10 @@ namespace Evlelia
 				if (storyEventInfo != null)
 				{
 					FlagInfo flagInfo = Data.GetFlagInfoByDefine(storyEventInfo.ID);
-					// Bit i of collectionEventVieweds, packed 32 per int, marks collection number
-					// i+1 as viewed. For example, i = 37 tests bit 5 of word 1. Either that bit or
+					// Bit i+1 of collectionEventVieweds, packed 32 per int, marks collection number
+					// i+1 as viewed. For example, i = 36 tests bit 5 of word 1. Either that bit or
 					// the event's flag being set in all slots counts the event as unlocked.
-					if ((Work.playData.collectionEventVieweds[i / 32] & (0x00000001 << (i % 32))) != 0 || Work.playData.IsFlagSetAllSlot(flagInfo.no))
+					if ((Work.playData.collectionEventVieweds[(i + 1) / 32] & (0x00000001 << ((i + 1) % 32))) != 0 || Work.playData.IsFlagSetAllSlot(flagInfo.no))
 						++f_eventNo;
 					++f_eventMax;
 				}
@@ -241,9 +241,8 @@ namespace Evlelia
 
 						
 							FlagInfo flagInfo = Data.GetFlagInfoByDefine(info.ID);
-							// The bit index here is page_index (collection number itself), one
-							// higher than the i used when counting in OnAwake. The two places
-							// therefore do not test the same bit for a given event.
+							// The bit index here is page_index, the collection number itself, as
+							// in OnAwake, so both places test the same bit for an event.
 							if ((Work.playData.collectionEventVieweds[page_index / 32] & (0x00000001 << (page_index % 32))) != 0 || Work.playData.IsFlagSetAllSlot(flagInfo.no))
 								text_event = info.collectionName;
 
@@ -260,8 +259,7 @@ namespace Evlelia
 			}
 		}
 		/// <summary>
-		/// Only the main sprite is removed here. The table sprites in f_tables are left as they
-		/// are.
+		/// The main sprite and the table sprites in f_tables are removed here.
 		/// </summary>
 		protected
 		void DeleteSprite()
@@ -270,6 +268,15 @@ namespace Evlelia
 			{
 				graphic.RemoveSprite(f_sprite);
 				f_sprite = null;
+			}
+			if (f_tables != null)
+			{
+				for (int i = 0; i < f_tables.Length; ++i)
+				{
+					if (f_tables[i] != null)
+						graphic.RemoveSprite(f_tables[i]);
+				}
+				f_tables = null;
 			}
 		}
 
