@@ -102,7 +102,7 @@ namespace Evlelia
 		//!-------------------------------------------------------
 		public void SignOut()
 		{
-			f_connectStatus = ConnectStatus.Connecting;
+			f_connectStatus = ConnectStatus.None;
 
 			PlayGameServices.signOut();
 		}
