@@ -634,6 +634,7 @@ namespace Evlelia {
 			tempSlot.enemyEntryEnabled			= src.enemyEntryEnabled;
 			tempSlot.guideShown					= src.guideShown;
 			tempSlot.yyy						= src.yyy;
+			tempSlot.grenadeGunItemType			= src.grenadeGunItemType;
 			tempSlot.directionKeyType			= src.directionKeyType;
 			tempSlot.zzz						= src.zzz;
 			tempSlot.aaa						= src.aaa;
@@ -684,6 +685,7 @@ namespace Evlelia {
 			dst.enemyEntryEnabled			= tempSlot.enemyEntryEnabled;
 			dst.guideShown					= tempSlot.guideShown;
 			dst.yyy							= tempSlot.yyy;
+			dst.grenadeGunItemType			= tempSlot.grenadeGunItemType;
 			dst.directionKeyType			= tempSlot.directionKeyType;
 			dst.zzz							= tempSlot.zzz;
 			dst.aaa							= tempSlot.aaa;
