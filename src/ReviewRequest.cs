@@ -260,7 +260,7 @@ namespace Evlelia
 						Work.playData.Save(0);
 						f_okDialog.Exit();
 						f_okDialog = null;
-						Exit();
+						SetPhase(PHASE_FADE_OUT);
 					}
 				}
 			}
