@@ -80,7 +80,7 @@ public class RouteGuide : Task
 				Direction prevDir = Direction.Neutral;
 
 				int		i;
-				for(i=0; i<f_routeMapChipNos.Length; i++) {
+				for(i=0; i<f_routeMapChipNos.Length && i<f_sprites.Length; i++) {
 					int mapChipNo = f_routeMapChipNos[i];
 
 					int x = mapChipNo % mapSize.w;
@@ -152,7 +152,7 @@ public class RouteGuide : Task
 				f_routeSet = false;
 			}
 
-			for(int i=0; i<f_routeMapChipNos.Length; i++) {
+			for(int i=0; i<f_routeMapChipNos.Length && i<f_sprites.Length; i++) {
 				int mapChipNo = f_routeMapChipNos[i];
 
 				int x = mapChipNo % mapSize.w;
