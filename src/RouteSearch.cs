@@ -216,8 +216,11 @@ public class RouteSearch
 		int[]	offsets = new int[]{ -1, 1, f_mapSize.w, -f_mapSize.w };
 
 		for(int direction=0; direction<offsets.Length; direction++) {
-			// Horizontal offsets do not stop at the row edge, so a left step from column 0 lands
-			// on the previous row's last tile.
+			// Horizontal offsets stop at the row edge, so no left step is taken from column 0 and
+			// no right step from the last column.
+			if((direction == 0 && mapChipNo % f_mapSize.w == 0) || (direction == 1 && mapChipNo % f_mapSize.w == f_mapSize.w - 1)) {
+				continue;
+			}
 			OpenNode(mapChipNo + offsets[direction], cost, parent, direction);
 		}
 	}
