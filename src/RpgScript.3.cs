@@ -98,9 +98,10 @@ public partial class RpgScript : Object {
 	#region [Private member function]
 	// Dataファイルの読み込み
 	public void LoadData(int ID){
-		// The data list is cleared but the label dictionary is not, so loading a second script
-		// into the same instance can throw on a label number seen before.
+		// The data list and the label dictionary are cleared so a second script can be loaded
+		// into the same instance.
 		f_dataList.Clear();
+		f_labelDictionary.Clear();
 		//読み込むファイル名生成
 		string fileName = GetFileName(ID);
 		string directoryName = GetDirectoryName(ID);
@@ -169,7 +170,8 @@ public partial class RpgScript : Object {
 							// next.
 							if(IsInvalidValue(v) || IsCommand(v) || IsLabel(v)){
 								// disableな値か、Commandもしくはラベルが読み込まれたら、次のコマンドがくることが予想されるため、ロードを一旦抜ける
-								RestoreInt();
+								if(!IsInvalidValue(v))
+									RestoreInt();
 								break;
 							}
 							// paramenterListに値を代入していく
@@ -186,7 +188,8 @@ public partial class RpgScript : Object {
 								// 省略不可能な引数が省略されていた場合
 								DebugError(i+1 + " argument of the command can not be omitted:" + v, string.Empty);
 							}
-							RestoreInt();
+							if(!IsInvalidValue(v))
+								RestoreInt();
 							// The first missing argument ends the whole argument list; later
 							// arguments are never read, even if omittable.
 							break;
@@ -203,7 +206,8 @@ public partial class RpgScript : Object {
 								// 省略不可能な引数が省略されていた場合
 								DebugError(i+1 + " argument of the command can not be omitted:" + v, string.Empty);
 							}
-							RestoreInt();
+							if(!IsInvalidValue(v))
+								RestoreInt();
 							break;
 						}
 						// paramenterListに値を代入していく
@@ -228,7 +232,8 @@ public partial class RpgScript : Object {
 					if(!IsInvalidValue(v) && !IsLabel(v) && !IsCommand(v)){
 						DebugError("command unsettable argument:" + v, string.Empty);
 					}
-					RestoreInt();
+					if(!IsInvalidValue(v))
+						RestoreInt();
 					code += SearchCommand(data.ID).name + "\n";
 					f_dataList.Add(data);
 				}
