@@ -283,10 +283,14 @@ protected void WriteBools(
     ) {
     // 書き込む
     if (v != null) {
-        // A null array writes nothing and leaves the cursor where it was, unlike WriteBytes and
+        // A null array writes size false values, so the layout stays the same length, like
         // WriteInts.
         for (int i = 0; i < size; i ++) {
             WriteBool(v[i], writeSkipped);
+        }
+    } else {
+        for (int i = 0; i < size; i ++) {
+            WriteBool(false, writeSkipped);
         }
     }
 }
@@ -333,9 +337,13 @@ protected void WriteChars(
     ) {
     // 書き込む
     if (v != null) {
-        // A null array leaves the cursor unchanged, the same as WriteBools.
+        // A null array writes size zero chars, the same as WriteBools.
         for (int i = 0; i < size; i ++) {
             WriteChar(v[i], writeSkipped);
+        }
+    } else {
+        for (int i = 0; i < size; i ++) {
+            WriteChar('\0', writeSkipped);
         }
     }
 }
