@@ -51,6 +51,8 @@ public static ScreenCapture Capture(
     }
     capture.SetTargetCamera(camera);
     capture.SetTargetCaptureFrame(targetCaptureFrame);
+    capture.f_captureCount = 0;
+    capture.enabled = true;
 
     return capture;
 }
