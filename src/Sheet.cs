@@ -75,9 +75,11 @@ public string GetString(string cell, string sheetName) {
             = (this.f_excelData.startIndexes[sheetNo]
                 + (row - 1) * this.f_excelData.cellMaxes[sheetNo])
                 + convertedColumn - 1;
-        if (this.f_excelData.cellDatas[targetIndex] != null
+        if (1 <= convertedColumn
          && convertedColumn <= this.f_excelData.cellMaxes[sheetNo]
-         && row <= f_excelData.rowMaxes[sheetNo]) {
+         && 1 <= row
+         && row <= f_excelData.rowMaxes[sheetNo]
+         && this.f_excelData.cellDatas[targetIndex] != null) {
            return this.f_excelData.cellDatas[targetIndex];
         }
     }
@@ -104,9 +106,9 @@ public string GetString(int column, int row, string sheetName) {
         int targetIndex
             = (this.f_excelData.startIndexes[sheetNo] + (row * this.f_excelData.cellMaxes[sheetNo]))
                 + column;
-        if (f_excelData.cellDatas[targetIndex] != null
-         && column <= f_excelData.cellMaxes[sheetNo]
-         && row <= f_excelData.rowMaxes[sheetNo]) {
+        if (column < f_excelData.cellMaxes[sheetNo]
+         && row < f_excelData.rowMaxes[sheetNo]
+         && f_excelData.cellDatas[targetIndex] != null) {
            return this.f_excelData.cellDatas[targetIndex];
         }
     }
@@ -200,8 +202,8 @@ public int GetBgColorNo(int column, int row, string sheetName) {
         int targetIndex
             = (f_excelData.startIndexes[sheetNo] + (row * f_excelData.cellMaxes[sheetNo]))
                 + column;
-        if (column <= f_excelData.cellMaxes[sheetNo]
-         && row <= f_excelData.rowMaxes[sheetNo]) {
+        if (column < f_excelData.cellMaxes[sheetNo]
+         && row < f_excelData.rowMaxes[sheetNo]) {
            return this.f_excelData.cellColors[targetIndex];
         }
     }
