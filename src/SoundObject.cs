@@ -47,7 +47,7 @@ namespace Evlelia
 
 			// Repeats are counted down one replay at a time; -1 is handled by AudioSource.loop
 			// instead and never reaches here.
-			if (f_repeatCount > 0 && !IsPlaying ()) {
+			if (f_repeatCount > 0 && !f_paused && !IsPlaying ()) {
 				f_repeatCount--;
 				f_audio.Play ();
 			}
@@ -187,6 +187,7 @@ namespace Evlelia
 			} else {
 				f_audio.Stop ();
 				f_playing = false;
+				f_repeatCount = 0;
 			}
 		}
 
