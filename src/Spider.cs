@@ -74,7 +74,9 @@ public class Spider : EnemyEx
 	public override void OnStart() 
 	{
 		// スタートは本体非表示
-		Hide(MapObject.Parts.Body);
+		if (!f_fallen) {
+			Hide(MapObject.Parts.Body);
+		}
 
 		// デフォルト位置
 		f_defaultPosition = GetMapChipNoOnPosition(Direction.Neutral);
