@@ -421,8 +421,7 @@ namespace Evlelia {
 		// ビュー座標を移動中に終了する.
 		public void EndMoveViewPosition() {
 			CancelMoveViewPosition();
-			f_viewPosition.x = f_vpEnd.x;
-			f_viewPosition.y = f_vpEnd.y;
+			SetViewPosition( f_vpEnd.x, f_vpEnd.y );
 		}
 
 		// 画面座標からマップチップ番号を取得する.
