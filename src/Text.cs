@@ -69,7 +69,7 @@ public virtual void SetString(string text, CenterPoint centerPoint = CenterPoint
 			f_fontName = fontName;
 			// f_fontName is updated only after the prefab is found, so a failed load leaves the
 			// old name and the next call with the same name tries again.
-			renderObject = UnityEngine.Object.Instantiate(prefab, transform.localPosition, transform.rotation) as GameObject;
+			renderObject = UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation) as GameObject;
 			renderObject.transform.parent = transform;
 			bindObject = true;
 		}
@@ -92,7 +92,7 @@ public virtual void SetString(string text, CenterPoint centerPoint = CenterPoint
 			if (prefab != null)
 			{
 				f_fontName = fontName;
-				renderObject = UnityEngine.Object.Instantiate(prefab, transform.localPosition, transform.rotation) as GameObject;
+				renderObject = UnityEngine.Object.Instantiate(prefab, transform.position, transform.rotation) as GameObject;
 				renderObject.transform.parent = transform;
 				bindObject = true;
 			}
