@@ -205,8 +205,8 @@ namespace Evlelia
 		//スプライトを作る
 		private void CreateSprite()
 		{
-			// Uses the current chips, so chips set after this call are not counted until the view
-			// size is set again.
+			// Uses the current chips; UpdateSprite rebuilds the pool when later chips need more
+			// sprites.
 			int		spriteNum	= CountNeedSprite();
 
 			f_sprites = new StillSprite[spriteNum];
@@ -241,6 +241,13 @@ namespace Evlelia
 			if(f_sprites == null)
 			{
 				return;
+			}
+
+			if(f_allMapChipUpdated == true && f_sprites.Length < CountNeedSprite())
+			{
+				DeleteSprite();
+				CreateSprite();
+				f_mapChipPrefabSet = f_mapChipPrefabSet || !string.IsNullOrEmpty(f_mapChipPrefabName);
 			}
 
 			int		spriteNum	= f_sprites.Length;
@@ -454,6 +461,13 @@ namespace Evlelia
 		private void UpdateAnimationTime()
 		{
 			f_animationTime++;
+			for(int i=1; i<(int)MapChip.AnimationType.Num; i++)
+			{
+				if(f_mapChipAnimationSpeeds[i] > 0 && f_animationTime % f_mapChipAnimationSpeeds[i] == 0)
+				{
+					f_allMapChipUpdated = true;
+				}
+			}
 		}
 
 		//プレハブを指定する.
