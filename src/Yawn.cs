@@ -417,16 +417,20 @@ namespace Evlelia
 			}
 		}
 		//自分自身
-		public virtual bool IsMyself(MapObject mapObject)
+		public override bool IsMyself(MapObject mapObject)
 		{
-			// Before linking, only the object itself counts. After linking, only body entries
-			// match; the head is not in f_bodyList.
+			// Before linking, only the object itself counts. After linking, the object itself,
+			// the head and body entries match; the head is not in f_bodyList.
 			if(f_mainEnemy == null)
 			{
 				return this == mapObject;
 			}
 			else
 			{
+				if(this == mapObject || f_mainEnemy == mapObject)
+				{
+					return true;
+				}
 				//ボディ
 				foreach(Enemy bodyMapObject in f_bodyList)
 				{
