@@ -159,7 +159,7 @@ namespace Evlelia
 								{
 									// Neutral is excluded so a vomit always has a real direction
 									// to fire in.
-									if(Random.NextInt(100) < GetAttackParam() && aroundDirection != Direction.Neutral)
+									if(Random.NextInt(100) < f_vomitRate && aroundDirection != Direction.Neutral)
 									{
 										//ハンマー攻撃時に動いている場合は
 										if(IsPlayerMovingOnHammerAttack() == true)
@@ -314,7 +314,7 @@ namespace Evlelia
 			if(GetBehavior() != Behavior.PlayDead && !f_playDeadDone && f_noticed == true)
 			{
 				//以下の確率で死んだふり（二度は出来ない）
-				if(Random.NextInt(100) < f_playDeadRate)
+				if(lifePoint * 100 < maxLifePoint * f_playDeadLpRate && Random.NextInt(100) < f_playDeadRate)
 				{
 					PlayDead();
 				}
