@@ -68,6 +68,7 @@ public class SaveLoadTests : IDisposable
 		saved.slots[1].saveCount = 4;
 		saved.slots[1].currentMapID = 201190;
 		saved.slots[1].currentMapChipNo = 11;
+		saved.slots[1].grenadeGunItemType = 10;
 		Assert.True(saved.Save(PlayData.SAVE_OPTION_ALL));
 		Engine.Reset();
 		
@@ -84,6 +85,7 @@ public class SaveLoadTests : IDisposable
 		Assert.Equal(SaveSlot.Slot2, loaded.currentSaveSlot);
 		Assert.Equal(201190, loaded.currentMapID);
 		Assert.Equal(4, loaded.saveCount);
+		Assert.Equal(10, loaded.grenadeGunItemType);
 	}
 }
 
