@@ -97,6 +97,24 @@ public class MapTests : IDisposable
 	}
 	
 	[Fact]
+	public void ATilePutOnAnEmptyLayerGetsASprite()
+	{
+		Engine.Reset();
+		Player.Host.Start(PlayerRun.NewSaveFolder());
+		foreach (string line in "wait 120\ntap button_start\nwait 60\ntap button_yes\nwait 60\ntap button_1\nwait 60\ntap button_a\nwait 120\ntouch 320 568 2\nwait 30\ntouch 320 568 2\nwait 120".Split('\n'))
+		{
+			Player.Host.Execute(line, new StringWriter());
+		}
+		// The first map's ceiling has no tile, so its layer starts with no sprite; a tile set later,
+		// as a script's map chip command does, is drawn all the same.
+		TiledMap ceiling = Work.stage.GetTiledMap(Stage.Layer.Ceiling);
+		Assert.Equal(0, ceiling.GetNumSprite());
+		ceiling.SetMapChipImage(Work.playData.currentMapChipNo, 0);
+		Player.Host.Execute("wait 2", new StringWriter());
+		Assert.Equal(1, ceiling.GetNumSprite());
+	}
+	
+	[Fact]
 	public void TheDoorLeadsToTheRoomAndBackAndTheLockedDoorOpensOnlyOnceAhonaAgreed()
 	{
 		List<Screen> screens = Play("map_doors");
