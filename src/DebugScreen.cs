@@ -130,7 +130,7 @@ namespace Evlelia
 		public void Show()
 		{
 			// ユーザのフラグで切り替え
-			if (Work.playData.IsFlagSet((int)Define.FLAG_DEBUG_SCREEN_SHOWN))
+			if (Work.playData.IsFlagSet(Define.FLAG_DEBUG_SCREEN_SHOWN))
 			{
 				f_sprite.Show();
 			}

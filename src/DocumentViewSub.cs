@@ -171,12 +171,12 @@ public class DocumentViewSub : Task {
       switch (f_selectedMenu) {
         // 閉じる
         case Menu.Close:
-          sound.effect.Play((int)Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
+          sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
           SetPhase(PHASE_CLOSE);
           break;
         // 次ページ
         case Menu.Next:
-          sound.effect.Play((int)Define.SE_PAGE, false, 0, 0, 0, Sound.Effect.Channel.Error);
+          sound.effect.Play(Define.SE_PAGE, false, 0, 0, 0, Sound.Effect.Channel.Error);
           int currentPage = f_currentPage;
           // This is clamped at the last page, so pressing Next there keeps the page but still
           // replays the slide.
@@ -188,7 +188,7 @@ public class DocumentViewSub : Task {
           break;
         // 前ページ
         case Menu.Prev:
-          sound.effect.Play((int)Define.SE_PAGE, false, 0, 0, 0, Sound.Effect.Channel.Error);
+          sound.effect.Play(Define.SE_PAGE, false, 0, 0, 0, Sound.Effect.Channel.Error);
           currentPage = f_currentPage;
           // This is clamped at page 0.
           if(currentPage > 0) currentPage --;

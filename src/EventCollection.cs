@@ -313,11 +313,11 @@ namespace Evlelia
 			switch (f_selectedButton)
 			{
 				case Button.Close:
-					sound.effect.Play((int)Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					SetPhase(PHASE_CLOSE);
 					break;
 				case Button.Prev:
-					sound.effect.Play((int)Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					// Stepping back past page 0 wraps to the previous tab, or from the first tab
 					// to the last one. UpdateTab must run before f_pageNo is set, because it
 					// recomputes f_pageMax for the new tab.
@@ -333,7 +333,7 @@ namespace Evlelia
 					SetPhase(PHASE_PAGE_CHANGE);
 					break;
 				case Button.Next:
-					sound.effect.Play((int)Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					// Stepping past the last page of a tab moves to page 0 of the next tab,
 					// wrapping from the last tab to the first.
 					if (++f_pageNo >= f_pageMax)
@@ -352,7 +352,7 @@ namespace Evlelia
 				case Button.Tab_050:
 				case Button.Tab_100:
 				case Button.Tab_150:
-					sound.effect.Play((int)Define.SE_SELECTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_SELECTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					// The tab buttons are declared in tab order, so the offset from Tab_000 gives
 					// the tab index from 0 to 3.
 					f_tabNo = (int)f_selectedButton - (int)Button.Tab_000;

@@ -25,13 +25,13 @@ public class FontSelectDialog : Dialog {
     base._MenuSelect();
     // Both buttons are checked every frame, so if both are decided in the same frame, Menu.B wins.
     if (f_sprite.GetButtonStatus("button_1") == MenuSprite.ButtonStatus.Decided) {
-      sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+      sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
       f_selectedMenu = Menu.A;
       // Phase 3 is a phase number from the Dialog base class.
       SetPhase(3);
     }
     if (f_sprite.GetButtonStatus("button_2") == MenuSprite.ButtonStatus.Decided) {
-      sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+      sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
       f_selectedMenu = Menu.B;
       SetPhase(3);
     }

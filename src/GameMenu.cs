@@ -100,9 +100,9 @@ public class GameMenu : Task {
       f_sprite.Show();
       // The ad button shows only when all of these hold: no ad cooldown is left, the event-reaction flag
       // is set, there is no niconico broadcast, the bag has room, and the player is Bakabon.
-      if(Work.playData.movieAdsDisableTime <= 0 && Work.playData.IsFlagSet((int)Define.FLAG_EVENT_REACTION_ENABLED) && !Work.niconicoBroadcasting && !Work.game.IsFullItemOfBag() && Work.player.GetType() == Character.Type.Bakabon){
+      if(Work.playData.movieAdsDisableTime <= 0 && Work.playData.IsFlagSet(Define.FLAG_EVENT_REACTION_ENABLED) && !Work.niconicoBroadcasting && !Work.game.IsFullItemOfBag() && Work.player.GetType() == Character.Type.Bakabon){
         // Even then it is hidden once both shop item 25 is bought and the movie-ad-off flag is set.
-        if(!Work.playData.shopItemPurchaseds[25] || !Work.playData.IsFlagSet((int)Define.FLAG_MOVIE_AD_INVALID)) f_sprite.Show("button_moviead");
+        if(!Work.playData.shopItemPurchaseds[25] || !Work.playData.IsFlagSet(Define.FLAG_MOVIE_AD_INVALID)) f_sprite.Show("button_moviead");
         else f_sprite.Hide("button_moviead");
       }else{
         f_sprite.Hide("button_moviead");
@@ -122,25 +122,25 @@ public class GameMenu : Task {
     }
     // ステータス
     if(IsMenuDecided(Menu.Status) || input.joypad.IsButtonDown(Joypad.Button.B)) {
-      sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+      sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
       f_selectedMenu = Menu.Status;
       SetPhase(PHASE_MENU_DECIDE);
     }
     // システム
     else if(IsMenuDecided(Menu.Setting) || input.joypad.IsButtonDown(Joypad.Button.X)) {
-      sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+      sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
       f_selectedMenu = Menu.Setting;
       SetPhase(PHASE_MENU_DECIDE);
     }
     // マップ
     else if(IsMenuDecided(Menu.Map) || input.joypad.IsButtonDown(Joypad.Button.Y)) {
-      sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+      sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
       f_selectedMenu = Menu.Map;
       SetPhase(PHASE_MENU_DECIDE);
     }
     // ムービー広告
     else if(IsMenuDecided(Menu.MovieAds)) {
-      sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+      sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
       f_selectedMenu = Menu.MovieAds;
       SetPhase(PHASE_MENU_DECIDE);
     }

@@ -383,7 +383,7 @@ namespace Evlelia {
 				// Index 25 is the purchase that unlocks banner and watch changes; changes are
 				// locked while streaming.
 				if (Work.playData.shopItemPurchaseds[25] && !Work.niconicoBroadcasting) {
-					sound.effect.Play((int)Define.SE_SELECTION);
+					sound.effect.Play(Define.SE_SELECTION);
 					int elMax = (int)BannerType.Num;
 					int el = (int)Work.playData.bannerType;
 					// Steps to the next type and wraps to 0 after the last.
@@ -396,7 +396,7 @@ namespace Evlelia {
 				break;
 			case Function.WatchTypeChange:
 				if (Work.playData.shopItemPurchaseds[25] && !Work.niconicoBroadcasting) {
-					sound.effect.Play((int)Define.SE_FIT);
+					sound.effect.Play(Define.SE_FIT);
 					int elMax = (int)WatchType.Num;
 					int el = (int)Work.playData.watchType;
 					if (++el >= elMax) {
@@ -410,7 +410,7 @@ namespace Evlelia {
 				}
 				break;
 			case Function.NicoNico:
-				sound.effect.Play((int)Define.SE_CANCEL);
+				sound.effect.Play(Define.SE_CANCEL);
 				SetPhase(PHASE_NICONICO_MENU);
 				break;
 			}
@@ -465,7 +465,7 @@ namespace Evlelia {
 
 		private void _AdHideConfirm() {
 			if (Work.yesNoDialog == null) {
-				sound.effect.Play((int)Define.SE_CANCEL);
+				sound.effect.Play(Define.SE_CANCEL);
 				f_sprite.DisableButton();
 				// ポーズ
 				SetPause();
@@ -506,7 +506,7 @@ namespace Evlelia {
 
 		private void _QuitConfirm() {
 			if (Work.quitConfirmDialog == null) {
-				sound.effect.Play((int)Define.SE_CANCEL);
+				sound.effect.Play(Define.SE_CANCEL);
 				f_sprite.DisableButton();
 				// ポーズ
 				SetPause();

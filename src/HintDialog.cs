@@ -28,7 +28,7 @@ namespace Evlelia {
 		protected override void _MenuSelect() {
 			base._MenuSelect();
 			if (f_sprite.GetButtonStatus("button_ok") == MenuSprite.ButtonStatus.Decided) {
-				sound.effect.Play((int)Define.SE_DECISION);
+				sound.effect.Play(Define.SE_DECISION);
 				f_selectedMenu = Dialog.Menu.OK;
 				SetPhase(PHASE_CLOSE);
 			}

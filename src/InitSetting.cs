@@ -64,7 +64,7 @@ namespace Evlelia
 			if (Work.gameClearedAtFastTime)
 			{
 				Work.gameClearedAtFastTime = false;
-				Work.playData.SetFlag((int)Define.FLAG_INFINITE_ROCKET_LAUNCHER_ENABLED);
+				Work.playData.SetFlag(Define.FLAG_INFINITE_ROCKET_LAUNCHER_ENABLED);
 				SetExitCode(EXIT_CODE_START);
 				// The exit code is set to start before the announcement. On this path the player
 				// is never offered cancel.
@@ -81,7 +81,7 @@ namespace Evlelia
 			if (GetPhaseTime() == 0)
 			{
 				// 開始時の暴力的な表現についての確認
-				sound.effect.Play((int)Define.SE_WARNING, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_WARNING, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				Work.warningDialog = AddTask(typeof(WarningDialog)) as WarningDialog;
 				Work.warningDialog.Open(10);
 			}
@@ -131,7 +131,7 @@ namespace Evlelia
 			if (GetPhaseTime() == 0)
 			{
 				// 全クリ状態で開始する場合のアナウンス
-				sound.effect.Play((int)Define.SE_JOY, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_JOY, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				Work.okDialog.SetMessage(Data.GetText((int)Data.GameTextList.textInitSetting22));
 				Work.okDialog.Open(10);
@@ -156,7 +156,7 @@ namespace Evlelia
 			if (GetPhaseTime() == 0)
 			{
 				// チュートリアルスキップについての確認
-				sound.effect.Play((int)Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
 				Work.yesNoDialog.SetMessage(Data.GetText((int)Data.GameTextList.textInitSetting21));
 				Work.yesNoDialog.Open(10);
@@ -176,7 +176,7 @@ namespace Evlelia
 							break;
 						case Dialog.Menu.No:
 					        // チュートリアルを飛ばすのでそれに必要な全てのフラグをOnにする
-					        for (int i = (int)Define.FLAG_TUTORIAL_START; i <= (int)Define.FLAG_TUTORIAL_END; ++i)
+					        for (int i = Define.FLAG_TUTORIAL_START; i <= Define.FLAG_TUTORIAL_END; ++i)
 					        {
 					            Work.playData.SetFlag(i);
 					        }
@@ -195,7 +195,7 @@ namespace Evlelia
 			if (GetPhaseTime() == 0)
 			{
 				// プレイヤーに文字表示域を選択させる
-				sound.effect.Play((int)Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				Work.fontSelectDialog = AddTask(typeof(FontSelectDialog)) as FontSelectDialog;
 				Work.fontSelectDialog.Open(10);
 			}
@@ -228,7 +228,7 @@ namespace Evlelia
             if (GetPhaseTime() == 0)
             {
                 // プレイヤーに方向キータイプを選択させる
-                sound.effect.Play((int)Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                 Work.keyTypeSelectDialog = AddTask(typeof(KeyTypeSelectDialog)) as KeyTypeSelectDialog;
                 Work.keyTypeSelectDialog.Open(10);
             }

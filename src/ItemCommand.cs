@@ -32,22 +32,22 @@ namespace Evlelia {
 			// Each button is checked separately, so if several are decided in one frame the last
 			// one checked sets the result.
 			if (f_sprite.GetButtonStatus("button_1") == MenuSprite.ButtonStatus.Decided) {
-				sound.effect.Play((int)Define.SE_DECISION);
+				sound.effect.Play(Define.SE_DECISION);
 				f_selectedMenu = Dialog.Menu.A;
 				SetPhase(PHASE_MENU_DECIDE);
 			}
 			if (f_sprite.GetButtonStatus("button_2") == MenuSprite.ButtonStatus.Decided) {
-				sound.effect.Play((int)Define.SE_DECISION);
+				sound.effect.Play(Define.SE_DECISION);
 				f_selectedMenu = Dialog.Menu.B;
 				SetPhase(PHASE_MENU_DECIDE);
 			}
 			if (f_sprite.GetButtonStatus("button_3") == MenuSprite.ButtonStatus.Decided) {
-				sound.effect.Play((int)Define.SE_DECISION);
+				sound.effect.Play(Define.SE_DECISION);
 				f_selectedMenu = Dialog.Menu.C;
 				SetPhase(PHASE_MENU_DECIDE);
 			}
 			if (f_sprite.GetButtonStatus("button_close") == MenuSprite.ButtonStatus.Decided) {
-				sound.effect.Play((int)Define.SE_CANCEL);
+				sound.effect.Play(Define.SE_CANCEL);
 				f_selectedMenu = Dialog.Menu.Cancel;
 				SetPhase(PHASE_MENU_DECIDE);
 			}

@@ -183,7 +183,7 @@ namespace Evlelia
 				// frame.
 				if (f_picture.HitTest(position.x, position.y)  && f_hasDetail)
 			    {
-					sound.effect.PlayOneShot((int)Define.SE_DECISION, 1.0f);
+					sound.effect.PlayOneShot(Define.SE_DECISION, 1.0f);
 					SetPhase(PHASE_DETAIL);
 					return;
 			    }
@@ -192,11 +192,11 @@ namespace Evlelia
 			switch (f_selectedButton)
 			{
 				case Button.Close:
-					sound.effect.Play((int)Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					SetPhase(PHASE_CLOSE);
 					break;
 				case Button.Prev:
-					sound.effect.Play((int)Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					// Page stepping wraps in both directions, though the buttons at the ends are
 					// hidden.
 					if (--f_pageNo < 0)
@@ -204,7 +204,7 @@ namespace Evlelia
 					SetPhase(PHASE_PAGE_CHANGE);
 					break;
 				case Button.Next:
-					sound.effect.Play((int)Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					if (++f_pageNo >= f_pageMax)
 						f_pageNo = 0;
 					SetPhase(PHASE_PAGE_CHANGE);
@@ -244,7 +244,7 @@ namespace Evlelia
 				    // the buttons.
 				    if (f_detail.HitTest(position.x, position.y))
 			        {
-						sound.effect.PlayOneShot((int)Define.SE_DECISION, 1.0f);
+						sound.effect.PlayOneShot(Define.SE_DECISION, 1.0f);
 				        f_detail.Hide();
                         SetPhase(PHASE_MENU_SELECT);
                         f_sprite.EnableButton();

@@ -203,7 +203,7 @@ namespace Evlelia
 
 				if (f_channel == Sound.Effect.Channel.Error)
 				{
-					f_channel = sound.effect.Play((int)Define.SE_FINDITEMS);	
+					f_channel = sound.effect.Play(Define.SE_FINDITEMS);	
 				}			
 			}
 
@@ -211,7 +211,7 @@ namespace Evlelia
 			{
 				// タイトルに戻る。
 				SetExitCode(EXIT_CODE_TITLE);
-				sound.effect.PlayOneShot((int)Define.SE_DECISION);
+				sound.effect.PlayOneShot(Define.SE_DECISION);
 				// Buttons are disabled before changing phase so a second press cannot be decided
 				// while closing or capturing.
 				DisableButton();
@@ -221,14 +221,14 @@ namespace Evlelia
 			{
 				// 新たに始める。
 				SetExitCode(EXIT_CODE_NEW_GAME);
-				sound.effect.PlayOneShot((int)Define.SE_DECISION);
+				sound.effect.PlayOneShot(Define.SE_DECISION);
 				DisableButton();
 				SetPhase(PHASE_CLOSE);
 			}
 			else if (f_menuSprite.GetButtonStatus("button_facebook") == MenuSprite.ButtonStatus.Decided)
 			{
 				// Facebookに送信する。
-				sound.effect.PlayOneShot((int)Define.SE_DECISION);
+				sound.effect.PlayOneShot(Define.SE_DECISION);
 				f_postType = PostType.Facebook;
 				DisableButton();
 				SetPhase(PHASE_CAPTURE);
@@ -236,7 +236,7 @@ namespace Evlelia
 			else if (f_menuSprite.GetButtonStatus("button_line") == MenuSprite.ButtonStatus.Decided)
 			{
 				// LINEに送信する。
-				sound.effect.PlayOneShot((int)Define.SE_DECISION);
+				sound.effect.PlayOneShot(Define.SE_DECISION);
 				f_postType = PostType.Line;
 				DisableButton();
 				SetPhase(PHASE_CAPTURE);
@@ -244,7 +244,7 @@ namespace Evlelia
 			else if (f_menuSprite.GetButtonStatus("button_twitter") == MenuSprite.ButtonStatus.Decided)
 			{
 				// Twitterに送信する。
-				sound.effect.PlayOneShot((int)Define.SE_DECISION);
+				sound.effect.PlayOneShot(Define.SE_DECISION);
 				f_postType = PostType.Twitter;
 				DisableButton();
 				SetPhase(PHASE_CAPTURE);

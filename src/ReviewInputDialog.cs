@@ -48,41 +48,41 @@ namespace Evlelia
 
 			if (f_sprite.GetButtonStatus("button_ok") == MenuSprite.ButtonStatus.Decided)
 			{
-				sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.OK;
 				SetPhase(PHASE_MENU_DECIDE);
 			}
 			else if (f_sprite.GetButtonStatus("button_star_1") == MenuSprite.ButtonStatus.Decided)
 			{
-				sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_reviewResult = ReviewRequest.ReviewResult.Star_1;
 
 				UpdateStar();
 			}
 			else if (f_sprite.GetButtonStatus("button_star_2") == MenuSprite.ButtonStatus.Decided)
 			{
-				sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_reviewResult = ReviewRequest.ReviewResult.Star_2;
 
 				UpdateStar();
 			}
 			else if (f_sprite.GetButtonStatus("button_star_3") == MenuSprite.ButtonStatus.Decided)
 			{
-				sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_reviewResult = ReviewRequest.ReviewResult.Star_3;
 
 				UpdateStar();
 			}
 			else if (f_sprite.GetButtonStatus("button_star_4") == MenuSprite.ButtonStatus.Decided)
 			{
-				sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_reviewResult = ReviewRequest.ReviewResult.Star_4;
 
 				UpdateStar();
 			}
 			else if (f_sprite.GetButtonStatus("button_star_5") == MenuSprite.ButtonStatus.Decided)
 			{
-				sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_reviewResult = ReviewRequest.ReviewResult.Star_5;
 
 				UpdateStar();

@@ -107,7 +107,7 @@ namespace Evlelia
 				f_reviewRequestDialog = AddTask(typeof(ReviewRequestDialog)) as ReviewRequestDialog;
 				f_reviewRequestDialog.SetMessage(Data.GetText((int)Data.TextNo.ReviewRequest));
 				f_reviewRequestDialog.Open(14);
-				sound.effect.PlayOneShot((int)Define.SE_DECISION);
+				sound.effect.PlayOneShot(Define.SE_DECISION);
 			}
 			else
 			{
@@ -148,7 +148,7 @@ namespace Evlelia
 				f_reviewInputDialog = AddTask(typeof(ReviewInputDialog)) as ReviewInputDialog;
 				f_reviewInputDialog.SetMessage(Data.GetText((int)Data.TextNo.ReviewSelect));
 				f_reviewInputDialog.Open(14);
-				sound.effect.PlayOneShot((int)Define.SE_QUESTION);
+				sound.effect.PlayOneShot(Define.SE_QUESTION);
 			}
 			else
 			{
@@ -236,7 +236,7 @@ namespace Evlelia
 		{
 			if (GetPhaseTime() == 0)
 			{
-				sound.effect.PlayOneShot((int)Define.SE_TYPEWRITER);
+				sound.effect.PlayOneShot(Define.SE_TYPEWRITER);
                 // 確認ダイアログ表示
 				f_okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				f_okDialog.SetMessage(Data.GetText((int)Data.TextNo.ReviewAnswered));

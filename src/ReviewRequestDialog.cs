@@ -31,7 +31,7 @@ namespace Evlelia
 
             if (f_sprite.GetButtonStatus("button_yes") == MenuSprite.ButtonStatus.Decided)
 			{
-                sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.Yes;
 				SetPhase(PHASE_MENU_DECIDE);
 			}
@@ -39,7 +39,7 @@ namespace Evlelia
             // is set last.
             if (f_sprite.GetButtonStatus("button_no") == MenuSprite.ButtonStatus.Decided)
 			{
-                sound.effect.Play((int)Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.No;
 				SetPhase(PHASE_MENU_DECIDE);
 			}

@@ -34,14 +34,14 @@ namespace Evlelia
 
 			if (f_sprite.GetButtonStatus("button_1") == MenuSprite.ButtonStatus.Decided)
 			{
-				sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.A;
 				SetPhase(PHASE_MENU_DECIDE);
 			}
 			// Checked separately from button_1, so B wins if both are decided on the same frame.
 			if (f_sprite.GetButtonStatus("button_2") == MenuSprite.ButtonStatus.Decided)
 			{
-                sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.B;
 				SetPhase(PHASE_MENU_DECIDE);
 			}

@@ -31,7 +31,7 @@ namespace Evlelia
 
             if (f_sprite.GetButtonStatus("button_1") == MenuSprite.ButtonStatus.Decided)
 			{
-                sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.A;
 				SetPhase(PHASE_MENU_DECIDE);
 			}
@@ -39,7 +39,7 @@ namespace Evlelia
             // Not an else branch, so button_2 overrides button_1 if both decide together.
             if (f_sprite.GetButtonStatus("button_2") == MenuSprite.ButtonStatus.Decided)
 			{
-                sound.effect.Play((int)Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.B;
 				SetPhase(PHASE_MENU_DECIDE);
 			}

@@ -170,10 +170,10 @@ namespace Evlelia
       // Frame counts are measured from the start of the demo phase: the first announcement plays
       // at frame 20, the second at 75, and the phase ends at 90.
       if( GetPhaseTime() == 20 ) {
-        sound.effect.Play( (int) Define.SE_TALK );
+        sound.effect.Play( Define.SE_TALK );
       }
       else if( GetPhaseTime() == 75 ) {
-        sound.effect.Play( (int) Define.SE_TALK_2 );
+        sound.effect.Play( Define.SE_TALK_2 );
       }
 
       // 時間経過した
@@ -242,7 +242,7 @@ namespace Evlelia
       if( f_sprites[SPRITE_LR].GetButtonStatus( "button_start" ) == MenuSprite.ButtonStatus.Decided ||
           input.joypad.IsButtonDown( Joypad.Button.A ) ||
           input.joypad.IsButtonDown( Joypad.Button.Start ) ) {
-        sound.effect.Play( (int) Define.SE_DECISION );
+        sound.effect.Play( Define.SE_DECISION );
 
         // The start check and the menu check run in the same frame, so if both are pressed the
         // later SetPhase to the menu wins.
@@ -253,7 +253,7 @@ namespace Evlelia
       if( f_sprites[SPRITE_LR].GetButtonStatus( "button_menu" ) == MenuSprite.ButtonStatus.Decided ||
           input.joypad.IsButtonDown( Joypad.Button.B ) ||
           input.joypad.IsButtonDown( Joypad.Button.Select ) ) {
-        sound.effect.Play( (int) Define.SE_CANCEL );
+        sound.effect.Play( Define.SE_CANCEL );
 
         SetPhase( PHASE_MENU, false );
       }
