@@ -243,15 +243,15 @@ namespace Evlelia
 			
 			switch(f_selectedMenu){
 			case Menu.Close:
-				sound.effect.Play(22, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				SetPhase(PHASE_CLOSE);
 				break;
 			case Menu.Event:
-				sound.effect.Play(25, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				CallToSub(PHASE_EVENT);
 				break;
 			case Menu.Picture:
-				sound.effect.Play(25, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				CallToSub(PHASE_PICTURE);
 				break;
 			}

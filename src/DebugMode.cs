@@ -553,7 +553,7 @@ namespace Evlelia
                 if (buttonNo == 0)
                 {
                     // 0番は初期化ボタンだよ
-                    sound.effect.Play(62, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_WARNING, false, 0, 0, 0, Sound.Effect.Channel.Error);
                     for (int i = 0; i < Data.GetShopItemInfoList().Count; i++)
                         Work.playData.shopItemPurchaseds[i] = false;
                     for (int i = 0; i < Work.playData.belongingsInPost.Length; i++)
@@ -800,7 +800,7 @@ namespace Evlelia
                     case 5: Work.playData.ReverseFlag(11); break;
                     case 6: Work.playData.ReverseFlag(9); break;
                     case 9:
-                        sound.effect.Play(62, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                        sound.effect.Play(Define.SE_WARNING, false, 0, 0, 0, Sound.Effect.Channel.Error);
                         Work.playData.Init();
                         Work.rebootRequest = true;
                         SetPhase(PHASE_CLOSE);

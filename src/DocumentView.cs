@@ -377,11 +377,11 @@ public class DocumentView : Task{
 		if( f_selectedMenu != Menu.None ){
 			switch( f_selectedMenu ){
 			case Menu.Close:
-				sound.effect.Play(22, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				SetPhase( PHASE_CLOSE );
 				break;
 			case Menu.Next:
-				sound.effect.Play(39, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_PAGE, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				int iNext = (int)f_currentPage;
 				// Clamped: Next on page C stays on C, but the page change still plays.
 				if( (int)f_currentPage < ( (int)Page.C ) ){
@@ -391,7 +391,7 @@ public class DocumentView : Task{
 				SetPhase( PHASE_PAGE_CHANGE );
 				break;
 			case Menu.Prev:
-				sound.effect.Play(39, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_PAGE, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				int iPrev = (int)f_currentPage;
 				if( (int)f_currentPage > ( (int)Page.A ) ){
 					iPrev -= 1;
@@ -420,12 +420,12 @@ public class DocumentView : Task{
 			case Menu.Document_18:
 			case Menu.Document_19:
 			case Menu.Document_20:
-				sound.effect.Play(25, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				int doc = (int)f_selectedMenu - (int)Menu.Document_00;
 				// A second tap on the selected unlocked entry opens it; otherwise the tap only
 				// moves the selection, even onto a locked entry.
 				if( doc == (int)f_selectedDocument && Work.playData.IsFlagSet( 800 + (int)f_selectedDocument ) ) {
-					sound.effect.Play(25, false, 0, 0, 0, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 					SetPhase( PHASE_DOCUMENT_VIEW );
 				} else {
 					f_selectedDocument = (Document)( doc );
@@ -433,7 +433,7 @@ public class DocumentView : Task{
 				}
 				break;
 			case Menu.View:
-				sound.effect.Play(25, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				SetPhase( PHASE_DOCUMENT_VIEW );
 				break;
 			}//switch

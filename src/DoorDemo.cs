@@ -192,7 +192,7 @@ namespace Evlelia
                 // Stairs play a step sound every 30 frames, on frames 0, 30, 60 and 90; frame 120
                 // leaves the phase before its own sound.
                 if (GetPhaseTime() % 30 == 0) {
-                    sound.effect.Play(35);
+                    sound.effect.Play(Define.SE_FOOTSTEPS_3);
                 }   
                 if (GetPhaseTime() == 120) {
                     SetPhase(PHASE_CLOSE);

@@ -1032,13 +1032,13 @@ namespace Evlelia {
         public void CallToTypeWriter() {
             // Sound 22 is the same effect used throughout this class when a target or menu is
             // dismissed.
-            sound.effect.Play(22, false, 0, 0, 0, Sound.Effect.Channel.Error);
+            sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
             Work.gameMenu.Close();
             CallToSub(PHASE_TYPE_WRITER);
         }
 
         public void CallToAnytimeSave() {
-            sound.effect.Play(22, false, 0, 0, 0, Sound.Effect.Channel.Error);
+            sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
             Work.gameMenu.Close();
             CallToSub(PHASE_ANYTIME_SAVE);
         }
@@ -1365,7 +1365,7 @@ namespace Evlelia {
                         if (!Work.adfurikun.IsMoviePrepareSucceed()) {
                             SetPhase(PHASE_MOVIE_ADS_ERROR, false);
                         } else if (Work.adfurikun.IsMoviePrepareSucceed() && input.touchPanel.GetTouchStatus(0) != TouchPanel.TouchStatus.None) {		// 動画準備完了、かつタッチしたら
-                            sound.effect.Play(22, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                            sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
                             SetPhase(PHASE_MOVIE_ADS_ERROR, false);
                         }
                     }
@@ -1392,7 +1392,7 @@ namespace Evlelia {
                 sound.stream.SetVolume(Work.streamSoundChannel, f_streamSoundVolume, 1.0f);
                 sound.effect.SetVolume(Work.envSoundChannel, f_envSoundVolume, 1.0f);
                 // ブザー再生
-                sound.effect.Play(118, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_ERROR, false, 0, 0, 0, Sound.Effect.Channel.Error);
                 // 動画広告閲覧済みフラグオフ
                 Work.playData.movieAdsViewed = false;
                 Work.playData.Save(0);
@@ -2254,7 +2254,7 @@ namespace Evlelia {
                             Work.directionKey.SetDirection(direction);
                             // ターゲットカーソルの終了
                             if (Work.shotTarget.GetTargetMapObject() != null) {
-                                sound.effect.Play(22, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                                sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
                                 Work.shotTarget.SetTargetMapObject(null);
                             }
                         } else {
@@ -2307,7 +2307,7 @@ namespace Evlelia {
                                         // Tapping elsewhere while a target is locked only drops
                                         // the lock, without moving.
                                         if (Work.shotTarget.GetTargetMapObject() != null) {
-                                            sound.effect.Play(22, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                                            sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
                                             Work.shotTarget.SetTargetMapObject(null);
                                             return;
                                         }
@@ -2326,7 +2326,7 @@ namespace Evlelia {
                                             if (Work.player.CanAttack(enemy) && equippedItemType != 0) {
                                                 Work.gameMenu.Close();
                                                 if (Work.shotTarget.GetTargetMapObject() != enemy) {
-                                                    sound.effect.Play(41, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                                                    sound.effect.Play(Define.SE_SELECTION, false, 0, 0, 0, Sound.Effect.Channel.Error);
                                                     Work.shotTarget.SetTargetMapObject(enemy);
                                                 }
                                                 Work.player.SetDirection(enemy);
@@ -2422,7 +2422,7 @@ namespace Evlelia {
                         MovePlayerToDirection(direction);
                         // ターゲットカーソルの終了
                         if (Work.shotTarget.GetTargetMapObject() != null) {
-                            sound.effect.Play(22, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                            sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
                             Work.shotTarget.SetTargetMapObject(null);
                         }
                     }

@@ -296,7 +296,7 @@ namespace Evlelia
         // GAME OVERを表示する。
         f_sprite.SetData( "MenuPrefabs/Systems/telop_gameover" );
         f_sprite.Show();
-        sound.effect.Play( 124, false, 0f, 0f, 0f );
+        sound.effect.Play( Define.JINGLE_GAMEOVER, false, 0f, 0f, 0f );
       }
       else if( GetPhaseTime() == 90 )
       {
@@ -346,7 +346,7 @@ namespace Evlelia
 					// GAME OVERを表示する。
 					f_sprite.SetData( "MenuPrefabs/Systems/telop_gameover" );
 					f_sprite.Show();
-					sound.effect.Play( 124, false, 0f, 0f, 0f );
+					sound.effect.Play( Define.JINGLE_GAMEOVER, false, 0f, 0f, 0f );
 				}
 				else if( GetPhaseTime() == 30 + 60 )
 				{
@@ -385,7 +385,7 @@ namespace Evlelia
 					// GAME OVERを表示する。
 					f_sprite.SetData( "MenuPrefabs/Systems/telop_gameover" );
 					f_sprite.Show();
-					sound.effect.Play( 124, false, 0f, 0f, 0f );
+					sound.effect.Play( Define.JINGLE_GAMEOVER, false, 0f, 0f, 0f );
 				}
 				else if( GetPhaseTime() == 15 + 120 )
 				{
@@ -445,7 +445,7 @@ namespace Evlelia
         ++Work.playData.continueCount;
         Work.playData.Save( 0 );
         
-        sound.effect.Play( 58, false, 0f, 0f, 0f );
+        sound.effect.Play( Define.SE_JOY, false, 0f, 0f, 0f );
         Work.okDialog = AddTask( typeof( OKDialog ) ) as OKDialog;
         Work.okDialog.SetMessage( Data.GetText( 1440 ) );
         Work.okDialog.Open();
@@ -476,7 +476,7 @@ namespace Evlelia
     {
       if( GetPhaseTime() == 0 )
       {
-        sound.effect.Play( 59, false, 0f, 0f, 0f );
+        sound.effect.Play( Define.SE_QUESTION, false, 0f, 0f, 0f );
         Work.yesNoDialog = AddTask( typeof( YesNoDialog ) ) as YesNoDialog;
         // The dialog joins this task's pause group, so the pause of group G in OnStart does not
         // stop it.
@@ -521,7 +521,7 @@ namespace Evlelia
     {
       if( GetPhaseTime() == 0 )
       {
-        sound.effect.Play( 59, false, 0f, 0f, 0f );
+        sound.effect.Play( Define.SE_QUESTION, false, 0f, 0f, 0f );
         Work.yesNoDialog = AddTask( typeof( YesNoDialog ) ) as YesNoDialog;
         Work.yesNoDialog.SetPauseGroup( GetPauseGroup(), false );
         Work.yesNoDialog.SetMessage( Data.GetText( 1230 ) );

@@ -57,9 +57,9 @@ namespace Evlelia {
             // opens.
             if (GetPhaseTime() == 0) {
                 if (f_results[0].itemType != 0) {
-                    sound.effect.Play(53);
+                    sound.effect.Play(Define.SE_EXCLAMATION);
                 } else {
-                    sound.effect.Play(118);
+                    sound.effect.Play(Define.SE_ERROR);
                 }
             }
 
@@ -70,12 +70,12 @@ namespace Evlelia {
             base._MenuSelect();
 
             if (f_sprite.GetButtonStatus("button_ok") == MenuSprite.ButtonStatus.Decided) {
-                sound.effect.Play(25);
+                sound.effect.Play(Define.SE_DECISION);
                 f_selectedMenu = Menu.OK;
                 SetPhase(3, false);
             }
             if (f_sprite.GetButtonStatus("button_close") == MenuSprite.ButtonStatus.Decided) {
-                sound.effect.Play(22);
+                sound.effect.Play(Define.SE_CANCEL);
                 f_selectedMenu = Menu.Cancel;
                 SetPhase(3, false);
             }

@@ -34,23 +34,23 @@ namespace Evlelia {
             base._MenuSelect();
 
             if (f_sprite.GetButtonStatus("button_a") == MenuSprite.ButtonStatus.Decided) {
-                sound.effect.Play(25);
+                sound.effect.Play(Define.SE_DECISION);
                 f_selectedMenu = Menu.A;
                 SetPhase(3, false);
             }
             if (f_sprite.GetButtonStatus("button_b") == MenuSprite.ButtonStatus.Decided) {
-                sound.effect.Play(25);
+                sound.effect.Play(Define.SE_DECISION);
                 f_selectedMenu = Menu.B;
                 SetPhase(3, false);
             }
             // The left and right variants of control type C map to the separate results C and D.
             if (f_sprite.GetButtonStatus("button_c-l") == MenuSprite.ButtonStatus.Decided) {
-                sound.effect.Play(25);
+                sound.effect.Play(Define.SE_DECISION);
                 f_selectedMenu = Menu.C;
                 SetPhase(3, false);
             }
             if (f_sprite.GetButtonStatus("button_c-r") == MenuSprite.ButtonStatus.Decided) {
-                sound.effect.Play(25);
+                sound.effect.Play(Define.SE_DECISION);
                 f_selectedMenu = Menu.D;
                 SetPhase(3, false);
             }

@@ -303,7 +303,7 @@ public class Main : Task
 		{
 			// The screen is faded in before the dialog and faded out only after the dialog exits.
 			Work.transition.FadeIn(0);
-			sound.effect.Play(59, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+			sound.effect.Play(Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 			Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
 			Work.yesNoDialog.SetMessage(Data.GetText(1390));
 			Work.yesNoDialog.Open(PHASE_GAME);
@@ -361,7 +361,7 @@ public class Main : Task
 		if (GetPhaseTime() == 0)
 		{
 			Work.transition.FadeIn(0);
-			sound.effect.Play(59, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+			sound.effect.Play(Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 			Work.keyTypeSelectDialog = AddTask(typeof(KeyTypeSelectDialog)) as KeyTypeSelectDialog;
 			Work.keyTypeSelectDialog.Open(PHASE_GAME);
 		}
@@ -488,7 +488,7 @@ public class Main : Task
 		if (Work.okDialog == null)
 		{
 			Work.transition.FadeIn(0);
-			sound.effect.Play(118, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+			sound.effect.Play(Define.SE_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 			Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 			Work.okDialog.SetMessage("セーブデータがこわれています\n初期化します");
 			Work.okDialog.Open(PHASE_GAME);
@@ -520,7 +520,7 @@ public class Main : Task
 		if (Work.okDialog == null)
 		{
 			Work.transition.FadeIn(0);
-			sound.effect.Play(118, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+			sound.effect.Play(Define.SE_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 			Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 			Work.okDialog.SetMessage("ストレージの権限を\n許可してください\nバカハザを終了します");
 			Work.okDialog.Open(PHASE_GAME);

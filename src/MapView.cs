@@ -362,11 +362,11 @@ namespace Evlelia {
             if (f_selectedMenu != Menu.None) {
                 switch (f_selectedMenu) {
                 case Menu.Close:
-                    sound.effect.Play(22);
+                    sound.effect.Play(Define.SE_CANCEL);
                     SetPhase(PHASE_CLOSE);
                     break;
                 case Menu.Next:
-                    sound.effect.Play(39);
+                    sound.effect.Play(Define.SE_PAGE);
                     int next = (int)f_currentPage;
                     // The page index is clamped, so Next on the last page and Prev on the first
                     // still replay the page change without moving.
@@ -375,7 +375,7 @@ namespace Evlelia {
                     SetPhase(PHASE_PAGE_CHANGE);
                     break;
                 case Menu.Prev:
-                    sound.effect.Play(39);
+                    sound.effect.Play(Define.SE_PAGE);
                     int prev = (int)f_currentPage;
                     if (prev>0) prev--;
                     f_currentPage = (Page)prev;
@@ -393,7 +393,7 @@ namespace Evlelia {
                 case Menu.Map_08:
                 case Menu.Map_09:
                 case Menu.Map_10:
-                    sound.effect.Play(25);
+                    sound.effect.Play(Define.SE_DECISION);
 
                     // Menu.Map_00 through Map_10 line up with Map 0 through 10, so subtracting
                     // Map_00 gives the floor.

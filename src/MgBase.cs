@@ -170,7 +170,7 @@ public abstract class MgBase : Task
 			cursor += f_buttonColumnNum;
 		}
 		if( cursor != f_cursor && cursor >= 0 && cursor < f_buttonNames.Length ) {
-			sound.effect.Play( 41, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			sound.effect.Play( Define.SE_SELECTION, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
 			f_cursor = cursor;
 			UpdateCursor();
 		}
@@ -193,7 +193,7 @@ public abstract class MgBase : Task
 	protected void PlayEntry( List<int> entry, int keyNum, int keyBase, int entryMax )
 	{
 		if( IsCancelKeyDown() ) {
-			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			sound.effect.Play( Define.SE_CANCEL, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
 			Finish( Result.Cancel );
 			return;
 		}
@@ -203,22 +203,22 @@ public abstract class MgBase : Task
 			return;
 		}
 		if( button == keyNum ) {
-			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			sound.effect.Play( Define.SE_CANCEL, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
 			if( entry.Count > 0 ) {
 				entry.RemoveAt( entry.Count - 1 );
 			}
 			UpdateDisplay();
 		}
 		else if( button == keyNum + 1 ) {
-			sound.effect.Play( 25, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			sound.effect.Play( Define.SE_DECISION, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
 			Finish( IsEntryRight() ? Result.Success : Result.Failure );
 		}
 		else if( button == keyNum + 2 ) {
-			sound.effect.Play( 22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			sound.effect.Play( Define.SE_CANCEL, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
 			Finish( Result.Cancel );
 		}
 		else {
-			sound.effect.Play( 41, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+			sound.effect.Play( Define.SE_SELECTION, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
 			if( entry.Count < entryMax ) {
 				entry.Add( button + keyBase );
 			}

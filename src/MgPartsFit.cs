@@ -127,7 +127,7 @@ public class MgPartsFit : MgBase
 		}
 		int no = (int)type;
 		f_partsFit[no] = true;
-		sound.effect.Play( 25, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
+		sound.effect.Play( Define.SE_DECISION, false, 0f, 0f, 0f, Sound.Effect.Channel.Error );
 		f_sprite.MovePosition( f_sprite.GetPosition( SlotNames[no] ), FIT_TIME, Mathf.InterpolationMode.Linear, Mathf.InterpolationLoopType.None, 0, PartsNames[no] );
 	}
 	

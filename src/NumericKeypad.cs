@@ -162,18 +162,18 @@ namespace Evlelia
                 switch (f_selectedButton)
                 {
                     case Button.Close:
-                        sound.effect.Play(22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
+                        sound.effect.Play(Define.SE_CANCEL, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
                         f_inputCanceled = true;
                         SetPhase(PHASE_CLOSE); 
                         break;
 
                     case Button.Enter:
-                        sound.effect.Play(25, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
+                        sound.effect.Play(Define.SE_DECISION, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
                         SetPhase(PHASE_ENTER);
                         break;
 
                     case Button.Delete:
-                        sound.effect.Play(22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
+                        sound.effect.Play(Define.SE_CANCEL, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
                         if (f_inputValue > 0)
                         {
                             // Integer division drops the last digit, for example 1234 becomes 123.
@@ -183,7 +183,7 @@ namespace Evlelia
                         break;
 
                     case Button.Clear:
-                        sound.effect.Play(22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
+                        sound.effect.Play(Define.SE_CANCEL, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
                         f_inputValue = 0;
                         UpdateDisplay();
                         break;
@@ -198,7 +198,7 @@ namespace Evlelia
                     case Button.Num_7:
                     case Button.Num_8:
                     case Button.Num_9:
-                        sound.effect.Play(41, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
+                        sound.effect.Play(Define.SE_SELECTION, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
                         int addend = (int)f_selectedButton;
                         int calcResult = f_inputValue * 10 + addend;
                         // A digit that would exceed the maximum is ignored, and the value stays as

@@ -29,14 +29,14 @@ namespace Evlelia
 			if(f_sprite.GetButtonStatus("button_ok") == MenuSprite.ButtonStatus.Decided)
 			{
 				// 効果音
-				sound.effect.Play(25, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.OK;
 				SetPhase(PHASE_MENU_DECIDE);
 			}
 			if(f_sprite.GetButtonStatus("button_shop") == MenuSprite.ButtonStatus.Decided)
 			{
 				// 効果音
-				sound.effect.Play(25, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.Shop;
 				SetPhase(PHASE_MENU_DECIDE);
 			}

@@ -205,7 +205,7 @@ namespace Evlelia
 				Work.connectingIcon.Hide();
 
 				// 効果音
-				sound.effect.Play(22, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				SetPhase(PHASE_CLOSE);
 			}
 		}
@@ -226,7 +226,7 @@ namespace Evlelia
 			if(f_okDialog == null)
 			{
 				Work.connectingIcon.Hide();
-				sound.effect.Play(118, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_ERROR, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				f_okDialog.SetMessage(Data.GetText(9130));
 				f_okDialog.SetPosition(0, 0, -3100);

@@ -65,7 +65,7 @@ namespace Evlelia
 			if(f_sprite.GetButtonStatus("button_yes") == MenuSprite.ButtonStatus.Decided)
 			{
 				// 効果音
-				sound.effect.Play(25, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.Yes;
 				SetPhase(PHASE_MENU_DECIDE);
 			}
@@ -74,7 +74,7 @@ namespace Evlelia
 			if(f_sprite.GetButtonStatus("button_no") == MenuSprite.ButtonStatus.Decided)
 			{
 				// 効果音
-				sound.effect.Play(22, false, 0, 0, 0, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_selectedMenu = Menu.No;
 				SetPhase(PHASE_MENU_DECIDE);
 			}

@@ -1061,7 +1061,7 @@ namespace Evlelia
 				{
 					// The sound and open happen only on the first frame; later frames wait until
 					// the window is fully open.
-					sound.effect.PlayOneShot(53, 1f);
+					sound.effect.PlayOneShot(Define.SE_EXCLAMATION, 1f);
 					Work.tutorialWindow.ResetMessage();
 					Work.tutorialWindow.Open();
 					return;

@@ -360,55 +360,55 @@ namespace Evlelia {
 			// ボタン選択
 			switch( f_selectedButton ) {
 				case Button.MessageSpeed_1:
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					f_messageSpeed = MessageSpeed.Normal;
 					UpdateMessageSpeed();
 					break;
 
 				case Button.MessageSpeed_2:
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					f_messageSpeed = MessageSpeed.Fast;
 					UpdateMessageSpeed();
 					break;
 
 				case Button.MessageSpeed_3:
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					f_messageSpeed = MessageSpeed.Fastest;
 					UpdateMessageSpeed();
 					break;
 
 				case Button.CharacterSmooth_1:
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					f_textResolution = TextResolution.Low;
 					UpdateTextResolution();
 					break;
 
 				case Button.CharacterSmooth_2:
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					f_textResolution = TextResolution.High;
 					UpdateTextResolution();
 					break;
 
 				case Button.DirectionKeyType_A:
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					f_directionKeyType = DirectionKeyType.Follow;
 					UpdateDirectionKey();
 					break;
 
 				case Button.DirectionKeyType_B:
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					f_directionKeyType = DirectionKeyType.Fixed;
 					UpdateDirectionKey();
 					break;
 
 				case Button.DirectionKeyType_CL:
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					f_directionKeyType = DirectionKeyType.Fixed_L;
 					UpdateDirectionKey();
 					break;
 
 				case Button.DirectionKeyType_CR:
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					f_directionKeyType = DirectionKeyType.Fixed_R;
 					UpdateDirectionKey();
 					break;
@@ -418,7 +418,7 @@ namespace Evlelia {
 				// straight to the shop for that item type. The flag and item numbers pair up the
 				// same way as in UpdateFunctionList.
 				case Button.Function_1: {
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					if( Work.playData.shopItemPurchaseds[2] ) {
 						Work.playData.ReverseFlag( 13 );
 						UpdateFunctionList();
@@ -430,7 +430,7 @@ namespace Evlelia {
 				}
 
 				case Button.Function_2: {
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					if( Work.playData.shopItemPurchaseds[3] ) {
 						Work.playData.ReverseFlag( 12 );
 						UpdateFunctionList();
@@ -442,7 +442,7 @@ namespace Evlelia {
 				}
 
 				case Button.Function_3: {
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					if( Work.playData.shopItemPurchaseds[4] ) {
 						Work.playData.ReverseFlag( 11 );
 						UpdateFunctionList();
@@ -454,7 +454,7 @@ namespace Evlelia {
 				}
 
 				case Button.Function_4: {
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					if( Work.playData.shopItemPurchaseds[8] ) {
 						Work.playData.ReverseFlag( 14 );
 						UpdateFunctionList();
@@ -466,7 +466,7 @@ namespace Evlelia {
 				}
 
 				case Button.Function_5: {
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					if( Work.playData.shopItemPurchaseds[25] ) {
 						Work.playData.ReverseFlag( 15 );
 						UpdateFunctionList();
@@ -478,7 +478,7 @@ namespace Evlelia {
 				}
 
 				case Button.Prev:
-					sound.effect.Play( 39 );
+					sound.effect.Play( Define.SE_PAGE );
 					{
 						// Prev stops at Main rather than wrapping around.
 						int i = (int)f_page;
@@ -491,7 +491,7 @@ namespace Evlelia {
 					break;
 				
 				case Button.Next:
-					sound.effect.Play( 39 );
+					sound.effect.Play( Define.SE_PAGE );
 					{
 						int i = (int)f_page;
 						if( ++i >= (int)Page.Num ) {
@@ -503,12 +503,12 @@ namespace Evlelia {
 					break;
 
 				case Button.Close:
-					sound.effect.Play( 22 );
+					sound.effect.Play( Define.SE_CANCEL );
 					SetPhase( PHASE_CLOSE );
 					break;
 
 				case Button.Title:
-					sound.effect.Play( 25 );
+					sound.effect.Play( Define.SE_DECISION );
 					SetPhase( PHASE_TITLE_CONFIRM );
 					break;
 			}

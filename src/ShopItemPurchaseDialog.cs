@@ -55,7 +55,7 @@ namespace Evlelia{
 
 			if(f_sprite.GetButtonStatus("button_yes") == MenuSprite.ButtonStatus.Decided){
 				// 容疑，了承音
-				sound.effect.Play( 25, false, 0, 0, 0, Sound.Effect.Channel.Error );
+				sound.effect.Play( Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error );
 
 				f_selectedMenu = Menu.Yes;
 				SetPhase(3);
@@ -63,7 +63,7 @@ namespace Evlelia{
 			}
 			if(f_sprite.GetButtonStatus("button_no") == MenuSprite.ButtonStatus.Decided){
 				// ｷｬﾝｾﾙ音
-				sound.effect.Play( 22, false, 0, 0, 0, Sound.Effect.Channel.Error );
+				sound.effect.Play( Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error );
 
 				f_selectedMenu = Menu.No;
 				SetPhase(3);
@@ -71,7 +71,7 @@ namespace Evlelia{
 			}
 			if(f_sprite.GetButtonStatus("button_1") == MenuSprite.ButtonStatus.Decided){
 				// 容疑，了承音
-				sound.effect.Play( 25, false, 0, 0, 0, Sound.Effect.Channel.Error );
+				sound.effect.Play( Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error );
 
 				f_selectedMenu = Menu.A;
 				SetPhase(3);

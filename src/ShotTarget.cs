@@ -34,7 +34,7 @@ public class ShotTarget : Task
 			// repeat on later frames.
 			if(f_targetMapObject.IsDead()) {
 				// マップオブジェクトが死んでいたら非表示にする
-				sound.effect.Play(22, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_CANCEL, false, 0f, 0f, 0f, Sound.Effect.Channel.Error);
 				f_targetMapObject = null;
 				f_sprite.Hide();
 			}

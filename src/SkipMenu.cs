@@ -107,7 +107,7 @@ namespace Evlelia{
 			}
 
 			if(f_sprite.GetButtonStatus() == MenuSprite.ButtonStatus.Decided){
-				sound.effect.Play( 25, false, 0, 0, 0, Sound.Effect.Channel.Error );
+				sound.effect.Play( Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error );
 				SetPhase(PHASE_MENU_DECIDE);
 			}
 		}

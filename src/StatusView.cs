@@ -741,7 +741,7 @@ namespace Evlelia {
 					// Example: Bag_Page_3 gives page 2. Pressing the current page does nothing.
 					int n = (int)f_selectedButton - (int)Button.Bag_Page_1;
 					if (n != f_bagPageNo) {
-						sound.effect.Play(39, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+						sound.effect.Play(Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 						
 						f_bagPageNo = n;
 						
@@ -749,12 +749,12 @@ namespace Evlelia {
 					}
 					break;
 				case Button.Close:
-					sound.effect.Play(22, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_CANCEL, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					
 					SetPhase(PHASE_CLOSE);
 					break;
 				case Button.Character_1:
-					sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					
 					// Character_1 toggles the condition list. The other character buttons are
 					// opened disabled.
@@ -765,23 +765,23 @@ namespace Evlelia {
 					}
 					break;
 				case Button.Post:
-					sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					SetPhase(PHASE_TRANSFERRED_ITEM_SELECT);
 					break;
 				case Button.Shop:
-					sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					
 					CallToSub(PHASE_SHOP);
 					break;
 				case Button.Document:
-					sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					
 					CallToSub(PHASE_DOCUMENT_VIEW);
 					break;
 				default:
 					ClosePartyMemberCondition();
 					
-					sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					
 					// Item buttons start at Bag_Item_00, so this is the bag slot.
 					f_itemTrayNos[(int)ItemTrayCursor.BagMain] = (int)f_selectedButton - (int)Button.Bag_Item_00;
@@ -843,7 +843,7 @@ namespace Evlelia {
 					
 					int n = (int)f_selectedButton - (int)Button.Bag_Page_1;
 					if (n != f_bagPageNo) {
-						sound.effect.Play(39, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+						sound.effect.Play(Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 						
 						f_bagPageNo = n;
 						
@@ -851,7 +851,7 @@ namespace Evlelia {
 					}
 					break;
 				case Button.Close:
-					sound.effect.Play(22, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_CANCEL, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					
 					// In combine mode, B goes back to the menu and does not close the screen.
 					SetPhase(PHASE_MENU_SELECT);
@@ -865,7 +865,7 @@ namespace Evlelia {
 				default:
 					ClosePartyMemberCondition();
 					
-					sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					
 					// BagMain still holds the item chosen from the command dialog. BagSub is the
 					// partner being picked.
@@ -968,7 +968,7 @@ namespace Evlelia {
 				case Button.Bag_Page_3:
 					int n = (int)f_selectedButton - (int)Button.Bag_Page_1;
 					if (n != f_bagPageNo) {
-						sound.effect.Play(39, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+						sound.effect.Play(Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 						
 						f_bagPageNo = n;
 						
@@ -980,7 +980,7 @@ namespace Evlelia {
 				case Button.Box_Page_3:
 					int m = (int)f_selectedButton - (int)Button.Box_Page_1;
 					if (m != f_boxPageNo) {
-						sound.effect.Play(39, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+						sound.effect.Play(Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 						
 						f_boxPageNo = m;
 						
@@ -988,7 +988,7 @@ namespace Evlelia {
 					}
 					break;
 				case Button.Close:
-					sound.effect.Play(22, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+					sound.effect.Play(Define.SE_CANCEL, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					
 					// A cursor on a box slot (or past the bag) must not be saved as the bag
 					// cursor, so it is cleared before leaving.
@@ -1072,17 +1072,17 @@ namespace Evlelia {
 							f_lastBelonging = f_belonging;
 							f_lastItemType = f_itemType;
 							
-							sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+							sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 						} else {
 							f_lastItemTrayNos[(int)ItemTrayCursor.BagMain] = -1;
 							f_itemTrayNos[(int)ItemTrayCursor.BagMain] = -1;
 							
-							sound.effect.Play(22, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+							sound.effect.Play(Define.SE_CANCEL, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 						}
 						
 						UpdateSelectedItem(10, ItemTrayCursor.BagMain, true);
 					} else {
-						sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+						sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 					}
 					break;
 				}
@@ -1811,7 +1811,7 @@ namespace Evlelia {
 		
 		private void OpenPartyMemberCondition(bool buttonEnable = true) {
 			if (f_partyMemberConditionOpened == false) {
-				sound.effect.Play(39, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				for (int i = 0; i < PARTY_MEMBER_CONDITION_NUM; i++) {
 					// Each button starts at the first button's spot and slides out to its own over
@@ -1840,7 +1840,7 @@ namespace Evlelia {
 		
 		private void ClosePartyMemberCondition() {
 			if (f_partyMemberConditionOpened == true) {
-				sound.effect.Play(39, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+				sound.effect.Play(Define.SE_PAGE, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 				
 				for (int i = 0; i < PARTY_MEMBER_CONDITION_NUM; i++) {
 					// All buttons slide back onto the first button's spot over 5 frames.

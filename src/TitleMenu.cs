@@ -251,77 +251,77 @@ namespace Evlelia {
             
             switch(f_selectedMenu){
                 case Menu.Close:
-                    sound.effect.Play(22, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_CANCEL, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     SetPhase(PHASE_CLOSE);
                     break;
                 case Menu.Notification:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     SetPhase(PHASE_NOTIFICATION);
                     break;
                 case Menu.Manual:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("遊び方");
                     // Pages that take over the screen go through CallToSub so that a fade-out
                     // happens first. Other entries set their phase directly.
                     CallToSub(PHASE_MANUAL);
                     break;
                 case Menu.Credit:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("クレジット");
                     CallToSub(PHASE_CREDIT);
                     break;
                 case Menu.Information:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("お知らせ");
                     CallToSub(PHASE_INFORMATION);
                     break;
                 case Menu.Inquiry:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("問い合わせ");
                     CallToSub(PHASE_INQUIRY);
                     break;
                 case Menu.ServiceTerms:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("利用規約");
                     CallToSub(PHASE_SERVICE_TERMS);
                     break;
                 case Menu.OfficialSite_1:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("開発元アプリ");
                     Application.OpenURL("http://www.developer.example/apps/");
                     // External links leave the menu in menu select and do not change phase.
                     f_selectedMenu = Menu.None;
                     break;
                 case Menu.OfficialSite_2:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("公式サイト");
                     CallToSub(PHASE_OFFICIAL_SITE_2);
                     break;
                 case Menu.Collection:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("コレクション");
                     CallToSub(PHASE_COLLECTION);
                     break;
                 case Menu.NicoNico:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     SetPhase(PHASE_NICONICO);
                     break;
                 case Menu.Restore:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     SetPhase(PHASE_RESTORE_CONFIRM);
                     break;
                 case Menu.CloudSave:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     SetPhase(PHASE_CLOUD_SAVE_CONFIRM);
                     break;
                 case Menu.SiteBiohazard:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("バイオハザード公式サイト");
                     Application.OpenURL("http://www.licensor.example/game/biohazard/");
                     f_selectedMenu = Menu.None;
                     break;
                 case Menu.SiteBakabon:
-                    sound.effect.Play(25, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                    sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                     Work.guaSendPageView("少年バカボン公式サイト");
                     Application.OpenURL("http://www.titlesite.example/ebook/index.html");
                     f_selectedMenu = Menu.None;
@@ -382,7 +382,7 @@ namespace Evlelia {
                     }
                     
                     if (oldState != Work.playData.notificationEnabled){
-                        sound.effect.Play(32, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                        sound.effect.Play(Define.SE_FIT, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 
                         UpdateNotificationStatus();                    
                         
@@ -675,7 +675,7 @@ namespace Evlelia {
                 Work.okDialog.SetMessage(Data.GetText(1351));
                 Work.okDialog.Open(PHASE_RESTORE_CONFIRM);
                 // Plays the error sound once, on the first frame of the error phase.
-                sound.effect.Play(118, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
             }else
             if (Work.okDialog.IsMenuDecided()){
                 if (Work.okDialog.IsOpened()){

@@ -276,7 +276,7 @@ namespace Evlelia
 			}
 			switch( f_selectedMenu ) {
 			case Menu.Prev:
-				sound.effect.Play( 39 );
+				sound.effect.Play( Define.SE_PAGE );
 				// Page navigation wraps around in both directions. With one page it stays on page
 				// 0.
 				if( --f_pageNo < 0 ) {
@@ -285,25 +285,25 @@ namespace Evlelia
 				SetPhase( PHASE_PAGE_CHANGE );
 				break;
 			case Menu.Next:
-				sound.effect.Play( 39 );
+				sound.effect.Play( Define.SE_PAGE );
 				if( ++f_pageNo >= f_pageMax ) {
 					f_pageNo = 0;
 				}
 				SetPhase( PHASE_PAGE_CHANGE );
 				break;
 			case Menu.Close:
-				sound.effect.Play( 22 );
+				sound.effect.Play( Define.SE_CANCEL );
 				SetExitCode( EXIT_CODE_CANCELED );
 				SetPhase( PHASE_CLOSE );
 				break;
 			case Menu.Shop:
-				sound.effect.Play( 25 );
+				sound.effect.Play( Define.SE_DECISION );
 				SetPhase( PHASE_SHOP );
 				break;
 			case Menu.Slot_1:
 			case Menu.Slot_2:
 			case Menu.Slot_3:
-				sound.effect.Play( 25 );
+				sound.effect.Play( Define.SE_DECISION );
 				// Converts the on-screen button to an absolute slot number. For example, page 1
 				// with Slot_2 gives 1*3+1 = 4.
 				f_selectedSlotNo = f_pageNo*SLOT_PER_PAGE + ( (int)f_selectedMenu - (int)Menu.Slot_1 );
@@ -334,7 +334,7 @@ namespace Evlelia
 				}
 				break;
 			case Menu.NewGame:
-				sound.effect.Play( 25 );
+				sound.effect.Play( Define.SE_DECISION );
 				SetPhase( PHASE_NEW_CONFIRM );
 				break;
 			}
@@ -563,7 +563,7 @@ namespace Evlelia
 			// The saved details are revealed in stages at frames 10, 15 and 20, the button slides
 			// at 40, and the screen closes at 80.
 			if( GetPhaseTime() == 10 ) {
-				sound.effect.Play( 44 );
+				sound.effect.Play( Define.SE_TYPEWRITER );
 				f_sprite.Show( textPlayerName );
 				f_sprite.Show( textSaveCount );
 			}
@@ -586,7 +586,7 @@ namespace Evlelia
 		private void _SaveError()
 		{
 			if( Work.okDialog == null ) {
-				sound.effect.Play( 118 );
+				sound.effect.Play( Define.SE_ERROR );
 				Work.okDialog = AddTask( typeof(OKDialog) ) as OKDialog;
 				Work.okDialog.SetMessage( Data.GetText( 1530 ) );	// ブックビボーをつければ 谷底の泉以外でもセーブできるようになります
 				Work.okDialog.SetMenuLabel( Dialog.Menu.Shop, Data.GetText( 1531 ) );

@@ -28,14 +28,14 @@ namespace Evlelia
 		{
 			base._MenuSelect();
 			if( f_sprite.GetButtonStatus( "button_yes" ) == MenuSprite.ButtonStatus.Decided ) {
-				sound.effect.Play( 25 );
+				sound.effect.Play( Define.SE_DECISION );
 				f_selectedMenu = Menu.Yes;
 				// Phase 3 is the dialog's decided phase. If both buttons report decided on the
 				// same frame, No is the one kept, because it is checked last.
 				SetPhase( 3 );
 			}
 			if( f_sprite.GetButtonStatus( "button_no" ) == MenuSprite.ButtonStatus.Decided ) {
-				sound.effect.Play( 22 );
+				sound.effect.Play( Define.SE_CANCEL );
 				f_selectedMenu = Menu.No;
 				SetPhase( 3 );
 			}

@@ -32,19 +32,19 @@ namespace Evlelia
 		{
 			base._MenuSelect();
 			if( f_sprite.GetButtonStatus( "button_yes" ) == MenuSprite.ButtonStatus.Decided ) {
-				sound.effect.Play( 25 );
+				sound.effect.Play( Define.SE_DECISION );
 				f_selectedMenu = Menu.Yes;
 				SetPhase( 3 );
 			}
 			if( f_sprite.GetButtonStatus( "button_no" ) == MenuSprite.ButtonStatus.Decided ) {
-				sound.effect.Play( 22 );
+				sound.effect.Play( Define.SE_CANCEL );
 				f_selectedMenu = Menu.No;
 				SetPhase( 3 );
 			}
 			// Checked last, so a decided shop button takes precedence over yes and no within the
 			// same frame.
 			if( f_sprite.GetButtonStatus( "button_shop" ) == MenuSprite.ButtonStatus.Decided ) {
-				sound.effect.Play( 25 );
+				sound.effect.Play( Define.SE_DECISION );
 				f_selectedMenu = Menu.Shop;
 				SetPhase( 3 );
 			}

@@ -371,7 +371,7 @@ namespace Evlelia {
 			if(GetPhaseTime() == 0) {
 				f_sprite.DisableButton();
 
-				sound.effect.Play(58, false, 0f);
+				sound.effect.Play(Define.SE_JOY, false, 0f);
 
 				int textNo = 0;
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
@@ -412,7 +412,7 @@ namespace Evlelia {
 			if(GetPhaseTime() == 0) {
 				f_sprite.DisableButton();
 
-				sound.effect.Play(59, false, 0f);
+				sound.effect.Play(Define.SE_QUESTION, false, 0f);
 
 				/// 購入確認ダイアログの作成
 				Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
