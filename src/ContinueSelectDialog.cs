@@ -37,23 +37,23 @@ namespace Evlelia {
             if (f_sprite.GetButtonStatus("button_a") == MenuSprite.ButtonStatus.Decided){
                 sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                 f_selectedMenu = Menu.A;
-                SetPhase(3);
+                SetPhase(PHASE_MENU_DECIDE);
             }
             if (f_sprite.GetButtonStatus("button_b") == MenuSprite.ButtonStatus.Decided){
                 sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                 f_selectedMenu = Menu.B;
-                SetPhase(3);
+                SetPhase(PHASE_MENU_DECIDE);
             }
             if (f_sprite.GetButtonStatus("button_c") == MenuSprite.ButtonStatus.Decided){
                 sound.effect.Play(Define.SE_DECISION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                 f_selectedMenu = Menu.C;
-                SetPhase(3);
+                SetPhase(PHASE_MENU_DECIDE);
             }
             if (f_sprite.GetButtonStatus("button_close") == MenuSprite.ButtonStatus.Decided){
                 sound.effect.Play(Define.SE_CANCEL, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
                 // Close plays the cancel sound, number 22, unlike the others, and records Cancel.
                 f_selectedMenu = Menu.Cancel;
-                SetPhase(3);
+                SetPhase(PHASE_MENU_DECIDE);
             }
         }
         

@@ -28,12 +28,12 @@ public class FontSelectDialog : Dialog {
       sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
       f_selectedMenu = Menu.A;
       // Phase 3 is a phase number from the Dialog base class.
-      SetPhase(3);
+      SetPhase(PHASE_MENU_DECIDE);
     }
     if (f_sprite.GetButtonStatus("button_2") == MenuSprite.ButtonStatus.Decided) {
       sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
       f_selectedMenu = Menu.B;
-      SetPhase(3);
+      SetPhase(PHASE_MENU_DECIDE);
     }
   }
 }

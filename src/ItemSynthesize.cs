@@ -72,12 +72,12 @@ namespace Evlelia {
             if (f_sprite.GetButtonStatus("button_ok") == MenuSprite.ButtonStatus.Decided) {
                 sound.effect.Play(Define.SE_DECISION);
                 f_selectedMenu = Menu.OK;
-                SetPhase(3, false);
+                SetPhase(PHASE_MENU_DECIDE, false);
             }
             if (f_sprite.GetButtonStatus("button_close") == MenuSprite.ButtonStatus.Decided) {
                 sound.effect.Play(Define.SE_CANCEL);
                 f_selectedMenu = Menu.Cancel;
-                SetPhase(3, false);
+                SetPhase(PHASE_MENU_DECIDE, false);
             }
         }
 

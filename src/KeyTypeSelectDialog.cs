@@ -36,23 +36,23 @@ namespace Evlelia {
             if (f_sprite.GetButtonStatus("button_a") == MenuSprite.ButtonStatus.Decided) {
                 sound.effect.Play(Define.SE_DECISION);
                 f_selectedMenu = Menu.A;
-                SetPhase(3, false);
+                SetPhase(PHASE_MENU_DECIDE, false);
             }
             if (f_sprite.GetButtonStatus("button_b") == MenuSprite.ButtonStatus.Decided) {
                 sound.effect.Play(Define.SE_DECISION);
                 f_selectedMenu = Menu.B;
-                SetPhase(3, false);
+                SetPhase(PHASE_MENU_DECIDE, false);
             }
             // The left and right variants of control type C map to the separate results C and D.
             if (f_sprite.GetButtonStatus("button_c-l") == MenuSprite.ButtonStatus.Decided) {
                 sound.effect.Play(Define.SE_DECISION);
                 f_selectedMenu = Menu.C;
-                SetPhase(3, false);
+                SetPhase(PHASE_MENU_DECIDE, false);
             }
             if (f_sprite.GetButtonStatus("button_c-r") == MenuSprite.ButtonStatus.Decided) {
                 sound.effect.Play(Define.SE_DECISION);
                 f_selectedMenu = Menu.D;
-                SetPhase(3, false);
+                SetPhase(PHASE_MENU_DECIDE, false);
             }
         }
     }

@@ -58,7 +58,7 @@ namespace Evlelia{
 				sound.effect.Play( Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error );
 
 				f_selectedMenu = Menu.Yes;
-				SetPhase(3);
+				SetPhase(PHASE_MENU_DECIDE);
 
 			}
 			if(f_sprite.GetButtonStatus("button_no") == MenuSprite.ButtonStatus.Decided){
@@ -66,7 +66,7 @@ namespace Evlelia{
 				sound.effect.Play( Define.SE_CANCEL, false, 0, 0, 0, Sound.Effect.Channel.Error );
 
 				f_selectedMenu = Menu.No;
-				SetPhase(3);
+				SetPhase(PHASE_MENU_DECIDE);
 
 			}
 			if(f_sprite.GetButtonStatus("button_1") == MenuSprite.ButtonStatus.Decided){
@@ -74,7 +74,7 @@ namespace Evlelia{
 				sound.effect.Play( Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error );
 
 				f_selectedMenu = Menu.A;
-				SetPhase(3);
+				SetPhase(PHASE_MENU_DECIDE);
 			}
 		}
 

@@ -32,12 +32,12 @@ namespace Evlelia
 				f_selectedMenu = Menu.Yes;
 				// Phase 3 is the dialog's decided phase. If both buttons report decided on the
 				// same frame, No is the one kept, because it is checked last.
-				SetPhase( 3 );
+				SetPhase( PHASE_MENU_DECIDE );
 			}
 			if( f_sprite.GetButtonStatus( "button_no" ) == MenuSprite.ButtonStatus.Decided ) {
 				sound.effect.Play( Define.SE_CANCEL );
 				f_selectedMenu = Menu.No;
-				SetPhase( 3 );
+				SetPhase( PHASE_MENU_DECIDE );
 			}
 		}
 	}

@@ -34,19 +34,19 @@ namespace Evlelia
 			if( f_sprite.GetButtonStatus( "button_yes" ) == MenuSprite.ButtonStatus.Decided ) {
 				sound.effect.Play( Define.SE_DECISION );
 				f_selectedMenu = Menu.Yes;
-				SetPhase( 3 );
+				SetPhase( PHASE_MENU_DECIDE );
 			}
 			if( f_sprite.GetButtonStatus( "button_no" ) == MenuSprite.ButtonStatus.Decided ) {
 				sound.effect.Play( Define.SE_CANCEL );
 				f_selectedMenu = Menu.No;
-				SetPhase( 3 );
+				SetPhase( PHASE_MENU_DECIDE );
 			}
 			// Checked last, so a decided shop button takes precedence over yes and no within the
 			// same frame.
 			if( f_sprite.GetButtonStatus( "button_shop" ) == MenuSprite.ButtonStatus.Decided ) {
 				sound.effect.Play( Define.SE_DECISION );
 				f_selectedMenu = Menu.Shop;
-				SetPhase( 3 );
+				SetPhase( PHASE_MENU_DECIDE );
 			}
 		}
 	}
