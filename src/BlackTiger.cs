@@ -127,7 +127,7 @@ namespace Evlelia
 								// 張り付き決定    
 								DecideTarget();
 								Rush2();
-								nb = 0;
+								f_behaviorCounter = 0;
 							}
 							f_oldDirection = direction;
 						}
@@ -147,7 +147,7 @@ namespace Evlelia
 
 							// Strikes from the third in-reach check after Rush2 on, and keeps
 							// striking while the target stays in reach.
-							if (++nb > 2) {
+							if (++f_behaviorCounter > 2) {
 
 								AttackTo(f_target, DamageMode.OnSite);
 							}
@@ -204,14 +204,14 @@ namespace Evlelia
                         }
                         break;
                     case Behavior.Vomit:
-                        // nb is set to 90 by Web; it counts down, fires the web at 80 and ends the
+                        // f_behaviorCounter is set to 90 by Web; it counts down, fires the web at 80 and ends the
                         // spit at WEB_RATE (50), so the web comes 10 checks in and the spit lasts
                         // 40.
-                        nb--;
-                        if (nb == 80) {
+                        f_behaviorCounter--;
+                        if (f_behaviorCounter == 80) {
                             ShotWeb(f_webDirection);
                         }
-                        if (nb<= WEB_RATE){
+                        if (f_behaviorCounter<= WEB_RATE){
                             Rush();
                         }
 
@@ -334,7 +334,7 @@ namespace Evlelia
         {
             f_webDirection = direction;
             Vomit(direction);
-            nb = 90;
+            f_behaviorCounter = 90;
         }
         
         protected override void _Attack()

@@ -153,7 +153,7 @@ namespace Evlelia
 				case Behavior.SpaceOut:
 					{
 						// Strict less-than: SpaceOut(5) gives six frames before rushing.
-						if (--nb < 0)
+						if (--f_behaviorCounter < 0)
 						{
 							Rush();	//突進
 						}

@@ -165,7 +165,7 @@ namespace Evlelia
 						{
 							// With no ceiling drop, this still gives the same FALL_WAIT_TIME pause
 							// that Fall sets before rushing.
-							nb = FALL_WAIT_TIME;
+							f_behaviorCounter = FALL_WAIT_TIME;
 							Rush();
 						}
 						else
@@ -190,9 +190,9 @@ namespace Evlelia
 					//突進中
 				case Behavior.Rush:
 					// The pause after landing or appearing ends before any chase or attack.
-					if (nb > 0)
+					if (f_behaviorCounter > 0)
 					{
-						nb--;
+						f_behaviorCounter--;
 						return;
 					}
 					//プレイヤーと隣接していたら
@@ -254,7 +254,7 @@ namespace Evlelia
 						if (movableMapChipNo != -1) MovePositionByRouteSearch(movableMapChipNo, true);
 
 						//移動が終わったら
-						if (--nb <= 0)
+						if (--f_behaviorCounter <= 0)
 						{
 							int selection = Random.NextInt(100);
 							//プレイヤーが離れていた場合は近づく
@@ -273,7 +273,7 @@ namespace Evlelia
 					//囮い
 				case Behavior.SpaceOut:
 					{
-						if (--nb <= 0)
+						if (--f_behaviorCounter <= 0)
 						{
 							int selection = Random.NextInt(100);
 							//プレイヤーが離れていた場合は近づく
@@ -341,7 +341,7 @@ namespace Evlelia
 			SetPositionOffset(0, f_height, 0, Parts.Body);
 			EnableExists();
 			// Keeps the rush from moving until the fall has had time to land.
-			nb = FALL_WAIT_TIME;
+			f_behaviorCounter = FALL_WAIT_TIME;
 		}
 		//突進
 		void Rush()

@@ -37,7 +37,7 @@ namespace Evlelia
 		/// Countdown shared by Rotate, Wander, SpaceOut and Charge; subclasses decrement it once
 		/// per tile-centre update.
 		/// </summary>
-		protected int nb;
+		protected int f_behaviorCounter;
 		protected int f_stayCounter;
 		protected bool f_targetting;
 
@@ -136,7 +136,7 @@ namespace Evlelia
 
 		protected void Rotate (int count = 0)
 		{
-			nb = count;
+			f_behaviorCounter = count;
 			f_behavior = Behavior.Rotate;
 			SetAction (MapObject.Action.Move, false);
 		}
@@ -148,7 +148,7 @@ namespace Evlelia
 
 		protected void Wander (int count = 0)
 		{
-			nb = count;
+			f_behaviorCounter = count;
 			f_behavior = Behavior.Wander;
 			SetAction (MapObject.Action.Move, false);
 		}
@@ -161,7 +161,7 @@ namespace Evlelia
 
 		protected void SpaceOut (int count = 0)
 		{
-			nb = count;
+			f_behaviorCounter = count;
 			f_behavior = Behavior.SpaceOut;
 			SetAction (MapObject.Action.Wait, false);
 		}
@@ -193,7 +193,7 @@ namespace Evlelia
 		protected void Charge (int count = 0)
 		{
 			f_behavior = Behavior.Charge;
-			nb = count;
+			f_behaviorCounter = count;
 		}
 
 		protected void Dying ()

@@ -127,7 +127,7 @@ namespace Evlelia
 					break;
 				case Behavior.SpaceOut:
 					{
-						if (--nb <= 0) {
+						if (--f_behaviorCounter <= 0) {
 							EnableExists ();
 							Rush ();
 						}
@@ -140,7 +140,7 @@ namespace Evlelia
 							if (mapChipNo != -1) {
 								MovePositionByRouteSearch (mapChipNo, true);
 							}
-							if (--nb <= 0) {
+							if (--f_behaviorCounter <= 0) {
 								Rush ();
 							}
 						}

@@ -71,7 +71,7 @@ namespace Evlelia
 					{
 						if (!IsPositionMoving ()) {
 							// NextInt(3, 0) may give 0; Wander then rushes after one step, since
-							// --nb reaches 0 or below.
+							// --f_behaviorCounter reaches 0 or below.
 							Wander (Random.NextInt (3, 0));
 						}
 					}
@@ -84,7 +84,7 @@ namespace Evlelia
 								MovePositionByRouteSearch (mapChipNo, true);
 							}
 
-							if (--nb <= 0) {
+							if (--f_behaviorCounter <= 0) {
 								Rush ();
 							}
 						}

@@ -75,7 +75,7 @@ namespace Evlelia
 								MovePositionByRouteSearch (mapChipNo, true);
 							}
 							
-							if (--nb <= 0) {
+							if (--f_behaviorCounter <= 0) {
 								Rush ();
 							}
 						}

@@ -132,10 +132,10 @@ public class Spider : EnemyEx
 			
 			switch (behavior) {
 			case Behavior.Fall:
-				// After landing, nb holds off the first rush action for BABY_NUM chip-centre
+				// After landing, f_behaviorCounter holds off the first rush action for BABY_NUM chip-centre
 				// frames.
 				if (f_height <= 0) {
-					nb = BABY_NUM;
+					f_behaviorCounter = BABY_NUM;
 					Rush();
 				}
 				break;
@@ -161,8 +161,8 @@ public class Spider : EnemyEx
 				break;
 			
 			case Behavior.Rush:
-				if (nb > 0) {
-					--nb;
+				if (f_behaviorCounter > 0) {
+					--f_behaviorCounter;
 				} else {
 					Direction attackDirection = GetAdjacentDirectionToCharacter(f_target);
 					// Direction.Num means the target is not on an adjacent chip, so the spider
@@ -230,9 +230,9 @@ public class Spider : EnemyEx
 				break;
 			
 			case Behavior.Vomit:
-				// nb is set to 60 by ShotWeb, so it pauses about 61 frames before going back
+				// f_behaviorCounter is set to 60 by ShotWeb, so it pauses about 61 frames before going back
 				// to Wait.
-				if (nb-- <= 0) {
+				if (f_behaviorCounter-- <= 0) {
 					Wait();
 				}
 				break;
@@ -380,7 +380,7 @@ public class Spider : EnemyEx
 	private void ShotWeb(Direction direction)
 	{
 		Vomit(direction);
-		nb = 60;
+		f_behaviorCounter = 60;
 
 		int fromMapChipNo = GetMapChipNoOnPosition(Direction.Neutral);
 		int toMapChipNo = GetMapChipNoOnPosition(direction);

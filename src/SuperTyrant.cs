@@ -202,7 +202,7 @@ namespace Evlelia {
                     }
                     break;
                 case Behavior.Wander:
-                    if (--nb <= 0) {
+                    if (--f_behaviorCounter <= 0) {
                         Rush();
                     }
                     break;
@@ -226,7 +226,7 @@ namespace Evlelia {
                 case Behavior.Charge:
                     // The charge holds CHARGE_TIME ticks; if the target has moved away by then, it
                     // backs off for 30 ticks and does not strike.
-                    if (--nb <= 0) {
+                    if (--f_behaviorCounter <= 0) {
                         direction = GetAdjacentDirectionToCharacter(f_target);
                         if (direction != Direction.Num) {
                             SetDirection(direction, false);
@@ -237,7 +237,7 @@ namespace Evlelia {
                     }
                     break;
                 case Behavior.SpaceOut:
-                    if (--nb <= 0) {
+                    if (--f_behaviorCounter <= 0) {
                         Wait();
                     }
                     break;
@@ -319,18 +319,18 @@ namespace Evlelia {
                 // pose at tick 30.
                 float distance = GetDistanceBetweenCharacter(Character.Type.Koinu);
                 if (distance <= Define.MAP_CHIP_SIZE_W) {
-                    nb--;
-                    if (nb == 30) {
+                    f_behaviorCounter--;
+                    if (f_behaviorCounter == 30) {
                         SetAction(MapObject.Action.Wait, false);
                     }
-                    if (nb <= 0) {
+                    if (f_behaviorCounter <= 0) {
                         Direction direction = GetDirectionCharacterPosition(Character.Type.Koinu);
                         // Neutral means no usable direction, so the current facing is kept.
                         if (direction != Direction.Neutral) {
                             SetDirection(direction, false);
                         }
                         SetAction(MapObject.Action.Attack_1, false);
-                        nb = 90;
+                        f_behaviorCounter = 90;
                     }
                 } else {
                     MovePositionToCharacter(Character.Type.Koinu);

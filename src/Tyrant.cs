@@ -92,7 +92,7 @@ namespace Evlelia {
                     }
                     break;
                 case Behavior.Rotate:
-                    if (--nb <= 0) {
+                    if (--f_behaviorCounter <= 0) {
                         Rush();
                     }
                     break;
@@ -111,7 +111,7 @@ namespace Evlelia {
                     }
                     break;
                 case Behavior.Charge:
-                    if (--nb <= 0) {
+                    if (--f_behaviorCounter <= 0) {
                         direction = GetAdjacentDirectionToCharacter(f_target);
                         if (direction != Direction.Num) {
                             SetDirection(direction, false);
@@ -131,13 +131,13 @@ namespace Evlelia {
                         if (mapChipNo != -1) {
                             MovePositionByRouteSearch(mapChipNo, true, null, null, false);
                         }
-                        if (--nb <= 0) {
+                        if (--f_behaviorCounter <= 0) {
                             Wait();
                         }
                     }
                     break;
                 case Behavior.SpaceOut:
-                    if (--nb <= 0) {
+                    if (--f_behaviorCounter <= 0) {
                         Wait();
                     }
                     break;

@@ -101,7 +101,7 @@ namespace Evlelia
 								{
 									// Pre-increment makes the sound play every 50th centred update
 									// while in Special_1.
-									if((++nb) % 50 == 0)
+									if((++f_behaviorCounter) % 50 == 0)
 									{
 										PlaySound(46, 1.0f, Sound.Effect.Channel.Error);
 									}
@@ -121,7 +121,7 @@ namespace Evlelia
 							{
 								MovePositionByRouteSearch(movableMapChipNo, true);
 							}
-							if((--nb) <= 0)
+							if((--f_behaviorCounter) <= 0)
 							{
 								Rush();
 							}
@@ -138,7 +138,7 @@ namespace Evlelia
 							// Rush sets the timer to 3 with attacks off; the first expiry only
 							// enables attacking, so an attack comes no earlier than the second
 							// expiry.
-							if((--nb) <= 0)
+							if((--f_behaviorCounter) <= 0)
 							{
 								//広い突撃間隔の為、攻撃可能に
 								if(f_attackEnable == false)
@@ -150,7 +150,7 @@ namespace Evlelia
 									// 15-update delay is given after attacking is enabled.
 									if(weaponType == Weapon.Type.Hammer && Work.player.GetReverseDirection(Direction.Neutral) == aroundDirection)
 									{
-										nb = 15;
+										f_behaviorCounter = 15;
 									}
 									f_attackEnable = true;
 								}
@@ -165,7 +165,7 @@ namespace Evlelia
 										if(IsPlayerMovingOnHammerAttack() == true)
 										{
 											//リセット
-											nb = 10;
+											f_behaviorCounter = 10;
 										}
 										else
 										{
@@ -222,7 +222,7 @@ namespace Evlelia
 					{
 						// Post-decrement: hits come back once the 20-update timer set by PlayDead
 						// has run out.
-						if(nb-- <= 0)
+						if(f_behaviorCounter-- <= 0)
 						{
 							EnableHit();
 						}
@@ -265,15 +265,15 @@ namespace Evlelia
 					//ゲロ
 					case Behavior.Vomit:
 					{
-						nb--;
+						f_behaviorCounter--;
 						SetDirection(f_vomitDirection, false);
 						// Vomit sets the timer to 60, so the shot fires 2 updates into the windup
 						// and the zombie waits out the rest.
-						if(nb == 58)
+						if(f_behaviorCounter == 58)
 						{
 							ShotVomit();
 						}
-						if(nb <= 0)
+						if(f_behaviorCounter <= 0)
 						{
 							Wait();
 						}
@@ -355,7 +355,7 @@ namespace Evlelia
 		void Rush()
 		{//突撃
 			base.Rush();
-			nb = 3;
+			f_behaviorCounter = 3;
 			f_attackEnable = false;
 		}
 		void SpaceOut()
@@ -383,14 +383,14 @@ namespace Evlelia
 			Work.shotTarget.SetTargetMapObject(null);
 			Hide(MapObject.Parts.Shadow);
 			DisableHit();
-			nb = 20;
+			f_behaviorCounter = 20;
 		}
 		
 		//嘔吐
 		void Vomit(Direction direction)
 		{
 			base.Vomit(direction);
-			nb = 60;
+			f_behaviorCounter = 60;
 			f_vomitDirection = direction;
 			SetDirection(direction, false);
 			SetAction(MapObject.Action.Wait, false);
