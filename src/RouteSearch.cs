@@ -343,9 +343,7 @@ public class RouteSearch
 		int goalX = f_goalMapChipNo % f_mapSize.w;
 		int goalY = f_goalMapChipNo / f_mapSize.w;
 
-		int heuristic = Abs(goalX - x) + Abs(goalY - y);
-
-		return heuristic;
+		return Abs(goalX - x) + Abs(goalY - y);
 	}
 
 	private int CalcCostToGoalNode(Node node)

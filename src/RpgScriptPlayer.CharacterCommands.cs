@@ -17,7 +17,7 @@ namespace Evlelia
             f_commandRunning = false;
             int itemSerialNo = GetVariableValue(f_data.paramList[0]);
             MedicineInfo medicineInfo = Data.GetMedicineInfo(Data.GetItemInfoBySerialNo(itemSerialNo).ID);
-            MathCommand(100010000, f_data.paramList[1], medicineInfo.poisonRecovery ? 1 : 0);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], medicineInfo.poisonRecovery ? 1 : 0);
         }
         /// <summary>
         /// 一括制御イベント有効
@@ -80,7 +80,7 @@ namespace Evlelia
                     }
                 }
             }
-            MathCommand(100010000, f_data.paramList[0], eventID);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], eventID);
         }
         /// <summary>
         /// 道具使用イベントID取得
@@ -99,7 +99,7 @@ namespace Evlelia
                     eventID = itemInfo.afterUseScripID;
                 }
             }
-            MathCommand(100010000, f_data.paramList[1], eventID);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], eventID);
 
         }
         /// <summary>
@@ -108,8 +108,7 @@ namespace Evlelia
         private void Command_UseItemSet()
         {
             f_commandRunning = false;
-            int itemType = GetVariableValue(f_data.paramList[0]);
-            Work.useItemType = itemType;
+            Work.useItemType = GetVariableValue(f_data.paramList[0]);
         }
         /// <summary>
         /// 武器種別取得
@@ -117,7 +116,7 @@ namespace Evlelia
         private void Command_EquippedItemTypeGet()
         {
             f_commandRunning = false;
-            MathCommand(100010000, f_data.paramList[0], Work.game.GetEquippedItemType());
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], Work.game.GetEquippedItemType());
         }
         /// <summary>
         /// ターゲットモンスター取得(強制防衛ターゲット設定)
@@ -125,7 +124,7 @@ namespace Evlelia
         void Command_TargetEnemyGet()
         {
             f_commandRunning = false;
-            MathCommand(100010000, f_data.paramList[0], f_targetEnemyID);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], f_targetEnemyID);
         }
         /// <summary>
         /// ターゲットカーソルの対象に敵を設定
@@ -154,7 +153,7 @@ namespace Evlelia
         void Command_DirectionKeyTypeGet()
         {
             f_commandRunning = false;
-            MathCommand(100010000, f_data.paramList[0], (int)Work.playData.directionKeyType);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], (int)Work.playData.directionKeyType);
         }
         /// 十字キー座標設定
         void Command_DirectionKeyPositionSet()
@@ -178,9 +177,9 @@ namespace Evlelia
             if(Work.directionKey != null)
             {
                 Vector3 position = Work.directionKey.GetPosition();
-                MathCommand(100010000, f_data.paramList[0], (int)position.x);
-                MathCommand(100010000, f_data.paramList[1], (int)position.y);
-                MathCommand(100010000, f_data.paramList[2], (int)position.z);
+                MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], (int)position.x);
+                MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], (int)position.y);
+                MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[2], (int)position.z);
             }
         }
         /// 十字キー向き設定
@@ -237,9 +236,9 @@ namespace Evlelia
             if(Work.attackKey != null)
             {
                 Vector3 position = Work.attackKey.GetPosition();
-                MathCommand(100010000, f_data.paramList[0], (int)position.x);
-                MathCommand(100010000, f_data.paramList[1], (int)position.y);
-                MathCommand(100010000, f_data.paramList[2], (int)position.z);
+                MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], (int)position.x);
+                MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], (int)position.y);
+                MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[2], (int)position.z);
             }
         }
         /// <summary>
@@ -517,7 +516,7 @@ namespace Evlelia
         private void Command_PlayerGet()
         {
             f_commandRunning = false;
-            MathCommand(100010000, f_data.paramList[0], (int)Work.player.GetType());
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], (int)Work.player.GetType());
         }
         /// <summary>
         /// プレイヤーキャラクタの歩行移動(向き指定あり)
@@ -567,7 +566,7 @@ namespace Evlelia
             f_commandRunning = false;
             // Hit is turned off for each listed member before the party is cleared, because the
             // types are no longer readable after RemoveAllMemberFromParty.
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.playData.partyMemberTypes[i] != Character.Type.None)
                 {
@@ -588,7 +587,7 @@ namespace Evlelia
             f_commandRunning = false;
             int index = GetVariableValue(f_data.paramList[0]);
             // The index is used without a range check, so a value outside 0 to 8 throws.
-            MathCommand(100010000, f_data.paramList[1], (int)Work.playData.partyMemberTypes[index]);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], (int)Work.playData.partyMemberTypes[index]);
         }
         /// <summary>
         /// パーティメンバーの人数を取り出す
@@ -596,7 +595,7 @@ namespace Evlelia
         void Command_PartyMemberCountGet()
         {
             f_commandRunning = false;
-            MathCommand(100010000, f_data.paramList[0], Work.game.GetNumOfPartyMember());
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], Work.game.GetNumOfPartyMember());
         }
         /// <summary>
         /// パーティメンバーに指定したキャラクタがいるかチェック
@@ -606,7 +605,7 @@ namespace Evlelia
             f_commandRunning = false;
             Character.Type characterType = (Character.Type)GetVariableValue(f_data.paramList[0]);
             int exists = 0;
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.playData.partyMemberTypes[i] == characterType)
                 {
@@ -614,7 +613,7 @@ namespace Evlelia
                     break;
                 }
             }
-            MathCommand(100010000, f_data.paramList[1], exists);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], exists);
         }
         /// <summary>
         /// パーティメンバーを退避する
@@ -622,7 +621,7 @@ namespace Evlelia
         void Command_PartyMemberStore()
         {
             f_commandRunning = false;
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 f_tempPartyMemberTypes[i] = Work.playData.partyMemberTypes[i];
             }
@@ -635,7 +634,7 @@ namespace Evlelia
             f_commandRunning = false;
             // Every stored slot is passed back, including slots holding Character.Type.None.
             // Restoring does not turn hit back on the way Command_PartyMemberAdd does.
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 Work.game.AddMemberToParty(f_tempPartyMemberTypes[i]);
             }
@@ -649,7 +648,7 @@ namespace Evlelia
             int index = GetVariableValue(f_data.paramList[0]);
             // Reads the copy made by Command_PartyMemberStore, so it reflects the party as it was
             // when that command ran.
-            MathCommand(100010000, f_data.paramList[1], (int)f_tempPartyMemberTypes[index]);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], (int)f_tempPartyMemberTypes[index]);
         }
         /// <summary>
         /// 退避したパーティメンバーの人数を取り出す
@@ -658,14 +657,14 @@ namespace Evlelia
         {
             f_commandRunning = false;
             int num = 0;
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(f_tempPartyMemberTypes[i] != Character.Type.None)
                 {
                     num++;
                 }
             }
-            MathCommand(100010000, f_data.paramList[0], num);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], num);
         }
         /// <summary>
         /// パーティメンバーの向き設定
@@ -674,7 +673,7 @@ namespace Evlelia
         {
             f_commandRunning = false;
             Direction direction = (Direction)GetVariableValue(f_data.paramList[0]);
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null)
                 {
@@ -688,7 +687,7 @@ namespace Evlelia
         void Command_PartyMemberDirectionTempSave()
         {
             f_commandRunning = false;
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null)
                 {
@@ -706,7 +705,7 @@ namespace Evlelia
         void Command_PartyMemberDirectionTempLoad()
         {
             f_commandRunning = false;
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null)
                 {
@@ -721,7 +720,7 @@ namespace Evlelia
         {
             f_commandRunning = false;
             MapObject.Action action = (MapObject.Action)GetVariableValue(f_data.paramList[0]);
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null)
                 {
@@ -740,23 +739,23 @@ namespace Evlelia
             // speed. An unknown code sets a speed of 0.
             switch(GetVariableValue(f_data.paramList[0]))
             {
-                case 0:
-                    speed = 1.0f;
+                case RpgScript.DEFINE_MOVE_SPEED_SLOW:
+                    speed = Define.CHARACTER_MOVE_SPEED_SLOW;
                     break;
-                case 1:
-                    speed = 2.0f;
+                case RpgScript.DEFINE_MOVE_SPEED_NORMAL:
+                    speed = Define.CHARACTER_MOVE_SPEED_NORMAL;
                     break;
-                case 2:
-                    speed = 3.0f;
+                case RpgScript.DEFINE_MOVE_SPEED_FAST:
+                    speed = Define.CHARACTER_MOVE_SPEED_FAST;
                     break;
-                case 3:
-                    speed = 0.5f;
+                case RpgScript.DEFINE_MOVE_SPEED_SLOWER:
+                    speed = Define.CHARACTER_MOVE_SPEED_SLOWER;
                     break;
-                case 4:
-                    speed = 4.0f;
+                case RpgScript.DEFINE_MOVE_SPEED_FASTER:
+                    speed = Define.CHARACTER_MOVE_SPEED_FASTER;
                     break;
             }
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null)
                 {
@@ -774,7 +773,7 @@ namespace Evlelia
             // The feeling resets automatically unless a second parameter is given with a value
             // other than 1.
             bool autoReset = (f_data.paramList.Count > 1) ? (GetVariableValue(f_data.paramList[1]) == 1) : true;
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null)
                 {
@@ -803,12 +802,12 @@ namespace Evlelia
             if(!f_skipped)
             {
                 MapObject.JumpKind jumpKind = (MapObject.JumpKind)GetVariableValue(f_data.paramList[0]);
-                int power = (f_data.paramList.Count > 1) ? GetVariableValue(f_data.paramList[1]) : 0;
-                for(int i = 0; i < 9; i++)
+                int jumpCount = (f_data.paramList.Count > 1) ? GetVariableValue(f_data.paramList[1]) : 0;
+                for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
                 {
                     if(Work.partyMembers[i] != null)
                     {
-                        Work.partyMembers[i].StartJump(jumpKind, power);
+                        Work.partyMembers[i].StartJump(jumpKind, jumpCount);
                     }
                 }
             }
@@ -822,7 +821,7 @@ namespace Evlelia
             {
                 f_loopEnded = true;
                 bool isJumping = false;
-                for(int i = 0; i < 9; i++)
+                for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
                 {
                     if(Work.partyMembers[i] != null && Work.partyMembers[i].IsJumping())
                     {
@@ -842,7 +841,7 @@ namespace Evlelia
                 f_commandRunning = false;
                 // When skipping, any jump already in progress is ended so members stop in their
                 // landed state.
-                for(int i = 0; i < 9; i++)
+                for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
                 {
                     if(Work.partyMembers[i] != null)
                     {
@@ -857,7 +856,7 @@ namespace Evlelia
         void Command_PartyMemberJumpEnd()
         {
             f_commandRunning = false;
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null)
                 {
@@ -873,7 +872,7 @@ namespace Evlelia
             f_commandRunning = false;
             if(Work.player != null)
             {
-                for(int i = 0; i < 9; i++)
+                for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
                 {
                     if(Work.partyMembers[i] != null)
                     {
@@ -894,7 +893,7 @@ namespace Evlelia
             Character character = GetCharacter(characterType);
             if(character != null)
             {
-                for(int i = 0; i < 9; i++)
+                for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
                 {
                     if(Work.partyMembers[i] != null)
                     {
@@ -915,7 +914,7 @@ namespace Evlelia
             Enemy enemy = GetEnemy(enemyID);
             if(enemy != null)
             {
-                for(int i = 0; i < 9; i++)
+                for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
                 {
                     if(Work.partyMembers[i] != null)
                     {
@@ -938,7 +937,7 @@ namespace Evlelia
             // the result is 1 only when someone below maximum received the amount.
             if(add > 0)
             {
-                for(int i = 0; i < 9; i++)
+                for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
                 {
                     if(Work.partyMembers[i] != null)
                     {
@@ -954,7 +953,7 @@ namespace Evlelia
             }
             if(f_data.paramList.Count > 1)
             {
-                MathCommand(100010000, f_data.paramList[1], healed ? 1 : 0);
+                MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], healed ? 1 : 0);
             }
         }
         /// <summary>
@@ -966,18 +965,18 @@ namespace Evlelia
             // This compares the raw parameter rather than its variable value, so only a literal 1
             // sets poison. The result is 1 only when some member's state actually changed.
             bool poisoned = (f_data.paramList[0] == 1);
-            bool processed = false;
-            for(int i = 0; i < 9; i++)
+            bool poisonChanged = false;
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null && Work.partyMembers[i].IsPoisoned() != poisoned)
                 {
                     Work.partyMembers[i].SetPoisoned(poisoned);
-                    processed = true;
+                    poisonChanged = true;
                 }
             }
             if(f_data.paramList.Count > 1)
             {
-                MathCommand(100010000, f_data.paramList[1], processed ? 1 : 0);
+                MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], poisonChanged ? 1 : 0);
             }
         }
         /// <summary>
@@ -988,7 +987,7 @@ namespace Evlelia
             f_commandRunning = false;
             bool poisoned = false;
             Character.Type characterType = (Character.Type)GetVariableValue(f_data.paramList[0]);
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null && Work.partyMembers[i].IsPoisoned())
                 {
@@ -998,7 +997,7 @@ namespace Evlelia
             }
             // The result goes into parameter 0, the same slot read as the character type above, so
             // it overwrites that variable.
-            MathCommand(100010000, f_data.paramList[0], poisoned ? 1 : 0);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], poisoned ? 1 : 0);
         }
         /// <summary>
         /// 最もHPの低いメンバーの値を取得
@@ -1008,14 +1007,14 @@ namespace Evlelia
             f_commandRunning = false;
             // With no party members the result stays Int32.MaxValue.
             int lowestLifePoint = System.Int32.MaxValue;
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null && Work.partyMembers[i].GetLifePoint() < lowestLifePoint)
                 {
                     lowestLifePoint = Work.partyMembers[i].GetLifePoint();
                 }
             }
-            MathCommand(100010000, f_data.paramList[0], lowestLifePoint);
+            MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], lowestLifePoint);
         }
         /// <summary>
         /// パーティメンバーにダメージを与える
@@ -1030,7 +1029,7 @@ namespace Evlelia
             {
                 damage *= 2;
             }
-            for(int i = 0; i < 9; i++)
+            for(int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if(Work.partyMembers[i] != null)
                 {
@@ -1046,7 +1045,7 @@ namespace Evlelia
             f_commandRunning = false;
             int colorNo = GetVariableValue(f_data.paramList[0]);
             Color color = ColorNoToColor(colorNo);
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if (Work.partyMembers[i] != null)
                 {
@@ -1061,7 +1060,7 @@ namespace Evlelia
         {
             f_commandRunning = false;
             int maskLevel = GetVariableValue(f_data.paramList[0]);
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
             {
                 if (Work.partyMembers[i] != null)
                 {
@@ -1079,8 +1078,7 @@ namespace Evlelia
         {
             // The formula is parsed into parenthesis levels first, and then each level is
             // evaluated bottom-up through Eval.
-            Node node = ParseFormula(formula);
-            return Eval(node);
+            return Eval(ParseFormula(formula));
         }
 
         /// <summary>
@@ -1261,7 +1259,7 @@ namespace Evlelia
                     // the following message command, numbered 140000100.
                     if(f_data.paramList.Count == 0)
                     {
-                        RpgScript.Data data = GetNextData(140000100);
+                        RpgScript.Data data = GetNextData(RpgScript.COMMAND_MESSAGE_PLAY);
                         if(data != null)
                         {
                             int num = GetVariableValue(data.paramList[0]);
@@ -1302,7 +1300,7 @@ namespace Evlelia
                     f_messageIndex = 0;
                     // Up to four replacement string numbers are taken from parameters 1 to 4.
                     // Missing ones are -1.
-                    for(int i = 0; i < 4; i++)
+                    for(int i = 0; i < STRING_MAX; i++)
                     {
                         f_messageReplaceStringNos[i] = (f_data.paramList.Count > i + 1) ? GetVariableValue(f_data.paramList[i + 1]) : -1;
                     }

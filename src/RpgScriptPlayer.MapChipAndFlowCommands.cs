@@ -18,7 +18,7 @@ public partial class RpgScriptPlayer : Task {
 			MapChip		mapChip = map.GetMapChip( y * map.GetMapSize().w + x );
 			// Command code 100010000 stores the value into the variable named by the parameter, as
 			// in the other getter commands.
-			MathCommand( 100010000, f_data.paramList[3], mapChip.imageNo ); 
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[3], mapChip.imageNo ); 
 		}
 	}
 	
@@ -96,7 +96,7 @@ public partial class RpgScriptPlayer : Task {
 				// then incremented, so each effect created this way gets a distinct number.
 				if ( f_data.paramList.Count > 5 ) {
 					effect.SetUniqueID( f_mapChipEffectID );
-					MathCommand( 100010000, f_data.paramList[5], f_mapChipEffectID );
+					MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[5], f_mapChipEffectID );
 					f_mapChipEffectID++;
 				}
 			}
@@ -120,7 +120,7 @@ public partial class RpgScriptPlayer : Task {
 				
 				if ( f_data.paramList.Count > 5 ) {
 					effect.SetUniqueID( f_mapChipEffectID );
-					MathCommand( 100010000, f_data.paramList[5], f_mapChipEffectID );
+					MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[5], f_mapChipEffectID );
 					f_mapChipEffectID++;
 				}
 			}
@@ -144,7 +144,7 @@ public partial class RpgScriptPlayer : Task {
 				
 				if ( f_data.paramList.Count > 5 ) {
 					effect.SetUniqueID( f_mapChipEffectID );
-					MathCommand( 100010000, f_data.paramList[5], f_mapChipEffectID );
+					MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[5], f_mapChipEffectID );
 					f_mapChipEffectID++;
 				}
 			}
@@ -252,7 +252,7 @@ public partial class RpgScriptPlayer : Task {
 			
 			TiledMap	map = Work.stage.GetTiledMap( Stage.Layer.FloorAndWall );
 			MapChip		mapChip = map.GetMapChip( y * map.GetMapSize().w + x );
-			MathCommand( 100010000, f_data.paramList[2], (int)mapChip.movableDirection );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[2], (int)mapChip.movableDirection );
 		}
 	}
 	
@@ -403,8 +403,8 @@ public partial class RpgScriptPlayer : Task {
 		
 		if ( Work.stage != null ) {
 			TiledMap	map = Work.stage.GetTiledMap( Stage.Layer.FloorAndWall );
-			MathCommand( 100010000, f_data.paramList[0], (int)map.GetMapSize().w );
-			MathCommand( 100010000, f_data.paramList[1], (int)map.GetMapSize().h );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], map.GetMapSize().w );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], map.GetMapSize().h );
 		}
 	}
 	
@@ -614,15 +614,15 @@ public partial class RpgScriptPlayer : Task {
 		Mathf.InterpolationLoopType	interpolationLoopType = Mathf.InterpolationLoopType.None;
 		
 		switch( loopTypeNo ) {
-		case 0:
+		case RpgScript.DEFINE_INTERPOLATION_LOOP_TYPE_NONE:
 			interpolationLoopType = Mathf.InterpolationLoopType.None;
 			break;
 		
-		case 1:
+		case RpgScript.DEFINE_INTERPOLATION_LOOP_TYPE_LOOP:
 			interpolationLoopType = Mathf.InterpolationLoopType.Loop;
 			break;
 		
-		case 2:
+		case RpgScript.DEFINE_INTERPOLATION_LOOP_TYPE_PING_PONG:
 			interpolationLoopType = Mathf.InterpolationLoopType.PingPong;
 			break;
 		}
@@ -644,7 +644,7 @@ public partial class RpgScriptPlayer : Task {
 	void Command_StageLightAmbientAlphaMoveCheck() {
 		f_commandRunning = false;
 		
-		MathCommand( 100010000, f_data.paramList[0], Work.stageLight.IsAmbientAlphaMoving() ? 1 : 0 );
+		MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], Work.stageLight.IsAmbientAlphaMoving() ? 1 : 0 );
 	}
 	
 	void Command_StageLightPeripheralColorSet() {
@@ -710,7 +710,7 @@ public partial class RpgScriptPlayer : Task {
 	void Command_StageLightPeripheralAlphaMovingCheck() {
 		f_commandRunning = false;
 		
-		MathCommand( 100010000, f_data.paramList[0], Work.stageLight.IsPeripheralAlphaMoving() ? 1 : 0 );
+		MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], Work.stageLight.IsPeripheralAlphaMoving() ? 1 : 0 );
 	}
 	
 	void Command_StageLightPeripheralSizeSet() {
@@ -782,12 +782,12 @@ public partial class RpgScriptPlayer : Task {
 		// Only the If command resets the branch state; ElseIf keeps the value left by the
 		// preceding If or skipped branch, so an ElseIf with no open If falls straight through
 		// without comparing.
-		if ( f_data.ID == 100000400 ) {	// If文
+		if ( f_data.ID == RpgScript.COMMAND_IF ) {	// If文
 			f_ifBranched = true;
 		}
-		// The ElseIf command only checks whether the earlier If already took a branch, so no
+		// The Else command only checks whether the earlier If already took a branch, so no
 		// values are compared here.
-		if ( f_data.ID != 100000600 ) {	// 直前のIfが成立してるかのチェックだけの、ElseIfの時は、直接値の比較はしない
+		if ( f_data.ID != RpgScript.COMMAND_ELSE ) {	// 直前のIfが成立してるかのチェックだけの、Elseの時は、直接値の比較はしない
 			if ( f_ifBranched == true ) {
 				isBranch = Comparison( GetVariableValue( f_data.paramList[0] ) , f_data.paramList[1], GetVariableValue( f_data.paramList[2] ) );
 			}
@@ -807,20 +807,20 @@ public partial class RpgScriptPlayer : Task {
 				f_data = f_scripts[ f_scriptNo ].GetData( f_commandIndex++ );
 			
 				switch ( f_data.ID ) {
-				case 100000400:	// Ifネスト
+				case RpgScript.COMMAND_IF:	// Ifネスト
 					nestNum ++;
 					break;
 				
-				case 100000500:	// Else
+				case RpgScript.COMMAND_ELSEIF:	// ElseIf
 					if ( nestNum == 0 ) {
-						// Setting this marks the Else as already consumed, so the commands after
-						// it run as the branch body.
+						// Setting this re-runs Command_If on the ElseIf, so its condition
+						// is tested.
 						f_commandRunning = true;
 						isEnd = true;
 					}
 					break;
 				
-				case 100000700:	// EndIf
+				case RpgScript.COMMAND_ENDIF:	// EndIf
 					if ( nestNum == 0 ) {
 						isEnd = true;
 					}
@@ -829,9 +829,9 @@ public partial class RpgScriptPlayer : Task {
 					nestNum --;
 					break;
 				
-				case 100000600:	// ElseIf
-					// An ElseIf stops the scan only while f_ifBranched is true. Command_If then
-					// re-evaluates that ElseIf's condition.
+				case RpgScript.COMMAND_ELSE:	// Else
+					// An Else stops the scan only while f_ifBranched is true, and the
+					// commands after it run as the branch body.
 					if ( f_ifBranched && nestNum == 0 ) {
 						isEnd = true;
 					}
@@ -850,37 +850,37 @@ public partial class RpgScriptPlayer : Task {
 		bool	isBranch = false; 
 		
 		switch( operators ) {
-		case 291000000:	// ==
+		case RpgScript.COMPARISON_SYMBOL_EQ:	// ==
 			if ( leftNum == rightNum ) {
 				isBranch = true;
 			}
 			break;
 		
-		case 291000001:	// !=
+		case RpgScript.COMPARISON_SYMBOL_NE:	// !=
 			if ( leftNum != rightNum ) {
 				isBranch = true;
 			}
 			break;
 		
-		case 291000002:	// <
+		case RpgScript.COMPARISON_SYMBOL_LT:	// <
 			if ( leftNum < rightNum ) {
 				isBranch = true;
 			}
 			break;
 		
-		case 291000003:	// <=
+		case RpgScript.COMPARISON_SYMBOL_LE:	// <=
 			if ( leftNum <= rightNum ) {
 				isBranch = true;
 			}
 			break;
 		
-		case 291000004:	// >
+		case RpgScript.COMPARISON_SYMBOL_GT:	// >
 			if ( leftNum > rightNum ) {
 				isBranch = true;
 			}
 			break;
 		
-		case 291000005:	// >=
+		case RpgScript.COMPARISON_SYMBOL_GE:	// >=
 			if ( leftNum >= rightNum ) {
 				isBranch = true;
 			}
@@ -897,16 +897,16 @@ public partial class RpgScriptPlayer : Task {
 		f_selectCaseBranched = true;
 	
 		// SelectCase分のコマンドポインタ移動
-		bool	isEnd = true;
-		while( isEnd ) {
+		bool	scanning = true;
+		while( scanning ) {
 			f_data = f_scripts[ f_scriptNo ].GetData( f_commandIndex++ );
 		
 			switch ( f_data.ID ) {
-			case 100000755:
-			case 100000760:
-			case 100000765:
-			case 100000770:
-				isEnd = false;
+			case RpgScript.COMMAND_CASE:
+			case RpgScript.COMMAND_CASE_IS:
+			case RpgScript.COMMAND_CASE_TO:
+			case RpgScript.COMMAND_CASE_ELSE:
+				scanning = false;
 				break;
 			}
 		}
@@ -918,7 +918,7 @@ public partial class RpgScriptPlayer : Task {
 		bool	isBranch = false;
 		if ( f_selectCaseBranched == true ) {
 			switch( f_data.ID ) {
-			case 100000755:
+			case RpgScript.COMMAND_CASE:
 				// For this Case form, list entries are compared as raw values and are not resolved
 				// through GetVariableValue. Any single match takes the branch.
 				foreach( int elem in f_data.paramList ) {
@@ -929,13 +929,13 @@ public partial class RpgScriptPlayer : Task {
 				}
 				break;
 			
-			case 100000760:
+			case RpgScript.COMMAND_CASE_IS:
 				// paramList[0] is an operator code for Comparison, and only the right-hand side is
 				// read as a variable.
 				isBranch = Comparison( f_selectCaseValue, f_data.paramList[0], GetVariableValue( f_data.paramList[1] ) );
 				break;
 			
-			case 100000765:
+			case RpgScript.COMMAND_CASE_TO:
 				int num1 = GetVariableValue( f_data.paramList[0] );
 				int num2 = GetVariableValue( f_data.paramList[1] );
 				// The range is inclusive at both ends. For example, bounds 3 and 5 match the
@@ -957,13 +957,13 @@ public partial class RpgScriptPlayer : Task {
 				f_data = f_scripts[ f_scriptNo ].GetData( f_commandIndex++ );
 			
 				switch ( f_data.ID ) {
-				case 100000750:	// SelectCase
+				case RpgScript.COMMAND_SELECT_CASE:	// SelectCase
 					nestNum ++;
 					break;
 				
-				case 100000755:
-				case 100000760:
-				case 100000765:
+				case RpgScript.COMMAND_CASE:
+				case RpgScript.COMMAND_CASE_IS:
+				case RpgScript.COMMAND_CASE_TO:
 					if ( nestNum == 0 ) {
 						// Landing on another Case makes it run next, so its own condition is
 						// tested.
@@ -972,14 +972,14 @@ public partial class RpgScriptPlayer : Task {
 					}
 					break;
 				
-				case 100000775:	// EndSelect
+				case RpgScript.COMMAND_END_SELECT:	// EndSelect
 					if ( nestNum == 0 ) {
 						isEnd = true;
 					}
 					nestNum --;
 					break;
 				
-				case 100000770:
+				case RpgScript.COMMAND_CASE_ELSE:
 					// The default Case (100000770) catches control only while f_selectCaseBranched
 					// is still true.
 					if ( f_selectCaseBranched && nestNum == 0 ) {
@@ -1002,7 +1002,7 @@ public partial class RpgScriptPlayer : Task {
 		
 		// Only command ID 100000900 saves a return address, making it a call that Command_Return
 		// can come back from. Other IDs do a plain jump.
-		if ( f_data.ID == 100000900 ) {
+		if ( f_data.ID == RpgScript.COMMAND_GOSUB ) {
 			PushReturnAddress( f_commandIndex );	// Gotoの戻りアドレスを登録
 		}
 		
@@ -1025,13 +1025,13 @@ public partial class RpgScriptPlayer : Task {
 		
 		// Up to three arguments are copied to f_tempArgs, and missing ones become 0. This happens
 		// before Play, which may reset the script slot.
-		for ( int i = 0; i < 3; i ++ ) {
+		for ( int i = 0; i < SCRIPT_ARGS_MAX; i ++ ) {
 			f_tempArgs[i] = f_data.paramList.Count > i + 1 ? GetVariableValue( f_data.paramList[i + 1] ) : 0;
 		}
 		
 		// With this ID the current script stays on the stack, and the next one is pushed one level
 		// deeper. Command_Back pops it later.
-		if ( f_data.ID == 100001200 ) {	// スクリプト引き継ぎ付き
+		if ( f_data.ID == RpgScript.COMMAND_CALL ) {	// スクリプト引き継ぎ付き
 			PushReturnAddress( f_commandIndex );
 			f_scriptNo++;
 		}
@@ -1044,7 +1044,7 @@ public partial class RpgScriptPlayer : Task {
 		
 		// Arguments are written only after Play, so they land in the slot of the script that is
 		// now current.
-		for ( int i = 0; i < 3; i ++ ) {
+		for ( int i = 0; i < SCRIPT_ARGS_MAX; i ++ ) {
 			SetArgs( i, f_tempArgs[i] );
 		}
 	}
@@ -1083,11 +1083,11 @@ public partial class RpgScriptPlayer : Task {
 	void Command_ArgsGet() {
 		f_commandRunning = false;
 		
-		for ( int i = 0; i < 3; i ++ ) {
+		for ( int i = 0; i < SCRIPT_ARGS_MAX; i ++ ) {
 			// Only as many arguments are stored as there are target variables in paramList, with a
 			// maximum of three.
 			if ( f_data.paramList.Count >= i + 1 ) {
-				MathCommand( 100010000, f_data.paramList[i], f_scriptArgs[ f_scriptNo ][i] );
+				MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[i], f_scriptArgs[ f_scriptNo ][i] );
 			}
 		}
 	}
@@ -1095,16 +1095,16 @@ public partial class RpgScriptPlayer : Task {
 	void Command_ScriptIDGet() {
 		f_commandRunning = false;
 		
-		MathCommand( 100010000, f_data.paramList[0], f_scripts[ f_scriptNo ].GetID() );
+		MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], f_scripts[ f_scriptNo ].GetID() );
 	}
 	
 	void Command_ScriptPlay() {
 		f_commandRunning = false;
 		
 		int scriptPlayerNo = GetVariableValue( f_data.paramList[0] );
-		int scriptNo = GetVariableValue( f_data.paramList[1] );
+		int scriptID = GetVariableValue( f_data.paramList[1] );
 		
-		for ( int i = 0; i < 3; i ++ ) {
+		for ( int i = 0; i < SCRIPT_ARGS_MAX; i ++ ) {
 			f_tempArgs[i] = f_data.paramList.Count > i + 2 ? GetVariableValue( f_data.paramList[i + 2] ) : 0;
 		}
 		
@@ -1118,9 +1118,9 @@ public partial class RpgScriptPlayer : Task {
 		f_scriptPlayers[ scriptPlayerNo ] = AddTask( typeof( RpgScriptPlayer ) ) as RpgScriptPlayer;
 		// Each new player is put in pause group C.
 		f_scriptPlayers[ scriptPlayerNo ].SetPauseGroup( PauseGroup.C, false );
-		f_scriptPlayers[ scriptPlayerNo ].Play( scriptNo );
+		f_scriptPlayers[ scriptPlayerNo ].Play( scriptID );
 		
-		for ( int i = 0; i < 3; i ++ ) {
+		for ( int i = 0; i < SCRIPT_ARGS_MAX; i ++ ) {
 			f_scriptPlayers[ scriptPlayerNo ].SetArgs( i, f_tempArgs[i] );
 		}
 	}
@@ -1174,7 +1174,7 @@ public partial class RpgScriptPlayer : Task {
 			playing = f_scriptPlayers[ scriptPlayerNo ].IsPlaying() ? 1 : 0;
 		}
 		
-		MathCommand( 100010000, f_data.paramList[1], playing );
+		MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], playing );
 	}
 	
 	void Command_EventPlay() {

@@ -147,11 +147,11 @@ namespace Evlelia
             // reads local slot 5, 220000012 reads global slot 12, and 42 is just 42.
             if (IsLocalVariable(paramNo))
             {
-                return f_localVariables[f_scriptNo][paramNo - 210000000];
+                return f_localVariables[f_scriptNo][paramNo - RpgScript.LOCAL_VARIABLE_START_ID];
             }
             else if (IsGlobalVariable(paramNo))
             {
-                return f_globalVariables[paramNo - 220000000];
+                return f_globalVariables[paramNo - RpgScript.GLOBAL_VARIABLE_START_ID];
             }
 
             // 変数ではない
@@ -167,11 +167,11 @@ namespace Evlelia
             // is only reported through DebugError and nothing is stored.
             if (IsLocalVariable(paramNo))
             {
-                f_localVariables[f_scriptNo][paramNo - 210000000] = v;
+                f_localVariables[f_scriptNo][paramNo - RpgScript.LOCAL_VARIABLE_START_ID] = v;
             }
             else if (IsGlobalVariable(paramNo))
             {
-                f_globalVariables[paramNo - 220000000] = v;
+                f_globalVariables[paramNo - RpgScript.GLOBAL_VARIABLE_START_ID] = v;
             }
             else
             {
@@ -186,7 +186,7 @@ namespace Evlelia
         {
             // Both bounds are inclusive. The range starts at 210000000 so that ordinary literal
             // values never fall into it.
-            return (paramNo >= 210000000 && paramNo <= 219999999);
+            return (paramNo >= RpgScript.LOCAL_VARIABLE_START_ID && paramNo <= RpgScript.LOCAL_VARIABLE_END_ID);
         }
 
         //----------------------------------------
@@ -196,7 +196,7 @@ namespace Evlelia
         {
             // Both bounds are inclusive. The offset 220000000 maps this range onto indexes
             // starting at 0 of f_globalVariables.
-            return (paramNo >= 220000000 && paramNo <= 229999999);
+            return (paramNo >= RpgScript.GLOBAL_VARIABLE_START_ID && paramNo <= RpgScript.GLOBAL_VARIABLE_END_ID);
         }
 
         //----------------------------------------
@@ -238,7 +238,7 @@ namespace Evlelia
             else
             {
                 // This loop covers all 25 character slots. Empty slots are skipped.
-                for (int i = 0; i < 25; i++)
+                for (int i = 0; i < Define.CHARACTER_NUM; i++)
                 {
                     if (Work.characters[i] != null && Work.characters[i].IsPositionMoving())
                     {
@@ -266,7 +266,7 @@ namespace Evlelia
             }
             else
             {
-                for (int i = 0; i < 25; i++)
+                for (int i = 0; i < Define.CHARACTER_NUM; i++)
                 {
                     if (Work.characters[i] != null && Work.characters[i].IsJumping())
                     {
@@ -294,7 +294,7 @@ namespace Evlelia
             }
             else
             {
-                for (int i = 0; i < 25; i++)
+                for (int i = 0; i < Define.CHARACTER_NUM; i++)
                 {
                     if (Work.characters[i] != null && Work.characters[i].IsPositionMoving())
                     {
@@ -410,7 +410,7 @@ namespace Evlelia
                 character = CreateCharacter();
 
                 character.SetType(characterType);
-                character.SetPosition(0.0f, 0.0f, 3900.1f);
+                character.SetPosition(0.0f, 0.0f, Define.Z_CHARACTER);
                 character.SetMoveSpeed(2.0f);
                 character.SetUniqueID((int)characterType);
             }
@@ -437,7 +437,7 @@ namespace Evlelia
             if (f_data.paramList.Count == 0)
             {
                 bool wait = false;
-                for (int i = 0; i < 25; i++)
+                for (int i = 0; i < Define.CHARACTER_NUM; i++)
                 {
                     // A paused character never counts as busy here, so a paused character cannot
                     // stall the script.
@@ -480,7 +480,7 @@ namespace Evlelia
             Character.Type characterType = (Character.Type)GetVariableValue(f_data.paramList[0]);
             // Every slot holding this type is cleared, not only the first one. Each is removed
             // from the stage list before Exit, and then its slot is set to null.
-            for (int i = 0; i < 25; i++)
+            for (int i = 0; i < Define.CHARACTER_NUM; i++)
             {
                 if (Work.characters[i] != null && Work.characters[i].GetType() == characterType)
                 {
@@ -624,7 +624,7 @@ namespace Evlelia
                 if (f_data.paramList.Count == 0)
                 {
                     bool wait = false;
-                    for (int i = 0; i < 25; i++)
+                    for (int i = 0; i < Define.CHARACTER_NUM; i++)
                     {
                         if (Work.characters[i] != null && Work.characters[i].IsPositionMoving())
                         {
@@ -784,7 +784,7 @@ namespace Evlelia
 	        Character character= GetCharacter(type);
 	        if (character != null)
 	        {
-		        MathCommand(100010000, f_data.paramList[1], (int)character.GetAction());
+		        MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], (int)character.GetAction());
             }
         }
 
@@ -804,11 +804,11 @@ namespace Evlelia
                 // at 0.
                 switch (GetVariableValue(f_data.paramList[1]))
                 {
-                case 0:	v= 1.0f;  break;
-                case 1:	v= 2.0f;  break;
-                case 2:	v= 3.0f;  break;
-                case 3:	v= 0.5f;  break;
-                case 4:	v= 4.0f;  break;
+                case RpgScript.DEFINE_MOVE_SPEED_SLOW:	v= Define.CHARACTER_MOVE_SPEED_SLOW;  break;
+                case RpgScript.DEFINE_MOVE_SPEED_NORMAL:	v= Define.CHARACTER_MOVE_SPEED_NORMAL;  break;
+                case RpgScript.DEFINE_MOVE_SPEED_FAST:	v= Define.CHARACTER_MOVE_SPEED_FAST;  break;
+                case RpgScript.DEFINE_MOVE_SPEED_SLOWER:	v= Define.CHARACTER_MOVE_SPEED_SLOWER;  break;
+                case RpgScript.DEFINE_MOVE_SPEED_FASTER:	v= Define.CHARACTER_MOVE_SPEED_FASTER;  break;
                 }
                 character.SetMoveSpeed(v);
 
@@ -817,7 +817,7 @@ namespace Evlelia
                 if (character == Work.player)
 		        {
 			        //パーティメンバーも変更
-                    for (int i = 0; i < 9; i++)
+                    for (int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
 			        {
 				        if (Work.partyMembers[i] != null)
 				        {
@@ -874,7 +874,7 @@ namespace Evlelia
 	        {
 		        // The second parameter names the variable that receives the feeling as an int.
 		        // Nothing is written if the character is missing.
-		        MathCommand(100010000, f_data.paramList[1], (int)character.GetFeeling());
+		        MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], (int)character.GetFeeling());
             }
         }
 
@@ -891,13 +891,13 @@ namespace Evlelia
             {
 	            Character.Type type= (Character.Type)GetVariableValue(f_data.paramList[0]);
 	            MapObject.JumpKind jumpKind= (MapObject.JumpKind)GetVariableValue(f_data.paramList[1]);
-                // The height is optional and defaults to 0.
-                int height= f_data.paramList.Count > 2 ? GetVariableValue(f_data.paramList[2]) : 0;
+                // The jump count is optional and defaults to 0.
+                int jumpCount= f_data.paramList.Count > 2 ? GetVariableValue(f_data.paramList[2]) : 0;
 
 	            Character character= GetCharacter(type);
 	            if (character != null)
 	            {
-		            character.StartJump(jumpKind, height);
+		            character.StartJump(jumpKind, jumpCount);
 	            }
             }
         }
@@ -915,7 +915,7 @@ namespace Evlelia
 	            if (f_data.paramList.Count == 0)
 	            {
 		            bool wait= false;
-                    for (int i = 0; i < 25; i++)
+                    for (int i = 0; i < Define.CHARACTER_NUM; i++)
                     {
 			            if (Work.characters[i] != null && Work.characters[i].IsJumping())
 			            {
@@ -1191,7 +1191,7 @@ namespace Evlelia
 	        Character.Type characterType= (Character.Type)GetVariableValue(f_data.paramList[0]);
 	        int lifepoint= GetVariableValue(f_data.paramList[1]);
 
-	        bool hitted= false;
+	        bool lifePointAdded= false;
 	        // Only positive amounts are applied, and only while life is below its maximum. Zero or
 	        // a negative value, or a character already at full life, changes nothing and reports
 	        // 0.
@@ -1205,7 +1205,7 @@ namespace Evlelia
 			        if (p < pmax)
 			        {
 				        character.AddLifePoint(lifepoint);
-				        hitted= true;
+				        lifePointAdded= true;
                     }
 		        }
             }
@@ -1214,7 +1214,7 @@ namespace Evlelia
             if (f_data.paramList.Count > 2)
             {
 	            // The optional third parameter receives 1 if life was added and 0 otherwise.
-	            MathCommand( 100010000, f_data.paramList[2], hitted ? 1 : 0);
+	            MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[2], lifePointAdded ? 1 : 0);
             }
         }
 
@@ -1232,7 +1232,7 @@ namespace Evlelia
 	        bool poisoned= (f_data.paramList[1] == 1);
 
             //実際に状態が動いたかどうかのフラグ
-            bool movePoison= false;
+            bool poisonChanged= false;
 
 	        Character character= GetCharacter(characterType);
 	        if (character != null)
@@ -1243,14 +1243,14 @@ namespace Evlelia
 				{
 					character.SetPoisoned(poisoned);
 
-					movePoison= true;
+					poisonChanged= true;
                 }
             }
 
             //実際に状態が動いたかどうか結果を返す（1で動いた）
             if (f_data.paramList.Count > 2)
             {
-	            MathCommand( 100010000, f_data.paramList[2], movePoison ? 1 : 0);
+	            MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[2], poisonChanged ? 1 : 0);
             }
         }
 
@@ -1266,7 +1266,7 @@ namespace Evlelia
 	        Character character= GetCharacter(characterType);
             if (character != null)
 	        {
-		        MathCommand( 100010000, f_data.paramList[1], character.IsPoisoned() ? 1 : 0);
+		        MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], character.IsPoisoned() ? 1 : 0);
             }
         }
 
@@ -1362,7 +1362,7 @@ namespace Evlelia
 	        {
 		        // Nothing is written when the character is missing, so the target variable keeps
 		        // its previous value.
-		        MathCommand( 100010000, f_data.paramList[1], character.GetNoDamageTime());
+		        MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], character.GetNoDamageTime());
             }
         }
 
@@ -1412,7 +1412,7 @@ namespace Evlelia
             if (f_data.paramList.Count == 0)
             {
                 bool wait = false;
-                for (int i = 0; i < 25; i++)
+                for (int i = 0; i < Define.ENEMY_NUM; i++)
                 {
                     // Paused enemies do not hold the wait, which matches the rule for characters.
                     if (Work.enemies[i] != null && !Work.enemies[i].IsPausing() && Work.enemies[i].IsBusy())
@@ -1457,7 +1457,7 @@ namespace Evlelia
             int enemyUniqueID = GetVariableValue(f_data.paramList[0]);
             // Every enemy with a matching unique ID is removed from the stage list, exited, and
             // its slot cleared.
-            for (int i = 0; i < 25; i++)
+            for (int i = 0; i < Define.ENEMY_NUM; i++)
             {
                 if (Work.enemies[i] != null && Work.enemies[i].GetUniqueID() == enemyUniqueID)
                 {
@@ -1585,7 +1585,7 @@ namespace Evlelia
                 if (f_data.paramList.Count == 0)
                 {
                     bool wait = false;
-                    for (int i = 0; i < 25; i++)
+                    for (int i = 0; i < Define.ENEMY_NUM; i++)
                     {
                         if (Work.enemies[i] != null && Work.enemies[i].IsPositionMoving())
                         {

@@ -14,20 +14,20 @@ namespace Evlelia
 			if(mapObject != null){
 				int x  = this.GetVariableValue(paramList[1]);
 				int y  = this.GetVariableValue(paramList[2]);
-				// bd == 1 routes ignoring blockers: both object lists are null and the last flag
-				// is true. Otherwise the stage's current object list is passed for both. bd
+				// ignoreBlockers == 1 routes ignoring blockers: both object lists are null and the last flag
+				// is true. Otherwise the stage's current object list is passed for both. ignoreBlockers
 				// defaults to 0 when omitted.
-				int bd = ((paramList.Count > 3) ? this.GetVariableValue(paramList[3]) : 0);	// ブロック(敵)無視
-				// na defaults to 1 when the fifth param is absent; only the value 1 turns the flag
+				int ignoreBlockers = ((paramList.Count > 3) ? this.GetVariableValue(paramList[3]) : 0);	// ブロック(敵)無視
+				// directionChangeable defaults to 1 when the fifth param is absent; only the value 1 turns the flag
 				// on.
-				int na = ((paramList.Count > 4) ? this.GetVariableValue(paramList[4]) : 1);
+				int directionChangeable = ((paramList.Count > 4) ? this.GetVariableValue(paramList[4]) : 1);
 
 				if(mapObject != null){
 					// Skipping jumps straight to the target chip with no route search, so blocking
 					// objects are not considered.
 					if(!f_skipped){
-						if(bd == 1)	mapObject.MovePositionByRouteSearch(x, y, na == 1, ((List<MapObject>)null), ((List<MapObject>)null), true);
-						else		mapObject.MovePositionByRouteSearch(x, y, na == 1, Work.stage.GetMapObjectList(), Work.stage.GetMapObjectList(), false);
+						if(ignoreBlockers == 1)	mapObject.MovePositionByRouteSearch(x, y, directionChangeable == 1, null, null, true);
+						else		mapObject.MovePositionByRouteSearch(x, y, directionChangeable == 1, Work.stage.GetMapObjectList(), Work.stage.GetMapObjectList(), false);
 					}else{
 						mapObject.SetPositionOfMapChip(x, y);
 
@@ -294,7 +294,7 @@ namespace Evlelia
 		private void GetMapObjectDirection(MapObject mapObject, List<int> paramList)
 		{
 			if(mapObject != null){
-				this.MathCommand(100010000, f_data.paramList[1], (int)mapObject.GetDirection());
+				this.MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], (int)mapObject.GetDirection());
 			}
 		}
 
@@ -323,7 +323,7 @@ namespace Evlelia
 		private void CheckPositionMovingOfMapObject(MapObject mapObject, List<int> paramList)
 		{
 			if(mapObject != null){
-				this.MathCommand(100010000, paramList[1], mapObject.IsPositionMoving()? 1 : 0);
+				this.MathCommand(RpgScript.COMMAND_PARAM_SET, paramList[1], mapObject.IsPositionMoving()? 1 : 0);
 			}
 		}
 
@@ -343,7 +343,7 @@ namespace Evlelia
 		private void GetLifePointOfMapObject(MapObject mapObject, List<int> paramList)
 		{
 			if(mapObject != null){
-				this.MathCommand(100010000, paramList[1], mapObject.GetLifePoint());
+				this.MathCommand(RpgScript.COMMAND_PARAM_SET, paramList[1], mapObject.GetLifePoint());
 			}
 		}
 		
@@ -363,7 +363,7 @@ namespace Evlelia
 		private void GetLifePointMaxOfMapObject(MapObject mapObject, List<int> paramList)
 		{
 			if(mapObject != null){
-				this.MathCommand(100010000, paramList[1], mapObject.GetLifePointMax());
+				this.MathCommand(RpgScript.COMMAND_PARAM_SET, paramList[1], mapObject.GetLifePointMax());
 			}
 		}
 		
@@ -413,9 +413,7 @@ namespace Evlelia
 		private void SetColorOfMapObject(MapObject mapObject, List<int> paramList)
 		{
 			if(mapObject != null){
-				int num = this.GetVariableValue(f_data.paramList[1]);
-
-				Color color = this.ColorNoToColor(num);
+				Color color = this.ColorNoToColor(this.GetVariableValue(f_data.paramList[1]));
 
 				mapObject.SetColor(color, MapObject.Parts.Body);
 			}
@@ -632,7 +630,7 @@ namespace Evlelia
 				// the variable named by the first param.
 				if(f_mgNumericInput.GetResult() != MgBase.Result.None){
 
-					this.MathCommand(100010000, f_data.paramList[0], (int)f_mgNumericInput.GetResult());
+					this.MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], (int)f_mgNumericInput.GetResult());
 
 					f_loopEnded = false;
 					f_commandRunning = false;
@@ -733,7 +731,7 @@ namespace Evlelia
 
 					// Unlike numeric input, this stores GetUnlock(), not the result itself; the
 					// result is only used to decide when to stop waiting.
-					this.MathCommand(100010000, f_data.paramList[0], (int)f_mgAlphabeticInput.GetUnlock());
+					this.MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], (int)f_mgAlphabeticInput.GetUnlock());
 
 					f_loopEnded = false;
 					f_commandRunning = false;
@@ -752,18 +750,18 @@ namespace Evlelia
 			// recorded before LoadMap so it is current while loading.
 			f_commandRunning = false;
 
-			int param1 = this.GetVariableValue(f_data.paramList[0]);
+			int mapID = this.GetVariableValue(f_data.paramList[0]);
 
 			if(Work.stage == null){
 
 				Work.stage = this.AddTask(typeof(Stage)) as Stage;
 				Work.stage.EnableEventMark();
-				Work.stage.SetPosition((float)(-128), (float)(190), (float)(3900.1f));
+				Work.stage.SetPosition((float)(-128), (float)(190), Define.Z_STAGE);
 
 			}
 
-			Work.playData.currentMapID = param1;
-			Work.stage.LoadMap(param1);
+			Work.playData.currentMapID = mapID;
+			Work.stage.LoadMap(mapID);
 		}
 		
 		//--------------------------------------------------------------
@@ -831,7 +829,7 @@ namespace Evlelia
 			// Each object is removed from the stage list before Exit, while Work.stage is still
 			// valid. The caller must run these before the stage is exited. The slot counts 25, 25,
 			// 30 and 8 must match the array sizes.
-			for(int i=0; i<25; i++){
+			for(int i=0; i<Define.CHARACTER_NUM; i++){
 				if(Work.characters[i] != null){
 					Work.stage.RemoveMapObjectFromList(Work.characters[i]);
 					Work.characters[i].Exit();
@@ -845,7 +843,7 @@ namespace Evlelia
 		//--------------------------------------------------------------
 		private void DeleteEnemyAll()
 		{
-			for(int i=0; i<25; i++){
+			for(int i=0; i<Define.ENEMY_NUM; i++){
 				if(Work.enemies[i] != null){
 					Work.stage.RemoveMapObjectFromList(Work.enemies[i]);
 					Work.enemies[i].Exit();
@@ -859,7 +857,7 @@ namespace Evlelia
 		//--------------------------------------------------------------
 		private void DeleteItemAll()
 		{
-			for(int i=0; i<30; i++){
+			for(int i=0; i<Define.ITEM_NUM; i++){
 				if(Work.items[i] != null){
 					Work.stage.RemoveMapObjectFromList(Work.items[i]);
 					Work.items[i].Exit();
@@ -873,7 +871,7 @@ namespace Evlelia
 		//--------------------------------------------------------------
 		private void DeleteGimmickAll()
 		{
-			for(int i=0; i<8; i++){
+			for(int i=0; i<Define.GIMMICK_NUM; i++){
 				if(Work.gimmicks[i] != null){
 					Work.stage.RemoveMapObjectFromList(Work.gimmicks[i]);
 					Work.gimmicks[i].Exit();
@@ -890,12 +888,12 @@ namespace Evlelia
 			f_commandRunning = false;
 
 			if(Work.stage != null){
-				int param1 = this.GetVariableValue(f_data.paramList[0]);
-				int param2 = this.GetVariableValue(f_data.paramList[1]);
+				int x = this.GetVariableValue(f_data.paramList[0]);
+				int y = this.GetVariableValue(f_data.paramList[1]);
 				// z defaults to 3900 when only x and y are given.
-				int param3 = (f_data.paramList.Count > 2) ? this.GetVariableValue(f_data.paramList[2]) : 3900;
+				int z = (f_data.paramList.Count > 2) ? this.GetVariableValue(f_data.paramList[2]) : 3900;
 
-				Work.stage.SetPosition((float)param1, (float)param2, (float)param3);
+				Work.stage.SetPosition((float)x, (float)y, (float)z);
 			}
 		}
 
@@ -909,11 +907,11 @@ namespace Evlelia
 			if(Work.stage != null){
 				Vector3 pos = Work.stage.GetPosition();
 
-				this.MathCommand(100010000, f_data.paramList[0], (int)pos.x);
-				this.MathCommand(100010000, f_data.paramList[1], (int)pos.y);
+				this.MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], (int)pos.x);
+				this.MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], (int)pos.y);
 
 				// z is written back only when a third variable is supplied.
-				if(f_data.paramList.Count >= 3)	this.MathCommand(100010000, f_data.paramList[2], (int)pos.z);
+				if(f_data.paramList.Count >= 3)	this.MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[2], (int)pos.z);
 			}
 		}
 
@@ -925,10 +923,10 @@ namespace Evlelia
 			f_commandRunning = false;
 			
 			if(Work.stage != null){
-				int param1 = this.GetVariableValue(f_data.paramList[0]);
-				int param2 = this.GetVariableValue(f_data.paramList[1]);
+				int x = this.GetVariableValue(f_data.paramList[0]);
+				int y = this.GetVariableValue(f_data.paramList[1]);
 				
-				Work.stage.SetViewPosition(param1, param2);
+				Work.stage.SetViewPosition(x, y);
 			}
 		}
 		
@@ -942,8 +940,8 @@ namespace Evlelia
 			if(Work.stage != null){
 				Vector3 viewPos = (Vector3)Work.stage.GetViewPosition();
 
-				this.MathCommand(100010000, f_data.paramList[0], (int)viewPos.x);
-				this.MathCommand(100010000, f_data.paramList[1], (int)viewPos.y);
+				this.MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[0], (int)viewPos.x);
+				this.MathCommand(RpgScript.COMMAND_PARAM_SET, f_data.paramList[1], (int)viewPos.y);
 			}
 		}
 		
@@ -1026,7 +1024,7 @@ namespace Evlelia
 				                    // The position is set before SetPositionByMapChipNo,
 				                    // presumably so the depth value is in place before the chip
 				                    // sets the map position.
-				                    character.SetPosition(0.0f, 0.0f, 3900.1f);
+				                    character.SetPosition(0.0f, 0.0f, Define.Z_CHARACTER);
 									character.SetPositionByMapChipNo(events[i].chipNo);
 									character.SetMoveSpeed(2.0f);
 									character.SetAction(characterEventInfo.action);
@@ -1136,7 +1134,7 @@ namespace Evlelia
 				enemy.SetDirection(direction);
 				
 				// 敵を表示する
-				enemy.SetPosition(0.0f, 0.0f, 3900.1f);
+				enemy.SetPosition(0.0f, 0.0f, Define.Z_ENEMY);
 				enemy.SetPositionByMapChipNo(chipNo);
 
 				enemy.Show();
@@ -1173,7 +1171,7 @@ namespace Evlelia
 			Work.player.EnableHit();
 			
 			// パーティメンバーキャラクターを登場させる
-			for(int i=0; i<9; i++){
+			for(int i=0; i<Define.PARTY_MEMBER_NUM; i++){
 				
 				if(Work.playData.partyMemberTypes[i] != Character.Type.Null ){
 					Character member = EntryCharacter(Work.playData.partyMemberTypes[i]);
@@ -1203,7 +1201,7 @@ namespace Evlelia
 			{
 				character = this.CreateCharacter();
 				character.SetType(type);
-				character.SetPosition(0.0f, 0.0f, 3900.1f);
+				character.SetPosition(0.0f, 0.0f, Define.Z_CHARACTER);
 				character.SetMoveSpeed(2.0f);
 				character.Show();
 			}
@@ -1251,7 +1249,7 @@ namespace Evlelia
 
 										item.SetType(itemInfo.serialNo);
 				                        // Items use a z of 3890.1 rather than 3900.1.
-				                        item.SetPosition(0.0f, 0.0f, 3890.1f);
+				                        item.SetPosition(0.0f, 0.0f, Define.Z_ITEM);
 										item.SetPositionByMapChipNo(events[i].chipNo);
 
 										item.SetUniqueID(itemEventInfo.ID);
@@ -1313,7 +1311,7 @@ namespace Evlelia
 										gimmick = this.CreateGimmick();
 										
 										gimmick.SetType(gimmickInfo.serialNo);
-				                        gimmick.SetPosition(0.0f, 0.0f, 3900.1f);
+				                        gimmick.SetPosition(0.0f, 0.0f, Define.Z_GIMMICK);
 										gimmick.SetPositionByMapChipNo(events[i].chipNo);
 				                        gimmick.SetMoveSpeed(2.0f);
 										gimmick.SetAction(gimmickEventInfo.action);
@@ -1339,13 +1337,13 @@ namespace Evlelia
 			f_commandRunning = false;
 
 			if(Work.stage != null){
-				int param1 = this.GetVariableValue(f_data.paramList[0]);
-				int param2 = this.GetVariableValue(f_data.paramList[1]);
+				int x = this.GetVariableValue(f_data.paramList[0]);
+				int y = this.GetVariableValue(f_data.paramList[1]);
 
-				Work.stage.OpenDoor(param1, param2, true);
+				Work.stage.OpenDoor(x, y, true);
 
 				// ドアを開いたフラグをセットする
-				MapChip chip = Work.stage.GetMapChip(param1, param2, Stage.Layer.FloorAndWall);
+				MapChip chip = Work.stage.GetMapChip(x, y, Stage.Layer.FloorAndWall);
 				chip.closed = false;
 			}
 		}
@@ -1358,13 +1356,13 @@ namespace Evlelia
 			f_commandRunning = false;
 			
 			if(Work.stage != null){
-				int param1 = this.GetVariableValue(f_data.paramList[0]);
-				int param2 = this.GetVariableValue(f_data.paramList[1]);
+				int x = this.GetVariableValue(f_data.paramList[0]);
+				int y = this.GetVariableValue(f_data.paramList[1]);
 				
-				Work.stage.CloseDoor(param1, param2, true);
+				Work.stage.CloseDoor(x, y, true);
 
 				// ドアを閉じたフラグをセットする
-				MapChip chip = Work.stage.GetMapChip(param1, param2, Stage.Layer.FloorAndWall);
+				MapChip chip = Work.stage.GetMapChip(x, y, Stage.Layer.FloorAndWall);
 				chip.closed = true;
 			}
 		}
@@ -1377,15 +1375,15 @@ namespace Evlelia
 			f_commandRunning = false;
 
 			if(Work.stage != null){
-				Stage.Layer	layerNo   = (Stage.Layer)this.GetVariableValue(f_data.paramList[0]);
+				Stage.Layer	layer   = (Stage.Layer)this.GetVariableValue(f_data.paramList[0]);
 				int			chipPosX  = this.GetVariableValue(f_data.paramList[1]);
 				int			chipPosY  = this.GetVariableValue(f_data.paramList[2]);
-				int			chipIndex = this.GetVariableValue(f_data.paramList[3]);
+				int			imageNo = this.GetVariableValue(f_data.paramList[3]);
 
-				// Only the tile image changes; chipIndex is passed straight through to the chosen
+				// Only the tile image changes; imageNo is passed straight through to the chosen
 				// layer.
-				TiledMap tiledMap = Work.stage.GetTiledMap(layerNo);
-				tiledMap.SetMapChipImage(chipPosX, chipPosY, chipIndex);
+				TiledMap tiledMap = Work.stage.GetTiledMap(layer);
+				tiledMap.SetMapChipImage(chipPosX, chipPosY, imageNo);
 			}
 		}
 

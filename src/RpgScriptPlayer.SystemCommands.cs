@@ -50,7 +50,7 @@ namespace Evlelia
 				value = ( Work.game.IsEventPlaying() ) ? 1 : 0;
 			}
 			
-			MathCommand( 100010000, f_data.paramList[ 0 ], value );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], value );
 		}
 
 		/// <summary>
@@ -91,7 +91,7 @@ namespace Evlelia
 
 			int value = ( Work.game != null && Work.game.IsDoorOpened() ) ? 1 : 0;
 			
-			MathCommand( 100010000, f_data.paramList[ 0 ], value );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], value );
 		}
 
 		/// <summary>
@@ -104,7 +104,7 @@ namespace Evlelia
 			int paramType = GetVariableValue( f_data.paramList[ 0 ] );
 			int paramValue = Data.GetSystemParam( paramType );
 
-			MathCommand( 100010000, f_data.paramList[ 1 ], paramValue );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 1 ], paramValue );
 		}
 
 		/// <summary>
@@ -117,7 +117,7 @@ namespace Evlelia
 			int serialNo = GetVariableValue( f_data.paramList[ 0 ] );
 			int value = Work.playData.shopItemPurchaseds[ serialNo ] ? 1 : 0;
 			
-			MathCommand( 100010000, f_data.paramList[ 1 ], value );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 1 ], value );
 		}
 
 		/// <summary>
@@ -130,7 +130,7 @@ namespace Evlelia
 			// Flag 13 holds the defense-up state.
 			int value = Work.playData.IsFlagSet( 13 ) ? 1 : 0;
 			
-			MathCommand( 100010000, f_data.paramList[ 0 ], value );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], value );
 		}
 
 		/// <summary>
@@ -140,9 +140,7 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 
-			int fps = GetVariableValue( f_data.paramList[ 0 ] );
-			
-			Application.targetFrameRate = fps;
+			Application.targetFrameRate = GetVariableValue( f_data.paramList[ 0 ] );
 		}
 
 		/// <summary>
@@ -158,7 +156,7 @@ namespace Evlelia
 				pauseFlag = true;
 			}
 
-			MathCommand( 100010000, f_data.paramList[ 0 ], pauseFlag ? 1 : 0 );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], pauseFlag ? 1 : 0 );
 		}
 
 		/// <summary>
@@ -168,9 +166,7 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 
-			bool b = f_data.paramList[ 0 ] == 1 ? true : false;
-			
-			f_skipped = b;
+			f_skipped = f_data.paramList[ 0 ] == 1;
 		}
 		
 		/// <summary>
@@ -180,7 +176,7 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 
-			MathCommand( 100010000, f_data.paramList[ 0 ], ( f_skipped ) ? 1 : 0 );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], ( f_skipped ) ? 1 : 0 );
 		}
 		
 		/// <summary>
@@ -241,13 +237,13 @@ namespace Evlelia
 			f_commandRunning = false;
 
 			int bgmID = GetVariableValue( f_data.paramList[ 0 ] );
-			// Optional parameters default to: fade -1, loop on, volume 100, pitch 100, fade speed
+			// Optional parameters default to: fade -1, loop on, volume 100, pitch 100, delay
 			// 0, not forced.
-			int fadeTime = ( f_data.paramList.Count > 1 ) ? GetVariableValue( f_data.paramList[ 1 ] ) : -1;
+			int fadeSpeed = ( f_data.paramList.Count > 1 ) ? GetVariableValue( f_data.paramList[ 1 ] ) : -1;
 			int loopFlag = ( f_data.paramList.Count > 2 ) ? GetVariableValue( f_data.paramList[ 2 ] ) : 1;
 			int volume = ( f_data.paramList.Count > 3 ) ? GetVariableValue( f_data.paramList[ 3 ] ) : 100;
 			int pitch = ( f_data.paramList.Count > 4 ) ? GetVariableValue( f_data.paramList[ 4 ] ) : 100;
-			int fadeSpeed = ( f_data.paramList.Count > 5 ) ? GetVariableValue( f_data.paramList[ 5 ] ) : 0;
+			int delayFrames = ( f_data.paramList.Count > 5 ) ? GetVariableValue( f_data.paramList[ 5 ] ) : 0;
 			int force = ( f_data.paramList.Count > 6 ) ? GetVariableValue( f_data.paramList[ 6 ] ) : 0;
 
 			// While skipping, music starts only when force is 1.
@@ -269,8 +265,8 @@ namespace Evlelia
 					}
 					
 					Work.playBgmNo = soundID;
-					// fadeSpeed is counted in frames at 30 per second, so 15 gives 0.5 seconds.
-					Work.streamSoundChannel = sound.stream.Play( soundID, ( loopFlag == 1 ), ToSoundFadeTime( fadeTime ), (float)fadeSpeed * ( 1.0f / 30.0f ), 0.0f );
+					// delayFrames is counted in frames at 30 per second, so 15 gives 0.5 seconds.
+					Work.streamSoundChannel = sound.stream.Play( soundID, ( loopFlag == 1 ), ToSoundFadeTime( fadeSpeed ), (float)delayFrames * ( 1.0f / 30.0f ), 0.0f );
 					// Volume and pitch are percentages; 100 maps to 1.0.
 					sound.stream.SetVolume( Work.streamSoundChannel, (float)volume * 0.01f, 0.0f );
 					sound.stream.SetPitch( Work.streamSoundChannel, (float)pitch * 0.01f );
@@ -370,7 +366,7 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 			
-			MathCommand( 100010000, f_data.paramList[ 0 ], ( sound.stream.IsPlaying( Work.streamSoundChannel ) ? 1 : 0 ) );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], ( sound.stream.IsPlaying( Work.streamSoundChannel ) ? 1 : 0 ) );
 		}
 		
 		/// <summary>
@@ -407,7 +403,7 @@ namespace Evlelia
 				sound.effect.SetPitch( soundChannel, (float)pitch * 0.01f );
 				if( channel != -1 )
 				{
-					MathCommand( 100010000, channel, (int)soundChannel );
+					MathCommand( RpgScript.COMMAND_PARAM_SET, channel, (int)soundChannel );
 				}
 			}
 			else
@@ -415,7 +411,7 @@ namespace Evlelia
 				// When skipped, the channel variable receives -1; if no channel parameter was
 				// given, this writes to variable number -1, which matches neither range and is not
 				// stored.
-				MathCommand( 100010000, channel, -1 );
+				MathCommand( RpgScript.COMMAND_PARAM_SET, channel, -1 );
 			}
 		}
 		
@@ -505,7 +501,7 @@ namespace Evlelia
 			f_commandRunning = false;
 			
 			Sound.Effect.Channel channel = (Sound.Effect.Channel)GetVariableValue( f_data.paramList[ 0 ] );
-			MathCommand( 100010000, f_data.paramList[ 1 ], ( sound.effect.IsPlaying( channel ) ? 1 : 0 ) );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 1 ], ( sound.effect.IsPlaying( channel ) ? 1 : 0 ) );
 		}
 		
 		/// <summary>
@@ -538,12 +534,12 @@ namespace Evlelia
 				sound.effect.SetPitch( soundChannel, (float)pitch * 0.01f );
 				if( channel != -1 )
 				{
-					MathCommand( 100010000, channel, (int)soundChannel );
+					MathCommand( RpgScript.COMMAND_PARAM_SET, channel, (int)soundChannel );
 				}
 			}
 			else
 			{
-				MathCommand( 100010000, channel, -1 );
+				MathCommand( RpgScript.COMMAND_PARAM_SET, channel, -1 );
 			}
 		}
 		
@@ -615,7 +611,7 @@ namespace Evlelia
 			f_commandRunning = false;
 			
 			Sound.Effect.Channel channel = (Sound.Effect.Channel)GetVariableValue( f_data.paramList[ 0 ] );
-			MathCommand( 100010000, f_data.paramList[ 1 ], ( sound.effect.IsPlaying( channel ) ? 1 : 0 ) );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 1 ], ( sound.effect.IsPlaying( channel ) ? 1 : 0 ) );
 		}
 
 		/// <summary>
@@ -646,8 +642,7 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 			
-			int signal = GetVariableValue( f_data.paramList[ 0 ] );
-			SetSignal( (Signal)signal );
+			SetSignal( (Signal)GetVariableValue( f_data.paramList[ 0 ] ) );
 		}
 		
 		/// <summary>
@@ -656,7 +651,7 @@ namespace Evlelia
 		private void Command_SignalGet()
 		{
 			f_commandRunning = false;
-			MathCommand( 100010000, f_data.paramList[ 0 ], (int)f_signal );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], (int)f_signal );
 		}
 		
 		/// <summary>
@@ -699,20 +694,20 @@ namespace Evlelia
 
 			if( Work.debugScriptPlayRequest )
 			{
-				StoryEventInfo otherInfo = Data.GetStoryEventInfo( Work.debugEventID );
+				StoryEventInfo storyEventInfo = Data.GetStoryEventInfo( Work.debugEventID );
 
 				// フラグをリセットする。ストーリーフラグのみ
 				for( int flagNo = 1000; flagNo < 1500; flagNo++ )
 				{
 					Work.playData.ResetFlag( flagNo );
 				}
-				for( int flagNo = 1600; flagNo < 4096; flagNo++ )
+				for( int flagNo = 1600; flagNo < Define.FLAG_NUM; flagNo++ )
 				{
 					Work.playData.ResetFlag( flagNo );
 				}
 
 				// 指定したフラグを立てる
-				foreach( int define in otherInfo.debugFlagList )
+				foreach( int define in storyEventInfo.debugFlagList )
 				{
 					FlagInfo flagInfo = Data.GetFlagInfoByDefine( define );
 					// Defines without flag info are skipped rather than failing.
@@ -734,23 +729,23 @@ namespace Evlelia
 			if( Work.debugScriptPlayRequest )
 			{
 				// All nine party slots are cleared before the debug members are applied.
-				for( int i = 0; i < 9; i++ )
+				for( int i = 0; i < Define.PARTY_MEMBER_NUM; i++ )
 				{
 					Work.playData.partyMemberTypes[ i ] = Character.Type.None;
 				}
 
-				StoryEventInfo otherInfo = Data.GetStoryEventInfo( Work.debugEventID );
-				int memberTypeCount = otherInfo.debugMemberList.Count;
+				StoryEventInfo storyEventInfo = Data.GetStoryEventInfo( Work.debugEventID );
+				int memberTypeCount = storyEventInfo.debugMemberList.Count;
 
 				if( memberTypeCount > 0 )
 				{
 					// The first listed member becomes the player; the rest fill the party from
 					// slot 0, so at most ten entries fit.
-					Work.playData.playerCharacterType = Data.GetCharacterInfo( otherInfo.debugMemberList[ 0 ] ).type;
+					Work.playData.playerCharacterType = Data.GetCharacterInfo( storyEventInfo.debugMemberList[ 0 ] ).type;
 
 					for( int i = 1; i < memberTypeCount; i++ )
 					{
-						Work.playData.partyMemberTypes[ i - 1 ] = Data.GetCharacterInfo( otherInfo.debugMemberList[ i ] ).type;
+						Work.playData.partyMemberTypes[ i - 1 ] = Data.GetCharacterInfo( storyEventInfo.debugMemberList[ i ] ).type;
 					}
 				}
 				else
@@ -773,19 +768,19 @@ namespace Evlelia
 				MapData.Event[] events = Work.stage.GetEvent();
 				
 				int eventCount = events.Length;
-				bool mapBlank = true;
+				bool eventNotFound = true;
 
 				for( int i = 0; i < eventCount; i++ )
 				{
-					MapData.Event.Type mapType = events[ i ].type;
+					MapData.Event.Type eventType = events[ i ].type;
 					
-					switch( mapType )
+					switch( eventType )
 					{
 					case MapData.Event.Type.Character:
 						{
-							CharacterEventInfo otherInfo = Data.GetCharacterEventInfo( events[ i ].ID );
+							CharacterEventInfo characterEventInfo = Data.GetCharacterEventInfo( events[ i ].ID );
 							
-							if( otherInfo != null && otherInfo.scriptID == Work.debugEventID )
+							if( characterEventInfo != null && characterEventInfo.scriptID == Work.debugEventID )
 							{
 								Size mapSize = Work.stage.GetMapSize( Stage.Layer.FloorAndWall );
 								// Tries the four neighbouring chips, offsetting by one row (map
@@ -805,26 +800,26 @@ namespace Evlelia
 
 									if( Work.stage.GetMapChip( chipNo, Stage.Layer.FloorAndWall ).movableDirection != MapChip.MovableDirection.Unmovable )
 									{
-										CharacterInfo otherinfo = Data.GetCharacterInfo( otherInfo.characterID );
-										Character character = GetCharacter( otherinfo.type );
+										CharacterInfo characterInfo = Data.GetCharacterInfo( characterEventInfo.characterID );
+										Character character = GetCharacter( characterInfo.type );
 										if( character == null )
 										{
 											character = CreateCharacter();
-											character.SetType( otherinfo.type );
+											character.SetType( characterInfo.type );
 											// The position set here is immediately replaced by the
 											// map-chip placement; the third coordinate presumably
 											// carries depth.
-											character.SetPosition( 0.0f, 0.0f, 3900.1f );
+											character.SetPosition( 0.0f, 0.0f, Define.Z_CHARACTER );
 											character.SetPositionByMapChipNo( events[ i ].chipNo );
 										}
 
 										character.SetPositionByMapChipNo( events[ i ].chipNo );
 										character.SetMoveSpeed( 2.0f );
-										character.SetScriptID( otherInfo.scriptID );
+										character.SetScriptID( characterEventInfo.scriptID );
 
 										Work.player.SetPositionByMapChipNo( chipNo );
 										Work.game.SetViewPositionOfStage( Work.player.GetPosition(), true );
-										mapBlank = false;
+										eventNotFound = false;
 										// Breaks only the direction loop; later events are still
 										// scanned and may move the player again.
 										break;
@@ -839,7 +834,7 @@ namespace Evlelia
 							{
 								Work.player.SetPositionByMapChipNo( events[ i ].chipNo );
 								Work.game.SetViewPositionOfStage( Work.player.GetPosition(), true );
-								mapBlank = false;
+								eventNotFound = false;
 							}
 							break;
 						}
@@ -850,7 +845,7 @@ namespace Evlelia
 				Work.playData.eventRestTime = int.MaxValue;
 
 				// If no event on the map matched the debug ID, an error is recorded with that ID.
-				if( mapBlank )
+				if( eventNotFound )
 				{
 					Work.systemError = SystemError.NotFoundEventID;
 					Work.systemErrorOption1 = Work.debugEventID;
@@ -888,27 +883,27 @@ namespace Evlelia
 			{
 			// 100010000 is plain assignment, which is why every query command passes it to store a
 			// result into the given variable.
-			case 100010000:	paramValue  = v;		break;
-			case 100010100:	paramValue += v;		break;
-			case 100010200:	paramValue -= v;		break;
-			case 100010300:	paramValue *= v;		break;
+			case RpgScript.COMMAND_PARAM_SET:	paramValue  = v;		break;
+			case RpgScript.COMMAND_PARAM_ADD:	paramValue += v;		break;
+			case RpgScript.COMMAND_PARAM_SUB:	paramValue -= v;		break;
+			case RpgScript.COMMAND_PARAM_MUL:	paramValue *= v;		break;
 			// v of zero throws DivideByZeroException here and in the modulo case below; an unknown
 			// command code leaves the value unchanged and writes it back.
-			case 100010400:	paramValue /= v;		break;
-			case 100010500:	paramValue %= v;		break;
+			case RpgScript.COMMAND_PARAM_DIV:	paramValue /= v;		break;
+			case RpgScript.COMMAND_PARAM_MOD:	paramValue %= v;		break;
 			}
 
 			if( IsLocalVariable( paramNo ) )
 			{
 				// Local variables are numbered from 210000000 and stored per running script, so
 				// 210000005 maps to slot 5 of the current script's locals.
-				f_localVariables[ f_scriptNo ][ paramNo - 210000000 ] = paramValue;
+				f_localVariables[ f_scriptNo ][ paramNo - RpgScript.LOCAL_VARIABLE_START_ID ] = paramValue;
 			}
 			else if( IsGlobalVariable( paramNo ) )
 			{
 				// Global variables are numbered from 220000000, so 220000003 maps to slot 3 and is
 				// shared by all scripts.
-				f_globalVariables[ paramNo - 220000000 ] = paramValue;
+				f_globalVariables[ paramNo - RpgScript.GLOBAL_VARIABLE_START_ID ] = paramValue;
 			}
 		}
 
@@ -928,11 +923,11 @@ namespace Evlelia
 			{
 				// Result is stored directly rather than through MathCommand; a paramNo outside
 				// both variable ranges discards it.
-				f_localVariables[ f_scriptNo ][ paramNo - 210000000 ] = result;
+				f_localVariables[ f_scriptNo ][ paramNo - RpgScript.LOCAL_VARIABLE_START_ID ] = result;
 			}
 			else if( IsGlobalVariable( paramNo ) )
 			{
-				f_globalVariables[ paramNo - 220000000 ] = result;
+				f_globalVariables[ paramNo - RpgScript.GLOBAL_VARIABLE_START_ID ] = result;
 			}
 		}
 
@@ -950,12 +945,12 @@ namespace Evlelia
 				{
 				// Operator tokens are reserved codes; any other value is appended as its decimal
 				// text, so [dest, 3, 290000000, 4] yields "3+4".
-				case 290000000:	formula += "+";	break;
-				case 290000001:	formula += "-";	break;
-				case 290000002:	formula += "*";	break;
-				case 290000003:	formula += "/";	break;
-				case 290000004:	formula += "(";	break;
-				case 290000005:	formula += ")";	break;
+				case RpgScript.CALC_SYMBOL_ADD_ID:	formula += "+";	break;
+				case RpgScript.CALC_SYMBOL_SUB_ID:	formula += "-";	break;
+				case RpgScript.CALC_SYMBOL_MUL_ID:	formula += "*";	break;
+				case RpgScript.CALC_SYMBOL_DIV_ID:	formula += "/";	break;
+				case RpgScript.CALC_SYMBOL_PL_ID:	formula += "(";	break;
+				case RpgScript.CALC_SYMBOL_PR_ID:	formula += ")";	break;
 				default:			formula += data.paramList[ i ];	break;
 				}
 			}
@@ -974,9 +969,7 @@ namespace Evlelia
 			// int.MaxValue, and max is passed before min.
 			int max = ( f_data.paramList.Count > 1 ) ? GetVariableValue( f_data.paramList[ 1 ] ) : int.MaxValue;
 			int min = ( f_data.paramList.Count > 2 ) ? GetVariableValue( f_data.paramList[ 2 ] ) : 0;
-			int rand = Random.NextInt( max, min );
-
-			MathCommand( 100010000, f_data.paramList[ 0 ], rand );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], Random.NextInt( max, min ) );
 		}
 		
 		/// <summary>
@@ -1023,9 +1016,9 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 
-			int flagNo = GetVariableValue( f_data.paramList[ 0 ] );
+			int flagDefine = GetVariableValue( f_data.paramList[ 0 ] );
 
-			FlagInfo flagInfo = Data.GetFlagInfoByDefine( flagNo );
+			FlagInfo flagInfo = Data.GetFlagInfoByDefine( flagDefine );
 			// A define with no flag info throws here; FlagReset and FlagGet do the same.
 			Work.playData.SetFlag( flagInfo.no );
 		}
@@ -1037,9 +1030,9 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 
-			int flagNo = GetVariableValue( f_data.paramList[ 0 ] );
+			int flagDefine = GetVariableValue( f_data.paramList[ 0 ] );
 
-			FlagInfo flagInfo = Data.GetFlagInfoByDefine( flagNo );
+			FlagInfo flagInfo = Data.GetFlagInfoByDefine( flagDefine );
 			Work.playData.ResetFlag( flagInfo.no );
 		}
 		
@@ -1050,11 +1043,11 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 			
-			int flagNo = GetVariableValue( f_data.paramList[ 0 ] );
+			int flagDefine = GetVariableValue( f_data.paramList[ 0 ] );
 			
-			FlagInfo flagInfo = Data.GetFlagInfoByDefine( flagNo );
+			FlagInfo flagInfo = Data.GetFlagInfoByDefine( flagDefine );
 
-			MathCommand( 100010000, f_data.paramList[ 1 ], ( Work.playData.IsFlagSet( flagInfo.no ) ? 1 : 0 ) );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 1 ], ( Work.playData.IsFlagSet( flagInfo.no ) ? 1 : 0 ) );
 		}
 		
 		/// <summary>
@@ -1069,7 +1062,7 @@ namespace Evlelia
 			MapInfo mapInfo = Data.GetMapInfo( mapID );
 			
 			// Map visit flags are numbered 600 plus the map's serial number.
-			Work.playData.SetFlag( 600 + mapInfo.serialNo );
+			Work.playData.SetFlag( Define.FLAG_MAP_ENTERED_START + mapInfo.serialNo );
 		}
 		
 		/// <summary>
@@ -1085,7 +1078,7 @@ namespace Evlelia
 			ItemInfo itemInfo = Data.GetItemInfoBySerialNo( serialNo );
 			
 			// Flag 840 + serialNo selects the item's alternate name.
-			string name = ( Work.playData.IsFlagSet( 840 + serialNo ) ) ? itemInfo.name2 : itemInfo.name;
+			string name = ( Work.playData.IsFlagSet( Define.FLAG_ITEM_000_CHECKED + serialNo ) ) ? itemInfo.name2 : itemInfo.name;
 			f_strings[ f_scriptNo ][ stringNo ] = name;
 		}
 		
@@ -1111,7 +1104,7 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 			
-			MathCommand( 100010000, f_data.paramList[ 0 ], Work.playData.playTime );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], Work.playData.playTime );
 		}
 		
 		/// <summary>
@@ -1131,7 +1124,7 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 
-			MathCommand( 100010000, f_data.paramList[ 0 ], Work.playData.eventRestTime );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], Work.playData.eventRestTime );
 		}
 		
 		/// <summary>
@@ -1166,8 +1159,8 @@ namespace Evlelia
 				if( f_commandTime == 0 )
 				{
 					// Default speed code 1 is 15 frames and default color code 0 is black.
-					int fadeSpeed = ( f_data.paramList.Count > 0 ) ? GetVariableValue( f_data.paramList[ 0 ] ) : 1;
-					int colorNo = ( f_data.paramList.Count > 1 ) ? GetVariableValue( f_data.paramList[ 1 ] ) : 0;
+					int fadeSpeed = ( f_data.paramList.Count > 0 ) ? GetVariableValue( f_data.paramList[ 0 ] ) : RpgScript.DEFINE_FADE_SPEED_NORMAL;
+					int colorNo = ( f_data.paramList.Count > 1 ) ? GetVariableValue( f_data.paramList[ 1 ] ) : RpgScript.DEFINE_COLOR_BLACK;
 					Work.transition.FadeIn( FadeSpeedToTime( fadeSpeed ), ColorNoToColor( colorNo ) );
 				}
 				else
@@ -1197,8 +1190,8 @@ namespace Evlelia
 
 				if( f_commandTime == 0 )
 				{
-					int fadeSpeed = ( f_data.paramList.Count > 0 ) ? GetVariableValue( f_data.paramList[ 0 ] ) : 1;
-					int colorNo = ( f_data.paramList.Count > 1 ) ? GetVariableValue( f_data.paramList[ 1 ] ) : 0;
+					int fadeSpeed = ( f_data.paramList.Count > 0 ) ? GetVariableValue( f_data.paramList[ 0 ] ) : RpgScript.DEFINE_FADE_SPEED_NORMAL;
+					int colorNo = ( f_data.paramList.Count > 1 ) ? GetVariableValue( f_data.paramList[ 1 ] ) : RpgScript.DEFINE_COLOR_BLACK;
 					Work.transition.FadeOut( FadeSpeedToTime( fadeSpeed ), ColorNoToColor( colorNo ) );
 				}
 				else
@@ -1224,37 +1217,37 @@ namespace Evlelia
 			// Unknown codes give the default Color, which is all zero, including alpha.
 			switch( colorNo )
 			{
-			case 0:
+			case RpgScript.DEFINE_COLOR_BLACK:
 				{
 					color = Color.black;
 					break;
 				}
-			case 1:
+			case RpgScript.DEFINE_COLOR_WHITE:
 				{
 					color = Color.white;
 					break;
 				}
-			case 2:
+			case RpgScript.DEFINE_COLOR_POISON_GAS:
 				{
 					color = Convert.ToColor( 220, 220, 0, 255 );
 					break;
 				}
-			case 3:
+			case RpgScript.DEFINE_COLOR_ALERT:
 				{
 					color = Convert.ToColor( 255, 0, 0, 255 );
 					break;
 				}
-			case 4:
+			case RpgScript.DEFINE_COLOR_SWITCH_BLUE:
 				{
 					color = Convert.ToColor( 0, 0, 256, 255 );
 					break;
 				}
-			case 5:
+			case RpgScript.DEFINE_COLOR_SWITCH_RED_AND_BLUE:
 				{
 					color = Convert.ToColor( 0, 64, 256, 255 );
 					break;
 				}
-			case 6:
+			case RpgScript.DEFINE_COLOR_LIGHT_OFF:
 				{
 					color = Convert.ToColor( 64, 64, 64, 255 );
 					break;
@@ -1271,9 +1264,9 @@ namespace Evlelia
 			// Unknown speed codes give 0 frames.
 			switch( fadeSpeed )
 			{
-			case 2:		{ time = 8; break; }
-			case 1:		{ time = 15; break; }
-			case 0:		{ time = 30; break; }
+			case RpgScript.DEFINE_FADE_SPEED_FAST:		{ time = 8; break; }
+			case RpgScript.DEFINE_FADE_SPEED_NORMAL:		{ time = 15; break; }
+			case RpgScript.DEFINE_FADE_SPEED_SLOW:		{ time = 30; break; }
 			}
 
 			return time;
@@ -1347,7 +1340,7 @@ namespace Evlelia
 			
 			int serialNo = GetVariableValue( f_data.paramList[ 0 ] );
 			
-			MathCommand( 100010000, f_data.paramList[ 1 ], (int)Data.GetItemInfoBySerialNo( serialNo ).category );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 1 ], (int)Data.GetItemInfoBySerialNo( serialNo ).category );
 		}
 		
 		/// <summary>
@@ -1359,7 +1352,7 @@ namespace Evlelia
 			
 			int serialNo = GetVariableValue( f_data.paramList[ 0 ] );
 
-			MathCommand( 100010000, f_data.paramList[ 1 ], Data.GetItemInfoBySerialNo( serialNo ).afterObtainScripID );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 1 ], Data.GetItemInfoBySerialNo( serialNo ).afterObtainScripID );
 		}
 		
 		/// <summary>
@@ -1380,18 +1373,18 @@ namespace Evlelia
 				listIndex = Work.mapItemTypeList.IndexOf( itemType );
 				if( listIndex != -1 )
 				{
-					MathCommand( 100010000, f_data.paramList[ 2 ], Work.playData.IsFlagSet( 780 + listIndex ) ? 1 : 0 );
+					MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 2 ], Work.playData.IsFlagSet( Define.FLAG_MAP_00_HAD + listIndex ) ? 1 : 0 );
 					return;
 				}
 				
 				listIndex = Work.documentItemTypeList.IndexOf( itemType );
 				if( listIndex != -1 )
 				{
-					MathCommand( 100010000, f_data.paramList[ 2 ], Work.playData.IsFlagSet( 800 + listIndex ) ? 1 : 0 );
+					MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 2 ], Work.playData.IsFlagSet( Define.FLAG_DOCUMENT_00_HAD + listIndex ) ? 1 : 0 );
 					return;
 				}
 
-				MathCommand( 100010000, f_data.paramList[ 2 ], Work.game.HaveItemInBelonging( itemType, itemNum ) ? 1 : 0 );
+				MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 2 ], Work.game.HaveItemInBelonging( itemType, itemNum ) ? 1 : 0 );
 			}
 		}
 		
@@ -1402,7 +1395,7 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 			
-			MathCommand( 100010000, f_data.paramList[ 0 ], Work.game.IsFullItemOfBag() ? 1 : 0 );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], Work.game.IsFullItemOfBag() ? 1 : 0 );
 		}
 		
 		/// <summary>
@@ -1415,7 +1408,7 @@ namespace Evlelia
 			int itemType = GetVariableValue( f_data.paramList[ 0 ] );
 			int itemNum = GetVariableValue( f_data.paramList[ 1 ] );
 
-			MathCommand( 100010000, f_data.paramList[ 2 ], Work.game.CanAddItemToBag( itemType, itemNum ) ? 1 : 0 );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 2 ], Work.game.CanAddItemToBag( itemType, itemNum ) ? 1 : 0 );
 		}
 		
 		/// <summary>
@@ -1427,8 +1420,8 @@ namespace Evlelia
 			
 			int eventID = GetVariableValue( f_data.paramList[ 0 ] );
 			
-			ItemEventInfo otherInfo = Data.GetItemEventInfo( eventID );
-			Work.playData.SetFlag( otherInfo.flagNo );
+			ItemEventInfo itemEventInfo = Data.GetItemEventInfo( eventID );
+			Work.playData.SetFlag( itemEventInfo.flagNo );
 		}
 		
 		/// <summary>
@@ -1440,12 +1433,12 @@ namespace Evlelia
 			
 			int eventID = GetVariableValue( f_data.paramList[ 0 ] );
 			
-			ItemEventInfo otherInfo = Data.GetItemEventInfo( eventID );
+			ItemEventInfo itemEventInfo = Data.GetItemEventInfo( eventID );
 			
 			// Unknown event IDs leave the destination variable unchanged.
-			if( otherInfo != null )
+			if( itemEventInfo != null )
 			{
-				MathCommand( 100010000, f_data.paramList[ 1 ], Work.playData.IsFlagSet( otherInfo.flagNo ) ? 1 : 0 );
+				MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 1 ], Work.playData.IsFlagSet( itemEventInfo.flagNo ) ? 1 : 0 );
 			}
 		}
 		
@@ -1456,7 +1449,7 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 			
-			MathCommand( 100010000, f_data.paramList[ 0 ], Work.playData.currentMapID );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], Work.playData.currentMapID );
 		}
 		
 		/// <summary>
@@ -1478,7 +1471,7 @@ namespace Evlelia
 		{
 			f_commandRunning = false;
 			
-			MathCommand( 100010000, f_data.paramList[ 0 ], Work.playData.lastMapID );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 0 ], Work.playData.lastMapID );
 		}
 		
 		/// <summary>
@@ -1491,7 +1484,7 @@ namespace Evlelia
 			int serialNo = GetVariableValue( f_data.paramList[ 0 ] );
 			MedicineInfo info = Data.GetMedicineInfo( Data.GetItemInfoBySerialNo( serialNo ).ID );
 			
-			MathCommand( 100010000, f_data.paramList[ 1 ], info.recoveryLifePoint );
+			MathCommand( RpgScript.COMMAND_PARAM_SET, f_data.paramList[ 1 ], info.recoveryLifePoint );
 		}
 	}
 }

@@ -161,8 +161,8 @@ namespace Evlelia
 		/// </summary>
 		private int f_mapChipEffectID = MAP_CHIP_EFFECT_START_ID;
 
-		private static Character.Type[] f_tempPartyMemberTypes = new Character.Type[9];
-		private static Direction[] f_tempPartyMemberDirections = new Direction[9];
+		private static Character.Type[] f_tempPartyMemberTypes = new Character.Type[Define.PARTY_MEMBER_NUM];
+		private static Direction[] f_tempPartyMemberDirections = new Direction[Define.PARTY_MEMBER_NUM];
 
 		private static Signal f_signal = Signal.None;
 
@@ -183,9 +183,9 @@ namespace Evlelia
 				for( int i = 0 ; i < GLOBAL_VARIABLE_MAX ; i ++ ) {
 					f_globalVariables[i] = 0;
 				}
-				// 9 matches the length of both temporary party arrays; changing one size without
+				// PARTY_MEMBER_NUM matches the length of both temporary party arrays; changing one size without
 				// the other would overrun.
-				for( int i = 0 ; i < 9 ; i ++ ) {
+				for( int i = 0 ; i < Define.PARTY_MEMBER_NUM ; i ++ ) {
 					f_tempPartyMemberTypes[i] = Character.Type.None;
 					f_tempPartyMemberDirections[i] = Direction.Neutral;
 				}

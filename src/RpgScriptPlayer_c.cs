@@ -57,7 +57,7 @@ namespace Evlelia
 			Enemy enemy = GetEnemy (enemyID);
 
 			if (enemy != null) {
-				MathCommand (100010000, f_data.paramList [1], (int)enemy.GetAction ());
+				MathCommand (RpgScript.COMMAND_PARAM_SET, f_data.paramList [1], (int)enemy.GetAction ());
 			}
 		}
 
@@ -73,24 +73,24 @@ namespace Evlelia
 			float		speed		= 0.0f;
 
 			switch (GetVariableValue (f_data.paramList [1])) {
-			case 0:	//ふつう
-				speed = 1.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_SLOW:	//遅い
+				speed = Define.CHARACTER_MOVE_SPEED_SLOW;
 				break;
 
-			case 1:	//はやい
-				speed = 2.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_NORMAL:	//普通
+				speed = Define.CHARACTER_MOVE_SPEED_NORMAL;
 				break;
 
-			case 2:	//とてもはやい
-				speed = 3.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_FAST:	//速い
+				speed = Define.CHARACTER_MOVE_SPEED_FAST;
 				break;
 
-			case 3:	//おそい
-				speed = 0.5f;
+			case RpgScript.DEFINE_MOVE_SPEED_SLOWER:	//遅すぎ
+				speed = Define.CHARACTER_MOVE_SPEED_SLOWER;
 				break;
 
-			case 4:	//ほとんど動かない
-				speed = 4.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_FASTER:	//速すぎ
+				speed = Define.CHARACTER_MOVE_SPEED_FASTER;
 				break;
 			}
 
@@ -105,13 +105,13 @@ namespace Evlelia
 			f_commandRunning = false;
 			int							enemyID		= GetVariableValue (f_data.paramList [0]);
 			MapObject.JumpKind	kind		= (MapObject.JumpKind)GetVariableValue (f_data.paramList [1]);
-			// The speed parameter is optional; when the script leaves it out, 0 is passed.
-			int							speed		= (f_data.paramList.Count > 2) ? GetVariableValue (f_data.paramList [2]) : 0;
+			// The jump count parameter is optional; when the script leaves it out, 0 is passed.
+			int							jumpCount		= (f_data.paramList.Count > 2) ? GetVariableValue (f_data.paramList [2]) : 0;
 
 			Enemy enemy = GetEnemy (enemyID);
 
 			if (enemy != null) {
-				enemy.StartJump (kind, speed);
+				enemy.StartJump (kind, jumpCount);
 			}
 		}
 
@@ -129,7 +129,7 @@ namespace Evlelia
 			if (f_data.paramList.Count == 0) {
 				bool isJumping = false;
 
-				for (int i = 0; i < 25; i++) {
+				for (int i = 0; i < Define.ENEMY_NUM; i++) {
 					if (Work.enemies [i] != null) {
 						if (Work.enemies [i].IsJumping ()) {
 							isJumping = true;
@@ -236,7 +236,7 @@ namespace Evlelia
 			int		enemyID	= GetVariableValue (f_data.paramList [0]);
 			bool	enable	= GetVariableValue (f_data.paramList [1]) == 1;
 
-			for (int i = 0; i < 25; i++) {
+			for (int i = 0; i < Define.ENEMY_NUM; i++) {
 				if (Work.enemies [i] != null) {
 					if (Work.enemies [i].GetUniqueID () == enemyID) {
 						Work.enemies [i].SetPauseGroup ((enable ? Task.PauseGroup.Exception1 : Task.PauseGroup.Base), false);
@@ -311,7 +311,7 @@ namespace Evlelia
 						item.SetType (itemInfo.serialNo, true);
 						// The depth is set here before the map chip position is applied;
 						// SetPositionByMapChipNo is given only the chip number.
-						item.SetPosition (0.0f, 0.0f, 3890.1f);
+						item.SetPosition (0.0f, 0.0f, Define.Z_ITEM);
 						item.SetPositionByMapChipNo (SearchChipNoOfEvent (eventID));
 						item.SetUniqueID (eventID);
 						// The offset is applied last, after the chip position is placed.
@@ -333,7 +333,7 @@ namespace Evlelia
 			if (f_data.paramList.Count == 0) {
 				bool	isBusy				= false;
 
-				for (int i = 0; i < 30; i++) {
+				for (int i = 0; i < Define.ITEM_NUM; i++) {
 					if (Work.items [i] != null) {
 						if (Work.items [i].IsPausing () == false) {
 							if (Work.items [i].IsBusy () == true) {
@@ -374,7 +374,7 @@ namespace Evlelia
 			f_commandRunning = false;
 			int eventID = GetVariableValue (f_data.paramList [0]);
 
-			for (int i = 0; i < 30; i++) {
+			for (int i = 0; i < Define.ITEM_NUM; i++) {
 				if (Work.items[i] != null) {
 					if (Work.items[i].GetUniqueID () == eventID) {
 						Work.stage.RemoveMapObjectFromList (Work.items [i]);
@@ -464,7 +464,7 @@ namespace Evlelia
 			if (f_data.paramList.Count == 0) {
 				bool isPositionMoving = false;
 				
-				for (int i = 0; i < 30; i++) {
+				for (int i = 0; i < Define.ITEM_NUM; i++) {
 					if (Work.items [i] != null) {
 						if (Work.items [i].IsPositionMoving () == true) {
 							isPositionMoving = true;
@@ -577,12 +577,12 @@ namespace Evlelia
 			f_commandRunning = false;
 			int							itemEventID	= GetVariableValue (f_data.paramList [0]);
 			MapObject.JumpKind	kind		= (MapObject.JumpKind)GetVariableValue (f_data.paramList [1]);
-			int							speed		= (f_data.paramList.Count > 2) ? GetVariableValue (f_data.paramList [2]) : 0;
+			int							jumpCount		= (f_data.paramList.Count > 2) ? GetVariableValue (f_data.paramList [2]) : 0;
 			
 			Item item = GetItem (itemEventID);
 			
 			if (item != null) {
-				item.StartJump (kind, speed);
+				item.StartJump (kind, jumpCount);
 			}
 		}
 		
@@ -593,7 +593,7 @@ namespace Evlelia
 			if (f_data.paramList.Count == 0) {
 				bool isJumping = false;
 				
-				for (int i = 0; i < 30; i++) {
+				for (int i = 0; i < Define.ITEM_NUM; i++) {
 					if (Work.items [i] != null) {
 						if (Work.items [i].IsJumping ()) {
 							isJumping = true;
@@ -644,24 +644,24 @@ namespace Evlelia
 			float		speed		= 0.0f;
 			
 			switch (GetVariableValue (f_data.paramList [1])) {
-			case 0:	//ふつう
-				speed = 1.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_SLOW:	//遅い
+				speed = Define.CHARACTER_MOVE_SPEED_SLOW;
 				break;
 				
-			case 1:	//はやい
-				speed = 2.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_NORMAL:	//普通
+				speed = Define.CHARACTER_MOVE_SPEED_NORMAL;
 				break;
 				
-			case 2:	//とてもはやい
-				speed = 3.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_FAST:	//速い
+				speed = Define.CHARACTER_MOVE_SPEED_FAST;
 				break;
 				
-			case 3:	//おそい
-				speed = 0.5f;
+			case RpgScript.DEFINE_MOVE_SPEED_SLOWER:	//遅すぎ
+				speed = Define.CHARACTER_MOVE_SPEED_SLOWER;
 				break;
 				
-			case 4:	//ほとんど動かない
-				speed = 4.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_FASTER:	//速すぎ
+				speed = Define.CHARACTER_MOVE_SPEED_FASTER;
 				break;
 			}
 			
@@ -697,7 +697,7 @@ namespace Evlelia
 						// Each new gimmick starts at speed 2.0f, the same value as grade 1 in
 						// Command_GimmickMoveSpeedSet.
 						gimmick.SetMoveSpeed (2.0f);
-						gimmick.SetPosition (0.0f, 0.0f, 3900.1f);
+						gimmick.SetPosition (0.0f, 0.0f, Define.Z_GIMMICK);
 						gimmick.SetAction (gimmickEventInfo.action, false);
 						gimmick.SetUniqueID (eventID);
 						gimmick.SetPositionByMapChipNo (SearchChipNoOfEvent (eventID));
@@ -718,7 +718,7 @@ namespace Evlelia
 			if (f_data.paramList.Count == 0) {
 				bool	isBusy				= false;
 				
-				for (int i = 0; i < 8; i++) {
+				for (int i = 0; i < Define.GIMMICK_NUM; i++) {
 					if (Work.gimmicks [i] != null) {
 						if (Work.gimmicks [i].IsPausing () == false) {
 							if (Work.gimmicks [i].IsBusy () == true) {
@@ -756,7 +756,7 @@ namespace Evlelia
 			f_commandRunning = false;
 			int eventID = GetVariableValue (f_data.paramList [0]);
 
-			for (int i = 0; i < 8; i++) {
+			for (int i = 0; i < Define.GIMMICK_NUM; i++) {
 				if (Work.gimmicks[i] != null) {
 					if (Work.gimmicks[i].GetUniqueID () == eventID) {
 						Work.stage.RemoveMapObjectFromList (Work.gimmicks [i]);
@@ -850,7 +850,7 @@ namespace Evlelia
 			if (f_data.paramList.Count == 0) {
 				bool isPositionMoving = false;
 				
-				for (int i = 0; i < 8; i++) {
+				for (int i = 0; i < Define.GIMMICK_NUM; i++) {
 					if (Work.gimmicks [i] != null) {
 						if (Work.gimmicks [i].IsPositionMoving () == true) {
 							isPositionMoving = true;
@@ -864,10 +864,10 @@ namespace Evlelia
 					f_commandRunning = false;
 				}
 			} else {
-				int	gimmickGroupeID	= GetVariableValue (f_data.paramList [0]);
+				int	gimmickEventID	= GetVariableValue (f_data.paramList [0]);
 				Gimmick	gimmick;
 				
-				gimmick = GetGimmick (gimmickGroupeID);
+				gimmick = GetGimmick (gimmickEventID);
 				if (gimmick == null) {
 					f_loopEnded = false;
 					f_commandRunning = false;
@@ -881,9 +881,9 @@ namespace Evlelia
 		void Command_GimmickPositionMovingCheck ()
 		{
 			f_commandRunning = false;
-			int					gimmickGroupeID	= GetVariableValue (f_data.paramList [0]);
+			int					gimmickEventID	= GetVariableValue (f_data.paramList [0]);
 			
-			CheckPositionMovingOfMapObject (GetGimmick (gimmickGroupeID), f_data.paramList);
+			CheckPositionMovingOfMapObject (GetGimmick (gimmickEventID), f_data.paramList);
 		}
 		
 		void Command_GimmickPositionMoveCancel ()
@@ -934,7 +934,7 @@ namespace Evlelia
 			if (f_data.paramList.Count == 0) {
 				bool isRotationMoving = false;
 				
-				for (int i = 0; i < 8; i++) {
+				for (int i = 0; i < Define.GIMMICK_NUM; i++) {
 					if (Work.gimmicks [i] != null) {
 						if (Work.gimmicks [i].IsRotationMoving () == true) {
 							isRotationMoving = true;
@@ -948,10 +948,10 @@ namespace Evlelia
 					f_commandRunning = false;
 				}
 			} else {
-				int	gimmickGroupeID	= GetVariableValue (f_data.paramList [0]);
+				int	gimmickEventID	= GetVariableValue (f_data.paramList [0]);
 				Gimmick	gimmick;
 				
-				gimmick = GetGimmick (gimmickGroupeID);
+				gimmick = GetGimmick (gimmickEventID);
 				if (gimmick == null) {
 					f_loopEnded = false;
 					f_commandRunning = false;
@@ -1014,7 +1014,7 @@ namespace Evlelia
 			Gimmick gimmick = GetGimmick (gimmickEventID);
 			
 			if (gimmick != null) {
-				MathCommand (100010000, f_data.paramList [1], (int)gimmick.GetAction ());
+				MathCommand (RpgScript.COMMAND_PARAM_SET, f_data.paramList [1], (int)gimmick.GetAction ());
 			}
 		}
 
@@ -1028,24 +1028,24 @@ namespace Evlelia
 			float		speed		= 0.0f;
 			
 			switch (GetVariableValue (f_data.paramList [1])) {
-			case 0:	//ふつう
-				speed = 1.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_SLOW:	//遅い
+				speed = Define.CHARACTER_MOVE_SPEED_SLOW;
 				break;
 				
-			case 1:	//はやい
-				speed = 2.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_NORMAL:	//普通
+				speed = Define.CHARACTER_MOVE_SPEED_NORMAL;
 				break;
 				
-			case 2:	//とてもはやい
-				speed = 3.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_FAST:	//速い
+				speed = Define.CHARACTER_MOVE_SPEED_FAST;
 				break;
 				
-			case 3:	//おそい
-				speed = 0.5f;
+			case RpgScript.DEFINE_MOVE_SPEED_SLOWER:	//遅すぎ
+				speed = Define.CHARACTER_MOVE_SPEED_SLOWER;
 				break;
 				
-			case 4:	//ほとんど動かない
-				speed = 4.0f;
+			case RpgScript.DEFINE_MOVE_SPEED_FASTER:	//速すぎ
+				speed = Define.CHARACTER_MOVE_SPEED_FASTER;
 				break;
 			}
 			
@@ -1085,9 +1085,9 @@ namespace Evlelia
 			Gimmick gimmick = GetGimmick (gimmickEventID);
 			if (gimmick != null) {
 				Size size = gimmick.GetSize ();
-				MathCommand (100010000, f_data.paramList [1], size.w);
-				MathCommand (100010000, f_data.paramList [2], size.h);
-				MathCommand (100010000, f_data.paramList [3], size.d);
+				MathCommand (RpgScript.COMMAND_PARAM_SET, f_data.paramList [1], size.w);
+				MathCommand (RpgScript.COMMAND_PARAM_SET, f_data.paramList [2], size.h);
+				MathCommand (RpgScript.COMMAND_PARAM_SET, f_data.paramList [3], size.d);
 			}
 		}
 
@@ -1106,7 +1106,7 @@ namespace Evlelia
 		/// </summary>
 		Character GetCharacter (Character.Type type)
 		{
-			for (int i = 0; i < 25; i++) {
+			for (int i = 0; i < Define.CHARACTER_NUM; i++) {
 				if (Work.characters [i] != null) {
 					if (Work.characters [i].GetType () == type) {
 						return Work.characters [i];
@@ -1123,7 +1123,7 @@ namespace Evlelia
 		/// </summary>
 		Character CreateCharacter ()
 		{
-			for (int i = 0; i < 25; i++) {
+			for (int i = 0; i < Define.CHARACTER_NUM; i++) {
 				if (Work.characters [i] == null) {
 					Work.characters [i] = AddTask (typeof (Character), new object[0]) as Character;
 					Work.stage.AddMapObjectToList (Work.characters [i]);
@@ -1139,7 +1139,7 @@ namespace Evlelia
 		/// </summary>
 		Enemy GetEnemy (int enemyID)
 		{
-			for (int i = 0; i < 25; i++) {
+			for (int i = 0; i < Define.ENEMY_NUM; i++) {
 				if (Work.enemies [i] != null) {
 					if (Work.enemies [i].GetUniqueID () == enemyID) {
 						return Work.enemies [i];
@@ -1156,7 +1156,7 @@ namespace Evlelia
 		/// </summary>
 		Enemy CreateEnemy (Enemy.Type type)
 		{
-			for (int i = 0; i < 25; i++) {
+			for (int i = 0; i < Define.ENEMY_NUM; i++) {
 				if (Work.enemies [i] == null) {
 					Enemy enemy = Work.game.AddEnemy (type);
 
@@ -1177,7 +1177,7 @@ namespace Evlelia
 		/// </summary>
 		Item GetItem (int itemEventID)
 		{
-			for (int i = 0; i < 30; i++) {
+			for (int i = 0; i < Define.ITEM_NUM; i++) {
 				if (Work.items [i] != null) {
 					if (Work.items [i].GetUniqueID () == itemEventID) {
 						return Work.items [i];
@@ -1190,7 +1190,7 @@ namespace Evlelia
 
 		Item CreateItem ()
 		{
-			for (int i = 0; i < 30; i++) {
+			for (int i = 0; i < Define.ITEM_NUM; i++) {
 				if (Work.items [i] == null) {
 					Work.items [i] = AddTask (typeof (Item), new object[0]) as Item;
 					Work.stage.AddMapObjectToList (Work.items [i]);
@@ -1206,7 +1206,7 @@ namespace Evlelia
 		/// </summary>
 		Gimmick GetGimmick (int gimmickEventID)
 		{
-			for (int i = 0; i < 8; i++) {
+			for (int i = 0; i < Define.GIMMICK_NUM; i++) {
 				if (Work.gimmicks [i] != null) {
 					if (Work.gimmicks [i].GetUniqueID () == gimmickEventID) {
 						return Work.gimmicks [i];
@@ -1223,7 +1223,7 @@ namespace Evlelia
 		/// </summary>
 		Gimmick CreateGimmick ()
 		{
-			for (int i = 0; i < 8; i++) {
+			for (int i = 0; i < Define.GIMMICK_NUM; i++) {
 				if (Work.gimmicks [i] == null) {
 					Work.gimmicks [i] = AddTask (typeof (Gimmick), new object[0]) as Gimmick;
 					Work.stage.AddMapObjectToList (Work.gimmicks [i]);
@@ -1255,8 +1255,8 @@ namespace Evlelia
 
 				// Each MathCommand call with 100010000 writes a value into the variable named by
 				// that parameter.
-				MathCommand (100010000, paramList [1], pos.x);
-				MathCommand (100010000, paramList [2], pos.y);
+				MathCommand (RpgScript.COMMAND_PARAM_SET, paramList [1], pos.x);
+				MathCommand (RpgScript.COMMAND_PARAM_SET, paramList [2], pos.y);
 			}
 		}
 
@@ -1277,9 +1277,9 @@ namespace Evlelia
 				Vector3 offset = mapObject.GetPositionOffset (MapObject.Parts.Body);
 
 				// The cast to int drops any fractional part of the offset.
-				MathCommand (100010000, paramList [1], (int)offset.x);
-				MathCommand (100010000, paramList [2], (int)offset.y);
-				MathCommand (100010000, paramList [3], (int)offset.z);
+				MathCommand (RpgScript.COMMAND_PARAM_SET, paramList [1], (int)offset.x);
+				MathCommand (RpgScript.COMMAND_PARAM_SET, paramList [2], (int)offset.y);
+				MathCommand (RpgScript.COMMAND_PARAM_SET, paramList [3], (int)offset.z);
 			}
 		}
 
@@ -1304,9 +1304,9 @@ namespace Evlelia
 
 				// This is the inverse of the raw setter: 1.234f becomes 123. The cast to int
 				// truncates toward zero, so a round trip loses any precision below one hundredth.
-				MathCommand (100010000, paramList [1], (int)(pos.x * 100.0f));
-				MathCommand (100010000, paramList [2], (int)(pos.y * 100.0f));
-				MathCommand (100010000, paramList [3], (int)(pos.z * 100.0f));
+				MathCommand (RpgScript.COMMAND_PARAM_SET, paramList [1], (int)(pos.x * 100.0f));
+				MathCommand (RpgScript.COMMAND_PARAM_SET, paramList [2], (int)(pos.y * 100.0f));
+				MathCommand (RpgScript.COMMAND_PARAM_SET, paramList [3], (int)(pos.z * 100.0f));
 			}
 		}
 	}

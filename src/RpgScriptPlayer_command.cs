@@ -173,7 +173,7 @@ namespace Evlelia
 
 				f_eventPicture = AddTask(typeof(EventPicture)) as EventPicture;
 				f_eventPicture.SetScene((EventPicture.Scene)sceneNo);
-				f_eventPicture.SetPosition(0f, 20f, -900f);
+				f_eventPicture.SetPosition(0f, 20f, Define.Z_EVENT_PICTURE);
 				// The stage light is hidden while an event picture is shown and shown again by
 				// Command_EventPictureDelete.
 				Work.stageLight.Hide();
@@ -251,7 +251,7 @@ namespace Evlelia
 			{
 				int x = GetVariableValue(f_data.paramList[0]);
 				int y = GetVariableValue(f_data.paramList[1]);
-				f_eventPicture.SetPosition(x, y, -900f);
+				f_eventPicture.SetPosition(x, y, Define.Z_EVENT_PICTURE);
 			}
 		}
 
@@ -269,11 +269,11 @@ namespace Evlelia
 				// frames.
 				if(!f_skipped)
 				{
-					f_eventPicture.MovePosition(x, y, -900f, time, Mathf.InterpolationMode.Linear);
+					f_eventPicture.MovePosition(x, y, Define.Z_EVENT_PICTURE, time, Mathf.InterpolationMode.Linear);
 				}
 				else
 				{
-					f_eventPicture.SetPosition(x, y, -900f);
+					f_eventPicture.SetPosition(x, y, Define.Z_EVENT_PICTURE);
 				}
 			}
 		}
@@ -318,9 +318,8 @@ namespace Evlelia
 
 			Work.selectWindow.SetMenuLabel(Dialog.Menu.A, text_A.message);
 			Work.selectWindow.SetMenuLabel(Dialog.Menu.B, text_B.message);
-			// TOUCH_WAIT_TIME is passed to the window, the same frame count that holds advance
-			// messages.
-			Work.selectWindow.Open(TOUCH_WAIT_TIME);
+			// LAYER_UI is passed to the window as its render layer.
+			Work.selectWindow.Open(Define.LAYER_UI);
 			Work.messageWindow.HideCursor();
 		}
 
@@ -375,7 +374,7 @@ namespace Evlelia
 			}
 
 			Work.itemConfirmDialog.SetItemType(itemType);
-			Work.itemConfirmDialog.Open(TOUCH_WAIT_TIME);
+			Work.itemConfirmDialog.Open(Define.LAYER_UI);
 		}
 
 		// アイテム確認ダイアログの終了を待つ。
@@ -421,7 +420,7 @@ namespace Evlelia
 			}
 
 			Work.itemGetDialog.SetItemType(itemType);
-			Work.itemGetDialog.Open(TOUCH_WAIT_TIME);
+			Work.itemGetDialog.Open(Define.LAYER_UI);
 		}
 
 		// アイテム獲得ダイアログの終了を待つ。
@@ -480,7 +479,7 @@ namespace Evlelia
             }
 
             Work.yesNoDialog.SetMessage(text.message);
-            Work.yesNoDialog.Open(TOUCH_WAIT_TIME);
+            Work.yesNoDialog.Open(Define.LAYER_UI);
         }
 
         // はいいえダイアログの終了を待つ。
@@ -529,7 +528,7 @@ namespace Evlelia
             }
 
             Work.okDialog.SetMessage(text.message);
-            Work.okDialog.Open(TOUCH_WAIT_TIME);
+            Work.okDialog.Open(Define.LAYER_UI);
         }
 
         // OKダイアログの終了を待つ。
@@ -579,7 +578,7 @@ namespace Evlelia
             }
 
             Work.okDialog.SetMessage(text.message);
-            Work.okDialog.Open(TOUCH_WAIT_TIME);
+            Work.okDialog.Open(Define.LAYER_UI);
 
         }
 
