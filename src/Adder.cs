@@ -13,7 +13,7 @@ namespace Evlelia
         private const int TURN_TIME = 8;
         private const float START_GRAVITY = 2.0f;
         private const float ADD_GRAVITY = 1.0f;
-        const int POISON_RATE = 30;
+        const int INTIMIDATION_RATE = 30;
         
         
         private int f_waitCount = 0;
@@ -95,7 +95,7 @@ namespace Evlelia
                         f_height -= f_gravity;
                         if (f_height <= 0){
                             f_height = 0;
-                            PlaySound(31);
+                            PlaySound(Define.SE_FELL);
                             // Hits turn back on only on landing, so a falling snake cannot be
                             // struck.
                             Wander(1 + Random.NextInt(2));
@@ -125,9 +125,9 @@ namespace Evlelia
                     case Behavior.Interval:
                         if (!IsPositionMoving()) {
                             int r = Random.NextInt(100);
-                            // Roll out of 100: below POISON_RATE (30) intimidates, 30 to 59
+                            // Roll out of 100: below INTIMIDATION_RATE (30) intimidates, 30 to 59
                             // wanders, 60 and up rotates.
-                            if (r < POISON_RATE){
+                            if (r < INTIMIDATION_RATE){
                                 Intimidation();
                             }else if (r < 60){
                                 Wander(3 + Random.NextInt(3));

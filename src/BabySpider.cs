@@ -240,7 +240,7 @@ namespace Evlelia
         private void Kill()
         {
             // 削除
-            for (int i = 0; i < 25; ++i) {
+            for (int i = 0; i < Define.ENEMY_NUM; ++i) {
                 // The spider removes itself from the 25-slot enemy table and the stage list so its
                 // slot can be reused.
                 if (Work.enemies[i] == this) {

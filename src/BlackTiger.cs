@@ -107,7 +107,7 @@ namespace Evlelia
                             // 徘徊
                             int mapChipNo = GetMovableMapChipNoAtRandom(4);
                             if (mapChipNo != -1) {
-                                PlaySound(120, 0.5f, Sound.Effect.Channel.G);
+                                PlaySound(Define.SE_FOOTSTEPS_SPIDER, 0.5f, Sound.Effect.Channel.G);
                                 
                                 MovePositionByRouteSearch(mapChipNo , true, null, null);
                             }
@@ -193,7 +193,7 @@ namespace Evlelia
                         if (!IsPositionMoving()) {
                             int mapChipNo = GetMovableMapChipNoAtRandom(4);
                             if (mapChipNo != -1) {
-                                PlaySound(120, 0.5f, Sound.Effect.Channel.G);
+                                PlaySound(Define.SE_FOOTSTEPS_SPIDER, 0.5f, Sound.Effect.Channel.G);
                                 
                                 MovePositionByRouteSearch(mapChipNo , true, null, null);
                             }
@@ -303,7 +303,7 @@ namespace Evlelia
             f_waitCount = TURN_TIME;
             f_turnCount = 0;
 
-            PlaySound(120, 0.5f, Sound.Effect.Channel.G);
+            PlaySound(Define.SE_FOOTSTEPS_SPIDER, 0.5f, Sound.Effect.Channel.G);
         }
 
         /**
@@ -364,7 +364,7 @@ namespace Evlelia
                 OnAttackEnd();
                 // Back to phase 1 without the usual reset, keeping movement and invincibility
                 // timers going.
-                SetPhase(1, false);
+                SetPhase(PHASE_WAIT_AND_MOVE, false);
             }
             // 位置移動更新
             UpdatePositionMove();
@@ -396,8 +396,8 @@ namespace Evlelia
 
 			// Footprint in chips from the boss size in 24-unit tiles; sizeX is one less than the
 			// width in tiles.
-			int sizeX = f_size.w / 24 - 1;
-			int sizeZ = f_size.d / 24;
+			int sizeX = f_size.w / Define.MAP_CHIP_SIZE_W - 1;
+			int sizeZ = f_size.d / Define.MAP_CHIP_SIZE_D;
 
 			// Two overlapping boxes form a cross round the body: one spans the width to the row
 			// just past the body, the other spans one column past each side; a corner is inside
@@ -421,7 +421,7 @@ namespace Evlelia
 				return true;
 			}
 			// パーティーメンバー
-			for (int i = 0; i < 9; ++i ) {
+			for (int i = 0; i < Define.PARTY_MEMBER_NUM; ++i ) {
 				
 				Character character = Work.partyMembers[i];
 				if (character == null) {
@@ -453,7 +453,7 @@ namespace Evlelia
                 }
             }
             // パーティーメンバー
-            for (int i = 0; i < 9; ++i ) {
+            for (int i = 0; i < Define.PARTY_MEMBER_NUM; ++i ) {
                 Character chara = Work.partyMembers[i];
                 if(chara == null){
                     continue;
@@ -513,7 +513,7 @@ namespace Evlelia
                     mapNo[2] = mapNo[0] + 2;
                     break;
             }
-            PlaySound(110, 1.0f, Sound.Effect.Channel.Error);
+            PlaySound(Define.SE_BLACK_YARN, 1.0f, Sound.Effect.Channel.Error);
             SetAction(Action.Attack_1);
             SetDirection(direction);
         

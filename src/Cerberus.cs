@@ -29,7 +29,7 @@ namespace Evlelia
 			base.OnAwake();
 			SetName("Cerberus");
 			SetType(Enemy.Type.Cerberus);
-			FlagInfo flagInfo = Data.GetFlagInfoByDefine(110000);
+			FlagInfo flagInfo = Data.GetFlagInfoByDefine(Define.EVENT_ID_OPENING);
 			if (!Work.playData.IsFlagSet(flagInfo.no))
 			{
 				f_opening = true;

@@ -18,7 +18,7 @@ namespace Evlelia
 		const int FALL_WAIT_TIME = 10;
 		float f_height;
 		bool f_ceiling = true;
-		bool f_climb = true;
+		bool f_climbable = true;
 		bool f_fallen;
 		float f_gravity;
 		int f_climbCounter;
@@ -47,7 +47,7 @@ namespace Evlelia
 			// Starts on the floor, never climbing, once this flag is set or on this map.
 			if (Work.playData.IsFlagSet(flagInfo.no) || Work.playData.currentMapID == 201020)
 			{
-				f_climb = false;
+				f_climbable = false;
 			}
 			else
 			{
@@ -85,7 +85,7 @@ namespace Evlelia
 					f_height = 0;
 					// Plays every frame the height is zero while still falling, until the centred
 					// check switches to Rush.
-					PlaySound(31, 1, Sound.Effect.Channel.Error);
+					PlaySound(Define.SE_FELL, 1, Sound.Effect.Channel.Error);
 				}
 
 				SetPositionOffset(0, f_height, 0, Parts.Body);
@@ -161,7 +161,7 @@ namespace Evlelia
 					if (distanceBetweenPlayer <= RUSH_DISTANCE)
 					{
 						//登らないなら
-						if (!f_climb)
+						if (!f_climbable)
 						{
 							// With no ceiling drop, this still gives the same FALL_WAIT_TIME pause
 							// that Fall sets before rushing.
@@ -212,7 +212,7 @@ namespace Evlelia
 						//離れていた場合は近づいていく
 						else
 						{
-							if (distanceBetweenPlayer > RUSH_DISTANCE && f_climb)
+							if (distanceBetweenPlayer > RUSH_DISTANCE && f_climbable)
 							{
 								Climb();
 							}
@@ -312,7 +312,7 @@ namespace Evlelia
 		//登る
 		void Climb()
 		{
-			if (f_climb)
+			if (f_climbable)
 			{
 				base.Climb();
 				// Height must restart at zero, or the climb continues from a leftover value.

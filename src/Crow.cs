@@ -70,14 +70,14 @@ namespace Evlelia
 			// From height 12 the body is pushed far back in depth so it draws over other objects.
 			SetPositionOffset(pos.x, pos.y, pos.y >= 12 ? -500 : 0, Parts.Body);
 
-			int	defaultPosition = GetMapChipNoOnPosition(Direction.Neutral);
-			MapChip	playerPointMapChip = f_targetStage.GetMapChip(defaultPosition, Stage.Layer.FloorAndWall);
+			int	mapChipNo = GetMapChipNoOnPosition(Direction.Neutral);
+			MapChip	mapChip = f_targetStage.GetMapChip(mapChipNo, Stage.Layer.FloorAndWall);
 			bool	shadow = false;
-			if (playerPointMapChip != null)
+			if (mapChip != null)
 			{
 				//キャラクターがいるマップチップには影を表示しない
-				if(playerPointMapChip.movableDirection == MapChip.MovableDirection.BottomOnly
-								|| playerPointMapChip.movableDirection == MapChip.MovableDirection.All)
+				if(mapChip.movableDirection == MapChip.MovableDirection.BottomOnly
+								|| mapChip.movableDirection == MapChip.MovableDirection.All)
 				{
 					Show(Parts.Shadow);
 					shadow = true;
@@ -128,7 +128,7 @@ namespace Evlelia
 						}
 						else if (distanceBetweenPlayer > DIRECT_ATTACK_DISTANCE)
 						{
-							PlaySound(113, 1, Sound.Effect.Channel.G);
+							PlaySound(Define.SE_CROW_FLUTTER, 1, Sound.Effect.Channel.G);
 							//遠すぎてたら近づいてくる
 							if (!MovePositionToCharacter(f_target))
 							{
@@ -141,7 +141,7 @@ namespace Evlelia
 							int playerNearChipNo = f_target.GetMapChipNoOnPosition(Direction.Neutral);
 							if(playerNearChipNo != -1)
 							{
-								PlaySound(113, 1, Sound.Effect.Channel.G);
+								PlaySound(Define.SE_CROW_FLUTTER, 1, Sound.Effect.Channel.G);
 								//移動できるか、試してみる
 								if (!MovePositionByMapChipNo(playerNearChipNo, true, Work.stage.GetMapObjectList()))
 								{

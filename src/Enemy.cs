@@ -540,20 +540,20 @@ namespace Evlelia
 
             SetAction(Action.Damage, false);
             // ダメージ演出
-            float effWOffset = ((float)(f_size.w / 24 - 1)) * (float)(Define.MAP_CHIP_SIZE_W / 2);
-            float effDOffset = ((float)(f_size.d / 24 - 1)) * (float)(Define.MAP_CHIP_SIZE_D / 2);
+            float effWOffset = ((float)(f_size.w / Define.MAP_CHIP_SIZE_W - 1)) * (float)(Define.MAP_CHIP_SIZE_W / 2);
+            float effDOffset = ((float)(f_size.d / Define.MAP_CHIP_SIZE_D - 1)) * (float)(Define.MAP_CHIP_SIZE_D / 2);
             if(0 == AddLifePoint(-damagePoint)){
                 // 死
                 if(MapChipEffect.Type.None != f_deadEffectType){
                     // この敵専用のマップエフェクトを起動
-                    Work.stage.EntryMapChipEffect(f_deadEffectType, GetPosition().x + effWOffset, GetPosition().y + effDOffset, 3900.1f + f_deadEffectLayerOffset, f_deadEffectTime, true);
+                    Work.stage.EntryMapChipEffect(f_deadEffectType, GetPosition().x + effWOffset, GetPosition().y + effDOffset, Define.Z_ENEMY + f_deadEffectLayerOffset, f_deadEffectTime, true);
                 }
             }
             else{
                 // 痛
                 if(MapChipEffect.Type.None != f_damageEffectType){
                     // この敵専用のマップエフェクトを起動
-                    Work.stage.EntryMapChipEffect(f_damageEffectType, GetPosition().x + effWOffset, GetPosition().y + effDOffset, 3900.1f + f_damageEffectLayerOffset, f_damageEffectTime, true);
+                    Work.stage.EntryMapChipEffect(f_damageEffectType, GetPosition().x + effWOffset, GetPosition().y + effDOffset, Define.Z_ENEMY + f_damageEffectLayerOffset, f_damageEffectTime, true);
                 }
             }
 
@@ -698,7 +698,7 @@ namespace Evlelia
                     ignoreMapObjectList.Add(this);
                     ignoreMapObjectList.Add(Work.player);
 
-                    for (int i = 0; i < 9; i++)
+                    for (int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
                     {
                         Character character = Work.partyMembers[i];
                         if (character == null)
@@ -841,7 +841,7 @@ namespace Evlelia
                         }
                     }
 
-                    for (int i = 0; i < 9; i++)
+                    for (int i = 0; i < Define.PARTY_MEMBER_NUM; i++)
                     {
                         Character characterBuf = Work.partyMembers[i];
                         if (characterBuf == null)
@@ -1037,7 +1037,7 @@ namespace Evlelia
         // 指定キャラクターを取得
         protected Character GetCharacter(Character.Type type)
         {
-            for (int i = 0; i < 25; i++)
+            for (int i = 0; i < Define.CHARACTER_NUM; i++)
             {
                 if (Work.characters[i] != null && Work.characters[i].GetType() == type)
                 {
@@ -1213,7 +1213,7 @@ namespace Evlelia
             if (weapon != null)
             {
                 weapon.SetTargetStage(f_targetStage);
-                weapon.SetPosition(0f, 0f, 3800f);
+                weapon.SetPosition(0f, 0f, Define.Z_WEAPON);
                 weapon.Shot(startMapChipNo, endMapChipNo);
             }
 
@@ -1224,7 +1224,7 @@ namespace Evlelia
         // ハンマー使用かどうか
         protected bool IsPlayerMovingOnHammerAttack()
         {
-            return Work.game.GetEquippedItemType() == 1 &&
+            return Work.game.GetEquippedItemType() == Define.ITEM_TYPE_WEAPON_HAMMER &&
                 Work.player.IsPositionMoving() &&
                 Work.shotTarget.GetTargetMapObject() == this;
         }

@@ -247,7 +247,7 @@ namespace Evlelia
 			f_target = Work.player;
             
 			// Assumes partyMembers holds at least 9 slots; empty slots are null and skipped.
-			for (int i = 0; i < 9; i++) {
+			for (int i = 0; i < Define.PARTY_MEMBER_NUM; i++) {
 				Character member = Work.partyMembers [i];
 				
 				if (member == null) {
@@ -308,7 +308,7 @@ namespace Evlelia
 		{
 			Work.player.CancelMovePosition ();
             
-			for (int i = 0; i < 9; i++) {
+			for (int i = 0; i < Define.PARTY_MEMBER_NUM; i++) {
 				Character member = Work.partyMembers [i];
 				
 				if (member == null) {
@@ -324,12 +324,12 @@ namespace Evlelia
 			Position pos = GetPositionOfMapChip ();
 			// Width in tiles, taking 24 pixels per tile; (width - 1) / 2 puts babies on the middle
 			// column, e.g. w = 72 gives width 3 and offset 1.
-			int width = f_size.w / 24;
+			int width = f_size.w / Define.MAP_CHIP_SIZE_W;
 
 			for (int i = 0; i < count; i++) {
 				// Each baby takes the first free slot of the 25 enemy slots; once all slots are
 				// full, the remaining babies are silently not spawned.
-				for (int j = 0; j < 25; j++) {
+				for (int j = 0; j < Define.ENEMY_NUM; j++) {
 					if (Work.enemies [j] == null) {
 						Enemy baby = Work.game.AddEnemy (Enemy.Type.BabySpider);
 						if (baby != null) {
@@ -339,7 +339,7 @@ namespace Evlelia
 							Vector3 p = baby.GetPosition ();
 							// Fixed depth value so babies draw in a set order against other
 							// objects.
-							p.z = 3900.1f;
+							p.z = Define.Z_ENEMY;
 							baby.SetPosition (p);
 							break;
 						}

@@ -60,17 +60,17 @@ namespace Evlelia
 					{
 						// The animation is picked by enum value, so EventAnimationNames must keep
 						// one entry per type from Story to Etc in enum order.
-						f_sprites[0].PlayAnimation(EventAnimationNames[(int)f_type], 0);
+						f_sprites[(int)Parts.Body].PlayAnimation(EventAnimationNames[(int)f_type], 0);
 					}
 					break;
 				}
 				case Parts.Shadow:
 				{
-					f_sprites[1].PlayAnimation("small", 0);
+					f_sprites[(int)Parts.Shadow].PlayAnimation("small", 0);
 					// The shadow is drawn faint and at a fifth of its size to suit the small
 					// marker.
-					f_sprites[1].SetAlpha(0.5f);
-					f_sprites[1].SetScale(0.2f, 0.2f, 1);
+					f_sprites[(int)Parts.Shadow].SetAlpha(0.5f);
+					f_sprites[(int)Parts.Shadow].SetScale(0.2f, 0.2f, 1);
 					break;
 				}
 			}

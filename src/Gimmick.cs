@@ -44,14 +44,14 @@ public class Gimmick : MapObject {
 
     if(gimmick_info != null) {
       // Data sizes are in tiles; one tile is 24 units, so w = 2 gives 48.
-      f_size.w = gimmick_info.w * 24;
-      f_size.h = gimmick_info.h * 24;
-      f_size.d = gimmick_info.d * 24;
+      f_size.w = gimmick_info.w * Define.MAP_CHIP_SIZE_W;
+      f_size.h = gimmick_info.h * Define.MAP_CHIP_SIZE_H;
+      f_size.d = gimmick_info.d * Define.MAP_CHIP_SIZE_D;
       
       // 本体のプレハブを作る
       SetPartsPrefab(MapObject.Parts.Body, PREFAB_DIRECTORY_NAME + gimmick_info.prefabName);
 
-      SetPhase(7, false);
+      SetPhase(PHASE_PREFAB_LOAD, false);
     }
   }
 

@@ -25,7 +25,7 @@ namespace Evlelia
 		{
 			base.OnPositionMoveStart();
 
-			PlaySound(71, 1f, Sound.Effect.Channel.Error);
+			PlaySound(Define.SE_GRENADE_GUN, 1f, Sound.Effect.Channel.Error);
 		}
 
 		//位置移動終了時処理を行う

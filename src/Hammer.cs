@@ -28,7 +28,7 @@ namespace Evlelia
 		//位置移動開始時処理を行う
 		protected override void OnPositionMoveStart()
 		{
-			PlaySound(72, 1f, Sound.Effect.Channel.Error);
+			PlaySound(Define.SE_HAMMER, 1f, Sound.Effect.Channel.Error);
 
 			SetPositionOffset(0f, 12f, 0f, MapObject.Parts.Body);
 

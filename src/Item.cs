@@ -80,7 +80,7 @@ public class Item : MapObject {
     }
 
     // Runs even when the lookup fails, so the phase is reset with the previous prefabs kept.
-    SetPhase(7, false);
+    SetPhase(PHASE_PREFAB_LOAD, false);
   }
 
   // アイテム種類を取得

@@ -229,7 +229,7 @@ public class MapChipEffect : MapObject {
     SetName("MapChipEffect");
 
     // Effects always occupy a single 24-unit tile.
-    SetSize(24, 24, 24);
+    SetSize(Define.MAP_CHIP_SIZE_W, Define.MAP_CHIP_SIZE_H, Define.MAP_CHIP_SIZE_D);
   }
 
   //============================
@@ -255,7 +255,7 @@ public class MapChipEffect : MapObject {
       // Called on every type change, before the phase is reset below.
       DisableExists();
 
-      SetPhase(7, false);
+      SetPhase(PHASE_PREFAB_LOAD, false);
     }
   }
 

@@ -137,9 +137,9 @@ public class MapObject : Task
 	protected Size				f_mapChipSize = new Size();
 
 	protected StillSprite[]		f_sprites;							///< スプライト
-	protected string[]			f_partsPrefabNames = new string[3];	///< パーツプレハブ名
+	protected string[]			f_partsPrefabNames = new string[(int)Parts.Num];	///< パーツプレハブ名
 	protected Vector3			f_position = new Vector3();			///< 座標
-	protected Vector3[]			f_positionOffsets = new Vector3[3];	///< 位置オフセット
+	protected Vector3[]			f_positionOffsets = new Vector3[(int)Parts.Num];	///< 位置オフセット
 	protected Position			f_positionOfMapChip = new Position();///< マップチップごとの座標
 	protected Vector3			f_scale = new Vector3( 1, 1, 1 );	///< スケール
 	protected float				f_rotation;							///< 回転値
@@ -168,7 +168,7 @@ public class MapObject : Task
 	protected bool				f_attackEnabled;					///< 攻撃中の攻撃可？
 	protected int				f_damagePoint;						///< ダメージ値
 	protected int				f_damageTime;						///< ダメージ時間
-	protected Size				f_size = new Size( 24, 24, 24 );	///< あたり判定サイズ
+	protected Size				f_size = new Size( Define.MAP_CHIP_SIZE_W, Define.MAP_CHIP_SIZE_H, Define.MAP_CHIP_SIZE_D );	///< あたり判定サイズ
 	protected int				f_noDamageTime;						///< ダメージなし時間
 	protected bool				f_noDamageTimeEnabled;				///< ダメージなし時間の自動減算可？
 	protected bool				f_existsEnabled = true;				///< 存在可？
@@ -243,7 +243,7 @@ public class MapObject : Task
 		{ "sweat2_b",   "sweat2_f",   "sweat2_l",   "sweat2_r" },
 	};
 	/// フキダシのサウンド番号(-1はなし)
-	private static int[] FeelingSoundNos = { -1, 68, 58, 59, -1, 53, 61, 78 };
+	private static int[] FeelingSoundNos = { -1, Define.SE_ANGER, Define.SE_JOY, Define.SE_QUESTION, -1, Define.SE_EXCLAMATION, Define.SE_SWEATS, Define.SE_SWEATS_2 };
 	/// 体のアニメーション名
 	private static readonly string[,] BodyAnimationNames = {
 		{ "wait_b",     "wait_f",     "wait_l",     "wait_r" },
@@ -301,7 +301,7 @@ public class MapObject : Task
 	{
 		SetName( "MapObject" );
 		SetPauseGroup( PauseGroup.F );
-		for( int i=0; i<3; i++ ) {
+		for( int i=0; i<(int)Parts.Num; i++ ) {
 			f_positionOffsets[i] = new Vector3();
 		}
 		CreateSprite();
@@ -353,8 +353,8 @@ public class MapObject : Task
 	public override void OnPause( bool paused )
 	{
 		if( paused ) {
-			if( f_sprites[2].GetAlpha() > 0 ) {
-				f_sprites[2].SetAlpha( 0 );		// パーツのライフゲージ非表示
+			if( f_sprites[(int)Parts.Gauge].GetAlpha() > 0 ) {
+				f_sprites[(int)Parts.Gauge].SetAlpha( 0 );		// パーツのライフゲージ非表示
 			}
 		}
 	}
@@ -494,7 +494,7 @@ public class MapObject : Task
 			// Post-hit invincibility applies only when EnableNoDamageTime was called. Its length
 			// comes from system parameter 1020.
 			if( f_noDamageTimeEnabled ) {
-				f_noDamageTime = Data.GetSystemParam( 1020 );
+				f_noDamageTime = Data.GetSystemParam( Define.SYSTEM_PARAM_NO_DAMAGE_TIME );
 			}
 
 			// ダメージ終了イベント
@@ -659,7 +659,7 @@ public class MapObject : Task
 		f_scale.x = x;
 		f_scale.y = y;
 		f_scale.z = z;
-		for( int i=0; i<3; i++ ) {
+		for( int i=0; i<(int)Parts.Num; i++ ) {
 			f_sprites[i].SetScale( f_scale );
 		}
 		if( f_feelingSprite != null ) {
@@ -689,7 +689,7 @@ public class MapObject : Task
 	{
 		if( parts == Parts.Num ) {
 			// まとめて設定
-			for( int i=0; i<3; i++ ) {
+			for( int i=0; i<(int)Parts.Num; i++ ) {
 				f_positionOffsets[i].x = x;
 				f_positionOffsets[i].y = y;
 				f_positionOffsets[i].z = z;
@@ -751,23 +751,23 @@ public class MapObject : Task
 		}
 		
 		// 本体の位置更新
-		Vector3 offset = f_positionOffsets[0];
+		Vector3 offset = f_positionOffsets[(int)Parts.Body];
 		// A body offset of 24 or more sorts the sprite far back by -348.5, but only while
 		// Work.stage exists.
 		if( offset.y >= 24 ) {
 			// 通常より高いオフセットを持つ場合は、Work.stageの参照のページ
 			f_z += (Work.stage!=null) ? -348.5f : 0;
 		}
-		f_sprites[0].SetPosition( f_screenPosition.x + offset.x, f_screenPosition.y + offset.y + f_floorY, f_screenPosition.z + offset.z + f_z );
+		f_sprites[(int)Parts.Body].SetPosition( f_screenPosition.x + offset.x, f_screenPosition.y + offset.y + f_floorY, f_screenPosition.z + offset.z + f_z );
 		
 		// 影の位置更新
-		float shadowOffsetX = (f_size.w/24-1) * 12;
-		float shadowOffsetY = (f_size.d/24-1) * 12;
-		offset = f_positionOffsets[1];
-		f_sprites[1].SetPosition( f_screenPosition.x + shadowOffsetX + offset.x, f_screenPosition.y + shadowOffsetY + offset.y + f_floorY, f_screenPosition.z + offset.z );
+		float shadowOffsetX = (f_size.w/Define.MAP_CHIP_SIZE_W-1) * 12;
+		float shadowOffsetY = (f_size.d/Define.MAP_CHIP_SIZE_D-1) * 12;
+		offset = f_positionOffsets[(int)Parts.Shadow];
+		f_sprites[(int)Parts.Shadow].SetPosition( f_screenPosition.x + shadowOffsetX + offset.x, f_screenPosition.y + shadowOffsetY + offset.y + f_floorY, f_screenPosition.z + offset.z );
 		
 		// ゲージの位置更新
-		f_sprites[2].SetPosition( f_screenPosition.x + shadowOffsetX, f_screenPosition.y + f_floorY - 3 * f_scale.y, 1100f );
+		f_sprites[(int)Parts.Gauge].SetPosition( f_screenPosition.x + shadowOffsetX, f_screenPosition.y + f_floorY - 3 * f_scale.y, 1100f );
 		
 		//フキダシの位置更新
 		//フキダシはキャラの頭から浮かんでるみたいに見せたいので、その調節用。大きいほどにズレ大
@@ -915,8 +915,8 @@ public class MapObject : Task
 			return false;
 		}
 		// オブジェクトのマップチップ上のサイズ
-		int oWMapChip = f_size.w / 24;
-		int oDMapChip = f_size.d / 24;
+		int oWMapChip = f_size.w / Define.MAP_CHIP_SIZE_W;
+		int oDMapChip = f_size.d / Define.MAP_CHIP_SIZE_D;
 		// 範囲内処理
 		if( cx < 0 || ( cx + oWMapChip ) >= f_mapSize.w || ( cy - oDMapChip ) < 0 || cy >= f_mapSize.h ) {
 			return false;
@@ -1362,11 +1362,11 @@ public class MapObject : Task
 	protected virtual void CreateSprite()
 	{
 		if( f_sprites == null ) {
-			f_sprites = new StillSprite[3];
+			f_sprites = new StillSprite[(int)Parts.Num];
 			for( int i=0; i<f_sprites.Length; i++ ) {
 				f_sprites[i] = graphic.AddSprite( typeof( StillSprite ), null ) as StillSprite;
 				// All three parts share render target 8. The sprite names end in the part index.
-				f_sprites[i].SetRenderTarget( 8, true );
+				f_sprites[i].SetRenderTarget( Define.LAYER_MAIN, true );
 				f_sprites[i].SetName( GetName() + "_StillSprite_" + i );
 			}
 		}
@@ -1387,7 +1387,7 @@ public class MapObject : Task
 	{
 		if( f_feelingSprite == null ) {
 			f_feelingSprite = graphic.AddSprite( typeof( StillSprite ), null ) as StillSprite;
-			f_feelingSprite.SetRenderTarget( 8, true );
+			f_feelingSprite.SetRenderTarget( Define.LAYER_MAIN, true );
 			f_feelingSprite.SetName( GetName() + "_StillSprite_" + 3 );
 			f_feelingSprite.SetData( "SpritePrefabs/Characters/character_feelingmark" );
 			f_feelingSprite.Hide();
@@ -1581,7 +1581,7 @@ public class MapObject : Task
 	/// 表示状態？
 	public bool IsShown()
 	{
-		for( int i=0; i<3; i++ ) {
+		for( int i=0; i<(int)Parts.Num; i++ ) {
 			if( f_sprites[i].IsShown() ) {
 				return true;
 			}
@@ -1636,7 +1636,7 @@ public class MapObject : Task
 	/// イメージ更新
 	protected virtual void UpdateImage()
 	{
-		for( int i=0; i<3; i++ ) {
+		for( int i=0; i<(int)Parts.Num; i++ ) {
 			UpdateImage( (Parts)i );
 		}
 	}
@@ -1649,11 +1649,11 @@ public class MapObject : Task
 		}
 		switch( parts ){
 		case Parts.Body:
-			f_sprites[0].PlayAnimation( BodyAnimationNames[ (int)f_action, (int)f_direction ], 0 );
+			f_sprites[(int)Parts.Body].PlayAnimation( BodyAnimationNames[ (int)f_action, (int)f_direction ], 0 );
 			break;
 		case Parts.Shadow:
-			f_sprites[1].SetImage( ShadowImageNames[ (int)f_shadowSize ] );
-			f_sprites[1].SetAlpha( f_shadowAlpha );
+			f_sprites[(int)Parts.Shadow].SetImage( ShadowImageNames[ (int)f_shadowSize ] );
+			f_sprites[(int)Parts.Shadow].SetAlpha( f_shadowAlpha );
 			break;
 		case Parts.Gauge:
 			break;
@@ -1677,7 +1677,7 @@ public class MapObject : Task
 	protected virtual void OnResourceLoaded()
 	{
 		UpdateImage();
-		f_sprites[2].SetAlpha( 0 );		// パーツのライフゲージ非表示
+		f_sprites[(int)Parts.Gauge].SetAlpha( 0 );		// パーツのライフゲージ非表示
 	}
 	/// 移動開始時の処理
 	protected virtual void OnPositionMoveStart()
@@ -1989,7 +1989,7 @@ public class MapObject : Task
 		SetLifePoint( f_lifePoint + point );
 		if( point != 0 ) {
 			// ライフの増減が合った場合は、ライフゲージを一定時間表示させる
-			f_lifeGaugeShowTime = 26;
+			f_lifeGaugeShowTime = Define.LIFE_GAUGE_SHOW_TIME;
 		}
 		return f_lifePoint;
 	}
@@ -2029,7 +2029,7 @@ public class MapObject : Task
 	{
 		// The gauge shows only while play flag 11 is set. Otherwise the timer freezes and does not
 		// count down.
-		if( Work.playData.IsFlagSet( 11 ) && f_lifeGaugeShowTime > 0 ) {
+		if( Work.playData.IsFlagSet( Define.FLAG_LIFE_GAUGE_SHOWN ) && f_lifeGaugeShowTime > 0 ) {
 			// Example: life 30 of 100 gives a bar scale of 0.3.
 			float barRate = 1.0f / f_lifePointMax * f_lifePoint;
 			if( barRate < 0 ) {
@@ -2039,15 +2039,15 @@ public class MapObject : Task
 				barRate = 1.0f;
 			}
 			// ゲージの長さを設定
-			f_sprites[2].SetScale( barRate, 1, 1, "gauge" );
+			f_sprites[(int)Parts.Gauge].SetScale( barRate, 1, 1, "gauge" );
 			// 表示の終了判定
 			if( --f_lifeGaugeShowTime <= 0 ) {
 				f_lifeGaugeShowTime = 0;
 				// 終了時に非表示
-				f_sprites[2].MoveAlpha( 0, 5, Mathf.InterpolationMode.Linear, Mathf.InterpolationLoopType.None, 0 );
+				f_sprites[(int)Parts.Gauge].MoveAlpha( 0, 5, Mathf.InterpolationMode.Linear, Mathf.InterpolationLoopType.None, 0 );
 			} else {
 				// ゲージを表示
-				f_sprites[2].SetAlpha( 1 );
+				f_sprites[(int)Parts.Gauge].SetAlpha( 1 );
 			}
 		}
 	}
@@ -2366,9 +2366,9 @@ public class MapObject : Task
 			// never leaves it hidden.
 			if( f_noDamageTime == 0 || ( this.GetAliveTime() / 5 ) % 2 == 1 || Work.game.IsPlayerMove() == false ) {
 				// 5Frame表示⇔5Frame消えて残り時間を知らせる演出。と防御間の無敵が終わったらAlpha値増加＋移動中以外プレイヤーAlphaなし
-				f_sprites[0].SetAlpha( 1 );
+				f_sprites[(int)Parts.Body].SetAlpha( 1 );
 			} else {
-				f_sprites[0].SetAlpha( 0 );
+				f_sprites[(int)Parts.Body].SetAlpha( 0 );
 			}
 		}
 	}
@@ -2467,21 +2467,21 @@ public class MapObject : Task
 		Direction direction = Direction.Neutral;
 		if( f_targetStage != null ) {
 			int mapChipNo = GetMapChipNoOnPosition();
-			float x1 = (mapChipNo % f_mapSize.w) * 24;
-			float y1 = (mapChipNo / f_mapSize.w) * 24;
-			float x2 = (targetMapChipNo % f_mapSize.w) * 24;
-			float y2 = (targetMapChipNo / f_mapSize.w) * 24;
+			float x1 = (mapChipNo % f_mapSize.w) * Define.MAP_CHIP_SIZE_W;
+			float y1 = (mapChipNo / f_mapSize.w) * Define.MAP_CHIP_SIZE_H;
+			float x2 = (targetMapChipNo % f_mapSize.w) * Define.MAP_CHIP_SIZE_W;
+			float y2 = (targetMapChipNo / f_mapSize.w) * Define.MAP_CHIP_SIZE_H;
 			// Chip rows grow downward, so the bands are shifted by -45 and 45 to 135 maps to Down.
 			// Without a stage the result is Neutral.
-			float margin = -45 + Mathf.CalcAngle( x1, y1, x2, y2 );
+			float shiftedAngle = -45 + Mathf.CalcAngle( x1, y1, x2, y2 );
 			// 向きの変更
-			if( margin >= -45 && margin < 45 ) {
+			if( shiftedAngle >= -45 && shiftedAngle < 45 ) {
 				return Direction.Right;
-			} else if( margin >= 45 && margin < 135 ) {
+			} else if( shiftedAngle >= 45 && shiftedAngle < 135 ) {
 				return Direction.Down;
-			} else if( margin >= 135 && margin < 225 ) {
+			} else if( shiftedAngle >= 135 && shiftedAngle < 225 ) {
 				return Direction.Left;
-			} else if( margin >= 225 && margin < 315 ) {
+			} else if( shiftedAngle >= 225 && shiftedAngle < 315 ) {
 				return Direction.Up;
 			}
 		}
@@ -2569,7 +2569,7 @@ public class MapObject : Task
 	{
 		// Parts.Num applies the change to all three parts.
 		if( parts == Parts.Num ) {
-			for( int i=0; i<3; i++ ) {
+			for( int i=0; i<(int)Parts.Num; i++ ) {
 				f_sprites[i].SetColor( color );
 			}
 		} else {
@@ -2582,7 +2582,7 @@ public class MapObject : Task
 	public virtual void SetAlpha( float alpha, Parts parts=Parts.Num )
 	{
 		if( parts == Parts.Num ) {
-			for( int i=0; i<3; i++ ) {
+			for( int i=0; i<(int)Parts.Num; i++ ) {
 				f_sprites[i].SetAlpha( alpha );
 			}
 		} else {
@@ -2616,8 +2616,7 @@ public class MapObject : Task
 		float y = y1 - y2;
 		float r = r1 + r2;
 		
-		bool hit = ( x * x + y * y <= r * r );
-		return hit;
+		return ( x * x + y * y <= r * r );
 	}
 	
 	/// 引き数のマップオブジェクトが自分自身かどうか

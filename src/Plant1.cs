@@ -73,7 +73,7 @@ namespace Evlelia
 		/// </summary>
 		protected override void _Damage()
 		{
-			SetPhase (1, false);
+			SetPhase (PHASE_WAIT_AND_MOVE, false);
 		}
 
 		protected override void _Attack ()
@@ -93,7 +93,7 @@ namespace Evlelia
 				f_attackItemType = 0;
 				f_attackTimeLag = 5;
 				OnAttackEnd ();
-				SetPhase (1, false);
+				SetPhase (PHASE_WAIT_AND_MOVE, false);
 			}
 			UpdatePositionMove ();
 		}

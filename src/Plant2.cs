@@ -66,7 +66,7 @@ namespace Evlelia
 				f_attackItemType = 0;
 				f_attackTimeLag = 5;
 				OnAttackEnd ();
-				SetPhase (1, false);
+				SetPhase (PHASE_WAIT_AND_MOVE, false);
 			}
 			UpdatePositionMove ();
 		}
@@ -85,7 +85,7 @@ namespace Evlelia
 
 		protected override void _Damage()
         {
-			SetPhase (1, false);
+			SetPhase (PHASE_WAIT_AND_MOVE, false);
         }
 	}
 }

@@ -275,7 +275,7 @@ public class Plant42 : EnemyEx
 		Position posPlayer = Work.player.GetPositionOfMapChip();
 		// Only slots 0 to 24 are searched, and one acid goes into the first free slot. If all of
 		// them are full, no acid falls this time but the interval still resets.
-		for (int j = 0; j < 25; j++) {
+		for (int j = 0; j < Define.ENEMY_NUM; j++) {
 			if (Work.enemies[j] == null) {
 				Enemy acid = Work.game.AddEnemy(Enemy.Type.PlantB);
 				if (acid != null) {
@@ -306,7 +306,7 @@ public class Plant42 : EnemyEx
 					acid.SetPositionOfMapChip(x, y);
 					Vector3 pos = acid.GetPosition();
 					// The fixed z value sets the draw depth of the acid.
-					pos.z = 3900.1f;
+					pos.z = Define.Z_ENEMY;
 					acid.SetPosition(pos);
 					break;
 				}
@@ -520,7 +520,7 @@ public class Plant42 : EnemyEx
 	private void DeleteAllAcid()
 	{
 		// Acid only lives in slots 0 to 24, the same range FallAcid fills.
-		for (int i = 0; i < 25; i++) {
+		for (int i = 0; i < Define.ENEMY_NUM; i++) {
 			if (Work.enemies[i] == null) {
 				continue;
 			}

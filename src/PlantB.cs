@@ -12,7 +12,7 @@ public class PlantB : Enemy
 	private float f_height;
 	private float f_gravity;
 	private bool f_fallen;
-	private Position f_position;
+	private Position f_landingPosition;
 	private int f_count;
 
 	public PlantB()
@@ -44,14 +44,14 @@ public class PlantB : Enemy
 	{
 		// The landing chip is fixed at start, so the hit check ignores any later change of
 		// position.
-		f_position = GetPositionOfMapChip();
+		f_landingPosition = GetPositionOfMapChip();
 		SetAction(MapObject.Action.Attack_1);
 	}
 
 	private void Kill()
 	{
 		// Kill frees its own slot in 0 to 24, the range the boss uses for acid.
-		for (int i = 0; i < 25; i++) {
+		for (int i = 0; i < Define.ENEMY_NUM; i++) {
 			if (Work.enemies[i] == this) {
 				Work.stage.RemoveMapObjectFromList(this);
 				Work.enemies[i].Exit();
@@ -103,7 +103,7 @@ public class PlantB : Enemy
 			// the drop is removed.
 			if (f_height <= 24) {
 				Position pos = Work.player.GetPositionOfMapChip();
-				if (pos.x == f_position.x && pos.y == f_position.y) {
+				if (pos.x == f_landingPosition.x && pos.y == f_landingPosition.y) {
 					Work.player.DamageFrom(this, MapObject.DamageMode.OnSite, f_attackPoint, 30);
 					Kill();
 					PlaySound(77, 1.0f, Sound.Effect.Channel.Error);

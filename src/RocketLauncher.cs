@@ -28,7 +28,7 @@ namespace Evlelia
 		{
 			base.OnPositionMoveStart();
 
-			PlaySound(74, 1f, Sound.Effect.Channel.Error);
+			PlaySound(Define.SE_ROCKET_LAUNCHER, 1f, Sound.Effect.Channel.Error);
 		}
 
 		//位置移動終了時処理を行う

@@ -23,7 +23,7 @@ namespace Evlelia
 		{
 			base.OnPositionMoveStart();
 
-			PlaySound(76, 1f, Sound.Effect.Channel.Error);
+			PlaySound(Define.SE_SHOT_GUN, 1f, Sound.Effect.Channel.Error);
 		}
 
 		//位置移動終了時処理を行う

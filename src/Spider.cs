@@ -31,7 +31,7 @@ public class Spider : EnemyEx
 	private bool f_fallen;								// 落下して着地した
 	private bool f_baby;								// 赤ちゃんクモが出現する
 	private Weapon.Type f_weaponType;					// 攻撃武器タイプ
-	private int f_defaultPosition;						// 初期位置（まっすぐ吊り下げるために使用する）
+	private int f_defaultMapChipNo;						// 初期位置（まっすぐ吊り下げるために使用する）
 
 	public Spider()
 	{
@@ -79,7 +79,7 @@ public class Spider : EnemyEx
 		}
 
 		// デフォルト位置
-		f_defaultPosition = GetMapChipNoOnPosition(Direction.Neutral);
+		f_defaultMapChipNo = GetMapChipNoOnPosition(Direction.Neutral);
 	}
 
 	/// <summary>
@@ -110,7 +110,7 @@ public class Spider : EnemyEx
 			f_gravity += ADD_GRAVITY;
 			if (f_height <= 0) {
 				f_height = 0;
-				PlaySound(31, 1.0f, Sound.Effect.Channel.Error);
+				PlaySound(Define.SE_FELL, 1.0f, Sound.Effect.Channel.Error);
 				EnableHit();
 			}
 			SetPositionOffset(0, f_height, 0);
@@ -152,7 +152,7 @@ public class Spider : EnemyEx
 							MovePositionByRouteSearch(to_mapChipNo, true);
 						}
 					} else {
-						int to_mapChipNo = GetMovableMapChipNoAtRandomFromDefault(f_defaultPosition, 4);
+						int to_mapChipNo = GetMovableMapChipNoAtRandomFromDefault(f_defaultMapChipNo, 4);
 						if (to_mapChipNo != -1) {
 							MovePositionByRouteSearch(to_mapChipNo, true);
 						}
@@ -286,8 +286,8 @@ public class Spider : EnemyEx
 		if (lp < lpMax * 30/100) {
 			if (GetBehavior() != Behavior.Dying) {
 				switch (Work.game.GetEquippedItemType()) {
-				case 1:
-				case 2:
+				case Define.ITEM_TYPE_WEAPON_HAMMER:
+				case Define.ITEM_TYPE_WEAPON_WATER_GUN:
 					Dying();
 					break;
 				}
@@ -385,7 +385,7 @@ public class Spider : EnemyEx
 		int fromMapChipNo = GetMapChipNoOnPosition(Direction.Neutral);
 		int toMapChipNo = GetMapChipNoOnPosition(direction);
 
-		PlaySound(110, 1.0f, Sound.Effect.Channel.Error);
+		PlaySound(Define.SE_BLACK_YARN, 1.0f, Sound.Effect.Channel.Error);
 
 		ShotWeapon(Weapon.Type.Web, fromMapChipNo, toMapChipNo);
 	}

@@ -74,7 +74,7 @@ public class SpiderWeb : Enemy
 		}
 
 		// Only equipped item type 6 can damage the web; all other hits are rejected.
-		if (Work.game.GetEquippedItemType() != 6) {
+		if (Work.game.GetEquippedItemType() != Define.ITEM_TYPE_WEAPON_FLAMETHROWER) {
 			return false;
 		}
 			

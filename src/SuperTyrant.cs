@@ -59,8 +59,8 @@ namespace Evlelia {
             f_playEffect = false;
             // Centres dust on the footprint: a w of 48 gives (48 / 24 - 1) * SIZE / 2 = SIZE / 2;
             // a w of 24 gives no offset.
-            f_effectOffsetX = (f_size.w / 24 - 1) * Define.MAP_CHIP_SIZE_W / 2;
-            f_effectOffsetY = (f_size.d / 24 - 1) * Define.MAP_CHIP_SIZE_D / 2;
+            f_effectOffsetX = (f_size.w / Define.MAP_CHIP_SIZE_W - 1) * Define.MAP_CHIP_SIZE_W / 2;
+            f_effectOffsetY = (f_size.d / Define.MAP_CHIP_SIZE_D - 1) * Define.MAP_CHIP_SIZE_D / 2;
         }
         
         protected override void OnDamageStart(MapObject attackerMapObject, MapObject.DamageMode damageMode, int damagePoint) {
@@ -125,7 +125,7 @@ namespace Evlelia {
             // At zero life this moves straight to phase 5 and does not wait out the rest of the
             // damage phase.
             if (f_lifePoint == 0) {
-                SetPhase(5, false);
+                SetPhase(PHASE_DEAD, false);
             }
         }
         

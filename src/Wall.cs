@@ -75,7 +75,7 @@ namespace Evlelia {
                         Work.playData.SetFlag(Data.GetFlagInfoByDefine(170191).no);
                         // Each member is set to 1 life, then takes a 1000 hit; row 9 is reached
                         // once, so this runs once.
-                        for (int i = 0; i < 9; i++) {
+                        for (int i = 0; i < Define.PARTY_MEMBER_NUM; i++) {
                             Character character = Work.partyMembers[i];
                             if (character == null) { continue; }
                             character.SetLifePoint(1);
@@ -119,12 +119,12 @@ namespace Evlelia {
                     if (targetMapObject.IsExistsEnabled()) {
                         if (targetMapObject.IsWaitAndMove() ||
                             targetMapObject.IsAttack()) {
-                            SetPhase(2, false);
+                            SetPhase(PHASE_ATTACK, false);
                             return true;
                         }
                     }
                 } else {
-                    SetPhase(2, false);
+                    SetPhase(PHASE_ATTACK, false);
                     return true;
                 }
             }
@@ -156,7 +156,7 @@ namespace Evlelia {
                 f_attackTimeLag = 5;
                 
                 OnAttackEnd();
-                SetPhase(1, false);
+                SetPhase(PHASE_WAIT_AND_MOVE, false);
             }
             UpdatePositionMove();
         }
@@ -183,7 +183,7 @@ namespace Evlelia {
 
         protected override void _Damage()
         {
-            SetPhase(1, false);
+            SetPhase(PHASE_WAIT_AND_MOVE, false);
         }
         
         private void PushPlayer() {
@@ -207,7 +207,7 @@ namespace Evlelia {
                 Work.player.SetMoveSpeed(f_playerDefaultSpeed);
             }
             
-            for (int i = 0; i < 9; i++) {
+            for (int i = 0; i < Define.PARTY_MEMBER_NUM; i++) {
                 Character character = Work.partyMembers[i];
                 if (character == null) { continue; }
                 Vector3 cPos = character.GetPosition();

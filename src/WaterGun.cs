@@ -20,7 +20,7 @@ namespace Evlelia
 		protected override void OnPositionMoveStart()
 		{
 			base.OnPositionMoveStart();
-			PlaySound(77, 1, Sound.Effect.Channel.Error);
+			PlaySound(Define.SE_WATER_GUN, 1, Sound.Effect.Channel.Error);
 		}
 		
 		protected override void OnPositionMoveEnd()

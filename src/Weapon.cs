@@ -233,7 +233,7 @@ namespace Evlelia
 				
 				Hide(Parts.Shadow);
 				
-				SetPhase(7);
+				SetPhase(PHASE_PREFAB_LOAD);
 			}
 		}
 		
@@ -250,8 +250,8 @@ namespace Evlelia
 		{
 			// Forces both ends onto the same depth, so the flight angle and distance are computed
 			// in the plane.
-			startPosition.z = 3800;
-			endPosition.z = 3800;
+			startPosition.z = Define.Z_WEAPON;
+			endPosition.z = Define.Z_WEAPON;
 			
 			SetPosition(startPosition);
 			MovePosition(endPosition);
@@ -308,16 +308,15 @@ namespace Evlelia
 			case Type.GrenadeGun_3:
 			case Type.MagnumGun:
 			case Type.Flamethrower:
-				int proficiencyPoint = Work.playData.weaponProficiencies[(int)f_type];
+				int proficiency = Work.playData.weaponProficiencies[(int)f_type];
 				// Percentage = min + uses / points per step, then clamped to max. For example,
 				// with min 50, points 10, 120 uses and max 100, the result is 62%, so an attack of
 				// 40 deals 24.
-				int percentage = f_proficiencyMin + (int)(((float)proficiencyPoint / (float)f_proficiencyPoint));
+				int percentage = f_proficiencyMin + (int)(((float)proficiency / (float)f_proficiencyPoint));
 				if(percentage > f_proficiencyMax){
 					percentage = f_proficiencyMax;
 				}
-				int ret = f_attackPoint * percentage / 100;
-				return ret;
+				return f_attackPoint * percentage / 100;
 			}
 			// Rocket, Vomit, Web and None ignore proficiency.
 			return f_attackPoint;

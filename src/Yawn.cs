@@ -485,7 +485,7 @@ namespace Evlelia
 			//最終値
 			if(point != 0)
 			{
-				f_lifeGaugeShowTime = 26;
+				f_lifeGaugeShowTime = Define.LIFE_GAUGE_SHOW_TIME;
 			}
 			int lifePoint = f_lifePoint + point;
 			// Life never drops below 1, so this variant cannot die from damage.
@@ -599,9 +599,9 @@ namespace Evlelia
 			}
 			Hide(MapObject.Parts.Shadow);
 			//中央に大爆発を起こす
-			float offsetX = ((f_size.w / 24) - 1) * 12;
-			float offsetZ = ((f_size.d / 24) - 1) * 12;
-			Work.stage.EntryMapChipEffect(MapChipEffect.Type.DamageYawn_3, f_position.x + offsetX, f_position.y + offsetZ, 3899.1f, 720, true);
+			float offsetX = ((f_size.w / Define.MAP_CHIP_SIZE_W) - 1) * 12;
+			float offsetY = ((f_size.d / Define.MAP_CHIP_SIZE_D) - 1) * 12;
+			Work.stage.EntryMapChipEffect(MapChipEffect.Type.DamageYawn_3, f_position.x + offsetX, f_position.y + offsetY, 3899.1f, 720, true);
 		}
 		//死亡終了
 		protected override void OnDeadEnd()

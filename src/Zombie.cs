@@ -103,7 +103,7 @@ namespace Evlelia
 									// while in Special_1.
 									if((++f_behaviorCounter) % 50 == 0)
 									{
-										PlaySound(46, 1.0f, Sound.Effect.Channel.Error);
+										PlaySound(Define.SE_ZOMBIE_CHEWING, 1.0f, Sound.Effect.Channel.Error);
 									}
 								}
 							}
@@ -401,7 +401,7 @@ namespace Evlelia
 		{
 			int mapChipNo = GetMapChipNoOnPosition(Direction.Neutral, false);
 			int targetMapChipNo = GetMapChipNoOnPosition(f_vomitDirection, false);
-			PlaySound(50, 1.0f, Sound.Effect.Channel.Error);
+			PlaySound(Define.SE_ZOMBIE_VOMIT, 1.0f, Sound.Effect.Channel.Error);
 			SetAction(MapObject.Action.Attack_2, false);
 			
 			Weapon bullet = ShotWeapon(Weapon.Type.Vomit, mapChipNo, targetMapChipNo);
