@@ -158,7 +158,7 @@ public abstract class Dialog : Task{
 			f_sprite.SetName( "Dialog_sprite" );
 			f_sprite.SetRenderTarget( 10, true );
 			f_sprite.SetTextFilterMode( MenuSprite.TextFilterMode.Point );
-			f_sprite.SetPosition( 0, 0, -3100f );
+			f_sprite.SetPosition( 0, 0, Define.Z_DIALOG );
 			f_sprite.Hide();
 		}
 	}

@@ -180,15 +180,15 @@ namespace Evlelia {
             // ポーズ機能の設定
             SetPauseGroup(PauseGroup.A, false);
             // キャラクター配列の作成
-            Work.characters = new Character[25];
+            Work.characters = new Character[Define.CHARACTER_NUM];
             // パーティメンバー配列の作成
-            Work.partyMembers = new Character[9];
+            Work.partyMembers = new Character[Define.PARTY_MEMBER_NUM];
             // 敵キャラクター配列の作成
-            Work.enemies = new Enemy[25];
+            Work.enemies = new Enemy[Define.ENEMY_NUM];
             // アイテム配列の作成
-            Work.items = new Item[30];
+            Work.items = new Item[Define.ITEM_NUM];
             // ギミック配列の作成
-            Work.gimmicks = new Gimmick[8];
+            Work.gimmicks = new Gimmick[Define.GIMMICK_NUM];
             // MAPアイテム種類リストを作成
             CreateMapItemTypeList();
             // 資料アイテム種類リストを作成
@@ -420,7 +420,7 @@ namespace Evlelia {
             else {
                 if (!resourceLoader.IsLoading()) {
                     // エンド情報が設定されているなら表彰フェイズへ
-                    if (Work.playData.IsFlagSet(2)) {
+                    if (Work.playData.IsFlagSet(Define.FLAG_GAME_CLEARED)) {
                         // Flag 2 sends the game straight to the result screen, before any windows
                         // or stage are created.
                         SetPhase(PHASE_RESULT, false);
@@ -480,7 +480,7 @@ namespace Evlelia {
                     // map.
                     if (f_eventID == -1) {     // 自動再生イベントがなかった場合
                         // 移動速度の設定
-                        Work.player.SetMoveSpeed(3.0f);
+                        Work.player.SetMoveSpeed(Define.CHARACTER_MOVE_SPEED_DEFAULT);
                         // フェイズ設定
                         SetPhase(PHASE_STAGE_ENTER, false);
                     }
@@ -571,10 +571,10 @@ namespace Evlelia {
                 // Flags 600 + serialNo record visited maps. The view event is sent only when the
                 // flag is already set, so the very first visit is not reported, and the flag is
                 // set on every entry after the check.
-                if (Work.playData.IsFlagSet(600 + mapInfo.serialNo)) {
+                if (Work.playData.IsFlagSet(Define.FLAG_MAP_ENTERED_START + mapInfo.serialNo)) {
                     Work.guaSendMapView(mapInfo.ID);
                 }
-                Work.playData.SetFlag(600 + mapInfo.serialNo);
+                Work.playData.SetFlag(Define.FLAG_MAP_ENTERED_START + mapInfo.serialNo);
 
                 // ステージの照明を表示
                 Work.stageLight.Show();
@@ -670,13 +670,13 @@ namespace Evlelia {
                 // プレイヤー毒化解除
                 Work.player.SetPoisoned(false);
                 // プレイヤー被ダメージ無効化
-                Work.player.SetNoDamageTime(Data.GetSystemParam(1030));
+                Work.player.SetNoDamageTime(Data.GetSystemParam(Define.SYSTEM_PARAM_NO_DAMAGE_TIME_AT_CONTINUE));
                 // プレイヤーのウェイト
                 Work.player.SetAction(MapObject.Action.Wait);
                 Work.player.WaitAndMove();
 
                 // プレイヤー移動速度
-                Work.player.SetMoveSpeed(3.0f);
+                Work.player.SetMoveSpeed(Define.CHARACTER_MOVE_SPEED_DEFAULT);
                 // キャラクター体力リセット
                 foreach (Character character in Work.characters) {
                     if (character != null) {
@@ -687,10 +687,10 @@ namespace Evlelia {
                 // パーティメンバー無敵化
                 foreach (Character member in Work.partyMembers) {
                     if (member != null) {
-                        member.SetNoDamageTime(Data.GetSystemParam(1030));
+                        member.SetNoDamageTime(Data.GetSystemParam(Define.SYSTEM_PARAM_NO_DAMAGE_TIME_AT_CONTINUE));
                         member.SetAction(MapObject.Action.Wait);
                         member.WaitAndMove();
-                        member.SetMoveSpeed(3.0f);
+                        member.SetMoveSpeed(Define.CHARACTER_MOVE_SPEED_DEFAULT);
                     }
                 }
                 // フェードイン
@@ -709,13 +709,13 @@ namespace Evlelia {
         private void _ContinueNotice() {
             if (Work.okDialog == null) {
                 // コンティニューメッセージ表示
-                sound.effect.Play(PHASE_GAME_CLEARED_SAVE, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_JOY, false, 0, 0, 0, Sound.Effect.Channel.Error);
 
                 Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
                 // ここで表示するメッセージを設定
                 Work.okDialog.SetMessage(Data.GetText(1200));
-                // ここで再生終了後のフェイズを設定
-                Work.okDialog.Open(PHASE_PLAYER_MOVE);
+                // ここで表示レイヤーを設定
+                Work.okDialog.Open(Define.LAYER_UI);
             }
             else {
                 // Dialogs close in two steps: once a choice is made, Close starts the close
@@ -764,7 +764,7 @@ namespace Evlelia {
         private void _Recommend() {
             if (GetPhaseTime() == 0) {
                 // メッセージ表示
-                sound.effect.Play(PHASE_GAME_CLEARED_SAVE, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_JOY, false, 0, 0, 0, Sound.Effect.Channel.Error);
                 Work.gameMenu.Close();
                 // Groups F and G are paused while the dialog is open. Every exit path must unpause
                 // both, either here or in the Shop and ContinueSelect phases it hands off to.
@@ -773,7 +773,7 @@ namespace Evlelia {
                 Work.recommendDialog = AddTask(typeof(RecommendDialog)) as RecommendDialog;
                 Work.recommendDialog.SetPauseGroup(GetPauseGroup());
                 Work.recommendDialog.SetType(f_recommendType);
-                Work.recommendDialog.Open(PHASE_PLAYER_MOVE);
+                Work.recommendDialog.Open(Define.LAYER_UI);
             }
             else {
                 if (Work.recommendDialog.IsMenuDecided()) {
@@ -821,12 +821,12 @@ namespace Evlelia {
         private void _ContinueSelect() {
             if (Work.continueSelectDialog == null) {
                 // コンティニュー選択ダイアログ表示
-                sound.effect.Play(PHASE_GAME_CLEARED_SAVE, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_JOY, false, 0, 0, 0, Sound.Effect.Channel.Error);
                 Pause(PauseGroup.F, true);
                 Pause(PauseGroup.G, true);
                 Work.continueSelectDialog = AddTask(typeof(ContinueSelectDialog)) as ContinueSelectDialog;
                 Work.continueSelectDialog.SetPauseGroup(GetPauseGroup());
-                Work.continueSelectDialog.Open(PHASE_PLAYER_MOVE);
+                Work.continueSelectDialog.Open(Define.LAYER_UI);
             }
             else {
                 if (Work.continueSelectDialog.IsMenuDecided()) {
@@ -926,7 +926,7 @@ namespace Evlelia {
             if (Work.useItemType != 0) {
                 // 100150 is the script that handles item use, and it reads the item type and tray
                 // number as arguments in EventPlay.
-                f_eventID = 100150;
+                f_eventID = Define.EVENT_ID_ITEM_USE;
                 SetPhase(PHASE_EVENT_PLAY, false);
                 return;
             }
@@ -1262,14 +1262,14 @@ namespace Evlelia {
         private void _MovieAdsWarning() {
             if (GetPhaseTime() == 0) {
                 // SE再生
-                sound.effect.Play(PHASE_MAP_VIEW, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_EXCLAMATION, false, 0, 0, 0, Sound.Effect.Channel.Error);
                 // メニュー削除
                 Pause(PauseGroup.F, true);
                 Pause(PauseGroup.G, true);
                 // ダイアログ表示
                 Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
                 Work.okDialog.SetMessage(Data.GetText(1215));
-                Work.okDialog.Open(PHASE_PLAYER_MOVE);
+                Work.okDialog.Open(Define.LAYER_UI);
             } else {
                 if (Work.okDialog.IsMenuDecided()) {
                     if (Work.okDialog.IsOpened()) {
@@ -1296,7 +1296,7 @@ namespace Evlelia {
                 Pause(PauseGroup.G, true);
 
                 // SE再生
-                sound.effect.Play(PHASE_ITEM_BOX, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_QUESTION, false, 0, 0, 0, Sound.Effect.Channel.Error);
                 // 確認ダイアログ表示
                 Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
                 Work.yesNoDialog.SetMessage(Data.GetText(1210));
@@ -1306,7 +1306,7 @@ namespace Evlelia {
                     Work.yesNoDialog.SetMenuLabel(Dialog.Menu.Shop, "広告をはずす");
                     Work.yesNoDialog.HideShopButton();
                 }
-                Work.yesNoDialog.Open(PHASE_PLAYER_MOVE);
+                Work.yesNoDialog.Open(Define.LAYER_UI);
             } else {
                 if (Work.yesNoDialog.IsMenuDecided()) {
                     if (Work.yesNoDialog.IsOpened()) {
@@ -1399,7 +1399,7 @@ namespace Evlelia {
                 // ダイアログ表示
                 Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
                 Work.okDialog.SetMessage(Data.GetText(1220));
-                Work.okDialog.Open(PHASE_PLAYER_MOVE);
+                Work.okDialog.Open(Define.LAYER_UI);
             } else {
                 if (Work.okDialog.IsMenuDecided()) {
                     if (Work.okDialog.IsOpened()) {
@@ -1448,9 +1448,9 @@ namespace Evlelia {
                 sound.stream.SetVolume(Work.streamSoundChannel, f_streamSoundVolume, 1.0f);
                 sound.effect.SetVolume(Work.envSoundChannel, f_envSoundVolume, 1.0f);
                 // SE再生
-                sound.effect.Play(PHASE_ITEM_BOX, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_QUESTION, false, 0, 0, 0, Sound.Effect.Channel.Error);
                 Work.rewardSelectDialog = AddTask(typeof(RewardSelectDialog)) as RewardSelectDialog;
-                Work.rewardSelectDialog.Open(PHASE_PLAYER_MOVE);
+                Work.rewardSelectDialog.Open(Define.LAYER_UI);
             } else {
                 if (Work.rewardSelectDialog.IsMenuDecided()) {
                     if (Work.rewardSelectDialog.IsOpened()) {
@@ -1486,10 +1486,10 @@ namespace Evlelia {
         private void _RewardGet() {
             if (GetPhaseTime() == 0) {
                 // SE再生
-                sound.effect.Play(PHASE_DOCUMENT_VIEW, false, 0, 0, 0, Sound.Effect.Channel.Error);
+                sound.effect.Play(Define.SE_FINDITEMS, false, 0, 0, 0, Sound.Effect.Channel.Error);
                 Work.itemGetDialog = AddTask(typeof(ItemGetDialog)) as ItemGetDialog;
                 Work.itemGetDialog.SetItemType(Work.gotItemType);
-                Work.itemGetDialog.Open(PHASE_PLAYER_MOVE);
+                Work.itemGetDialog.Open(Define.LAYER_UI);
             } else {
                 if (Work.itemGetDialog.IsMenuDecided()) {
                     if (Work.itemGetDialog.IsOpened()) {
@@ -1566,7 +1566,7 @@ namespace Evlelia {
                 }
                 // Characters move at speed 2 during scripts and are set back to 3 when the script
                 // ends.
-                SetCharacterMoveSpeedAll(2.0f);
+                SetCharacterMoveSpeedAll(Define.CHARACTER_MOVE_SPEED_NORMAL);
             } else {
                 if (!Work.rpgScriptPlayer.IsPlaying()) {
                     Work.skipMenu.Close();
@@ -1576,7 +1576,7 @@ namespace Evlelia {
                     // インベントリを更新
                     Work.stage.EnableEventMark();
                     UpdateBag();
-                    SetCharacterMoveSpeedAll(3.0f);
+                    SetCharacterMoveSpeedAll(Define.CHARACTER_MOVE_SPEED_DEFAULT);
                     // エネミーの移動速度を元に戻す
                     ResetEnemyMoveSpeedAll();
                     if (f_tutorialEventInfo != null) {
@@ -1594,17 +1594,17 @@ namespace Evlelia {
                     if (Work.eventSkipping) {
                         Work.eventSkipping = false;
                         // 最初のフロアで死んだのでなければ画面を戻す
-                        if (f_eventID != 110000) {
+                        if (f_eventID != Define.EVENT_ID_OPENING) {
                             Work.transition.FadeIn(15);
                         }
                     }
                     // リザルトへ進むイベントなら
-                    if (f_eventID == 112010 || f_eventID == 112030) {
+                    if (f_eventID == Define.EVENT_ID_ENDING_1 || f_eventID == Define.EVENT_ID_ENDING_2) {
                         Work.stageLight.Hide();
                         SetPhase(PHASE_RESULT, false);
                     }
                     // 死亡イベントならゲームオーバーへ
-                    else if (f_eventID == 110430 || f_eventID == 110830 || f_eventID == 112020) {
+                    else if (f_eventID == Define.EVENT_ID_BAKABON_DIED_OF_POISON || f_eventID == Define.EVENT_ID_BAKABON_DIED_OF_PLANT || f_eventID == Define.EVENT_ID_BAKABON_DIED_OF_HOUSE_BLAST) {
                         SetPhase(PHASE_GAME_OVER, false);
                     }
                     // アイテム使用フラグがONの場合
@@ -2119,7 +2119,7 @@ namespace Evlelia {
                     f_baseTouchPosition.x = (screenWidth / 2) - 48;
                     f_baseTouchPosition.y = -64;
                     Work.directionKey.Show();
-                    Work.directionKey.SetPosition(f_baseTouchPosition.x, f_baseTouchPosition.y, -800);
+                    Work.directionKey.SetPosition(f_baseTouchPosition.x, f_baseTouchPosition.y, Define.Z_DIRECTION_KEY);
                     Work.attackKey.Entry(-(screenWidth / 2) + 26, -80, AttackKey.Type.Normal);
                     break;
                 case DirectionKeyType.Fixed_L:
@@ -2128,7 +2128,7 @@ namespace Evlelia {
                     f_baseTouchPosition.x = -(screenWidth / 2) + 48;
                     f_baseTouchPosition.y = -64;
                     Work.directionKey.Show();
-                    Work.directionKey.SetPosition(f_baseTouchPosition.x, f_baseTouchPosition.y, -800);
+                    Work.directionKey.SetPosition(f_baseTouchPosition.x, f_baseTouchPosition.y, Define.Z_DIRECTION_KEY);
                     Work.attackKey.Entry((screenWidth / 2) - 26f, -80, AttackKey.Type.Normal);
                     break;
             }
@@ -2263,10 +2263,10 @@ namespace Evlelia {
 
                         switch (Work.playData.directionKeyType) {
                             case DirectionKeyType.Follow:
-                                Work.directionKey.SetPosition(touchPosition.x, touchPosition.y, -800);
+                                Work.directionKey.SetPosition(touchPosition.x, touchPosition.y, Define.Z_DIRECTION_KEY);
                                 break;
                             case DirectionKeyType.Fixed:
-                                Work.directionKey.SetPosition(f_baseTouchPosition.x, f_baseTouchPosition.y, -800);
+                                Work.directionKey.SetPosition(f_baseTouchPosition.x, f_baseTouchPosition.y, Define.Z_DIRECTION_KEY);
                                 break;
                         }
                         // The pad graphic appears only after 4 frames of holding, so quick taps do
@@ -2366,10 +2366,10 @@ namespace Evlelia {
                                             }
                                         }
                                         if (eventsFound == true) {
-                                            Work.stage.EntryMapChipEffect(MapChipEffect.Type.TouchDoor, mapChipNoTouched, 1000.0f, 20);
+                                            Work.stage.EntryMapChipEffect(MapChipEffect.Type.TouchDoor, mapChipNoTouched, Define.Z_TOUCH_EFFECT, 20);
                                         }
                                         else {
-                                            Work.stage.EntryMapChipEffect(MapChipEffect.Type.TouchFloor, mapChipNoTouched, 1000.0f, 20);
+                                            Work.stage.EntryMapChipEffect(MapChipEffect.Type.TouchFloor, mapChipNoTouched, Define.Z_TOUCH_EFFECT, 20);
                                         }
                                         if (targetItem != null) {
                                             MovePositionByRouteSearch(targetItem.GetMapChipNoOnPosition(), mapObjectsTouched);
@@ -2431,7 +2431,7 @@ namespace Evlelia {
                     switch (Work.playData.directionKeyType) {
                         case DirectionKeyType.Follow:
                         case DirectionKeyType.Fixed:
-                            Work.directionKey.SetPosition(0, -82, -800);
+                            Work.directionKey.SetPosition(0, -82, Define.Z_DIRECTION_KEY);
                             break;
                     }
                     Work.directionKey.Show();
@@ -2536,7 +2536,7 @@ namespace Evlelia {
                 Work.player.SetDirection(direction);
             }
 
-            bool mouseMoveSET = false;
+            bool moveBlocked = false;
             int mapChipNo = Work.player.GetMapChipNoInFront();
             MapChip mapChip = Work.stage.GetMapChip(mapChipNo);
             List<MapData.Event> eventList = Work.stage.GetEventList(mapChipNo);
@@ -2546,7 +2546,7 @@ namespace Evlelia {
                         MoveEventInfo moveEventInfo = Data.GetMoveEventInfo(mapEvent.ID);
                         // Flag 64 lets every move event through without its conditions, but
                         // moveEventInfo is still read after this test.
-                        if (Work.playData.IsFlagSet(64) || (moveEventInfo != null && CanEventPlay(moveEventInfo))) {
+                        if (Work.playData.IsFlagSet(Define.FLAG_DOOR_OPEN) || (moveEventInfo != null && CanEventPlay(moveEventInfo))) {
                             f_moveEventType = moveEventInfo.type;
                             Work.soundNoOfDoorOpen = moveEventInfo.soundNoOfDoorOpen;
                             Work.soundNoOfDoorClose = moveEventInfo.soundNoOfDoorClose;
@@ -2567,7 +2567,7 @@ namespace Evlelia {
                                     mapChip.closed = false;
                                     // 一度開けたドアはドア開閉デモをスキップする
                                     if (Work.playData.IsFlagSet(moveEventInfo.flagNo) &&
-                                        !Work.playData.IsFlagSet(65)) {
+                                        !Work.playData.IsFlagSet(Define.FLAG_DOOR_DEMO_ENABLED)) {
                                         SetPhase(PHASE_DOOR_OPEN, false);	// ドア開閉スキップ用
                                         return;
                                     }
@@ -2597,7 +2597,7 @@ namespace Evlelia {
                             else {
                                 // While events are disabled (mid-walk), a message tile in front
                                 // stops the walk without playing, so the player stops facing it.
-                                mouseMoveSET = true;
+                                moveBlocked = true;
                             }
                         }
                         break;
@@ -2619,7 +2619,7 @@ namespace Evlelia {
                         break;
                     case MapData.Event.Type.Common:
                         // タイプライター
-                        if (mapEvent.ID == 100000) {
+                        if (mapEvent.ID == Define.EVENT_ID_SAVE_POINT) {
                             // Typewriters (100000, and 100001 to 100004 once shop items 20 to 23
                             // are bought) and the item box (100010) are used only by Bakabon, and
                             // only when events are enabled. When disabled the walk still stops
@@ -2644,7 +2644,7 @@ namespace Evlelia {
                             }
                         }
                         // アイテムボックス
-                        if (mapEvent.ID == 100010) {
+                        if (mapEvent.ID == Define.EVENT_ID_ITEM_BOX) {
                             if (Work.player.GetType() == Character.Type.Bakabon) {
                                 if (f_eventEnabled) {
                                     Work.player.SetFeeling(MapObject.Feeling.Surprise);
@@ -2663,7 +2663,7 @@ namespace Evlelia {
             }
 
             // ステータスがストーリーモードになっている場合はストーリーイベントを優先して再生する
-            if (Work.playData.IsFlagSet(7)) {
+            if (Work.playData.IsFlagSet(Define.FLAG_EVENT_REACTION_ENABLED)) {
                 List<MapObject> mapObjectList = Work.stage.GetMapObjectListOnMapChip(mapChipNo);
                 foreach (MapObject mapObject in mapObjectList) {
                     // 先に足元のアイテムを調べる
@@ -2678,7 +2678,7 @@ namespace Evlelia {
                                     f_eventInfoList.Add(itemEventInfo);
                                 }
                                 else {
-                                    mouseMoveSET = true;
+                                    moveBlocked = true;
                                 }
                             }
                         }
@@ -2687,7 +2687,7 @@ namespace Evlelia {
             }
 
             // 床にギミックかアイテムがあったらマウスによるルート移動を中止した上でギミックを実行
-            if (mouseMoveSET) {
+            if (moveBlocked) {
                 return;
             }
 
@@ -2697,7 +2697,7 @@ namespace Evlelia {
             }
 
             // ステータスがストーリーモードになっている場合はストーリーイベントを優先して再生する
-            if (Work.playData.IsFlagSet(7)) {
+            if (Work.playData.IsFlagSet(Define.FLAG_EVENT_REACTION_ENABLED)) {
                 List<MapObject> mapObjectList = Work.stage.GetMapObjectListOnMapChip(mapChipNo);
                 foreach (MapObject mapObject in mapObjectList) {
                     int scriptID = mapObject.GetScriptID();
@@ -2762,7 +2762,7 @@ namespace Evlelia {
                         switch (mapEvent.type) {
                             case MapData.Event.Type.Move:
                                 MoveEventInfo moveEventInfo = Data.GetMoveEventInfo(mapEvent.ID);
-                                if (Work.playData.IsFlagSet(64) || (moveEventInfo != null && CanEventPlay(moveEventInfo))) {
+                                if (Work.playData.IsFlagSet(Define.FLAG_DOOR_OPEN) || (moveEventInfo != null && CanEventPlay(moveEventInfo))) {
                                     for (int i = 0; i < 2; i++) {
                                         // The exit goes to whichever of the two linked maps is not
                                         // the current one.
@@ -2777,7 +2777,7 @@ namespace Evlelia {
                                 }
                                 break;
                             case MapData.Event.Type.Story:
-                                if (Work.playData.IsFlagSet(7)) {
+                                if (Work.playData.IsFlagSet(Define.FLAG_EVENT_REACTION_ENABLED)) {
                                     StoryEventInfo storyEventInfo = Data.GetStoryEventInfo(mapEvent.ID);
                                     if (storyEventInfo != null && CanEventPlay(storyEventInfo)) {
                                         Work.player.CancelMovePosition();
@@ -3146,8 +3146,7 @@ namespace Evlelia {
         private void ResetEnemyMoveSpeedAll() {
             for (int i = 0; i < Work.enemies.Length; i++) {
                 if (Work.enemies[i] != null) {
-                    float speed = Work.enemies[i].GetOriginalMoveSpeed();
-                    Work.enemies[i].SetMoveSpeed(speed);
+                    Work.enemies[i].SetMoveSpeed(Work.enemies[i].GetOriginalMoveSpeed());
                 }
             }
         }
@@ -3226,7 +3225,7 @@ namespace Evlelia {
                 if (Work.mapItemTypeList[i] == itemType) {
                     // Flags 780 + index and 800 + index record owned map and document items in
                     // list order, so the order of the item data decides the flag numbers.
-                    Work.playData.SetFlag(780 + i);
+                    Work.playData.SetFlag(Define.FLAG_MAP_00_HAD + i);
                     return true;
                 }
             }
@@ -3234,7 +3233,7 @@ namespace Evlelia {
             // 資料図鑑にフラグを立てて袋に入れない
             for (int i = 0; i < Work.documentItemTypeList.Count; i++) {
                 if (Work.documentItemTypeList[i] == itemType) {
-                    Work.playData.SetFlag(800 + i);
+                    Work.playData.SetFlag(Define.FLAG_DOCUMENT_00_HAD + i);
                     return true;
                 }
 
@@ -3280,7 +3279,7 @@ namespace Evlelia {
             // マップアイテム図鑑は使用済みフラグをオフにするだけ
             for (int i = 0; i < Work.mapItemTypeList.Count; i++) {
                 if (Work.mapItemTypeList[i] == itemType) {
-                    Work.playData.ResetFlag(780 + i);
+                    Work.playData.ResetFlag(Define.FLAG_MAP_00_HAD + i);
                     return true;
                 }
             }
@@ -3288,7 +3287,7 @@ namespace Evlelia {
             // 資料図鑑は使用済みフラグをオフにするだけ
             for (int i = 0; i < Work.documentItemTypeList.Count; i++) {
                 if (Work.documentItemTypeList[i] == itemType) {
-                    Work.playData.ResetFlag(800 + i);
+                    Work.playData.ResetFlag(Define.FLAG_DOCUMENT_00_HAD + i);
                     return true;
                 }
             }
@@ -3359,8 +3358,7 @@ namespace Evlelia {
         }
 
         private Item.Category GetItemCategory(int itemType) {
-            ItemInfo itemInfo = Data.GetItemInfoBySerialNo(itemType);
-            return itemInfo.category;
+            return Data.GetItemInfoBySerialNo(itemType).category;
         }
 
         private void CreateMapItemTypeList() {
@@ -3759,13 +3757,13 @@ namespace Evlelia {
             // kept so RestoreGame can put the Ahona continue back there.
             switch (Work.rpgScriptPlayer.GetSignal()) {
                 case RpgScriptPlayer.Signal.BakabonDiedOfPoison:
-                    eventID = 110430;
+                    eventID = Define.EVENT_ID_BAKABON_DIED_OF_POISON;
                     break;
                 case RpgScriptPlayer.Signal.BakabonDiedOfPlant:
-                    eventID = 110830;
+                    eventID = Define.EVENT_ID_BAKABON_DIED_OF_PLANT;
                     break;
                 case RpgScriptPlayer.Signal.BakabonDiedOfHouseBlast:
-                    eventID = 112020;
+                    eventID = Define.EVENT_ID_BAKABON_DIED_OF_HOUSE_BLAST;
                     break;
             }
             if (eventID != -1) {
@@ -3995,35 +3993,35 @@ namespace Evlelia {
         private Weapon AddWeapon(int itemType) {
             Weapon weapon = null;
             switch (itemType) {
-                case 1:
+                case Define.ITEM_TYPE_WEAPON_HAMMER:
                     weapon = AddTask(typeof(Hammer)) as Weapon;
                     break;
-                case 2:
+                case Define.ITEM_TYPE_WEAPON_WATER_GUN:
                     weapon = AddTask(typeof(WaterGun)) as Weapon;
                     break;
-                case 3:
+                case Define.ITEM_TYPE_WEAPON_SHOT_GUN:
                     weapon = AddTask(typeof(ShotGun)) as Weapon;
                     break;
-                case 5:
+                case Define.ITEM_TYPE_WEAPON_MAGNUM_GUN:
                     weapon = AddTask(typeof(MagnumGun)) as Weapon;
                     break;
-                case 6:
+                case Define.ITEM_TYPE_WEAPON_FLAMETHROWER:
                     weapon = AddTask(typeof(Flamethrower)) as Weapon;
                     break;
-                case 7:
+                case Define.ITEM_TYPE_WEAPON_ROCKET_LAUNCHER:
                     weapon = AddTask(typeof(RocketLauncher)) as Weapon;
                     break;
-                case 121:
+                case Define.ITEM_TYPE_WEAPON_INFINITE_ROCKET_LAUNCHER:
                     weapon = AddTask(typeof(RocketLauncher)) as Weapon;
                     break;
                 // Weapon 4 picks its grenade class from the ammo last loaded into it
                 // (grenadeGunItemType, set in ReloadEquippedItem).
-                case 4:
+                case Define.ITEM_TYPE_WEAPON_GRENADE_GUN:
                     switch (Work.playData.grenadeGunItemType) {
-                        case 11:
+                        case Define.ITEM_TYPE_BULLET2_FOR_GRENADE_GUN:
                             weapon = AddTask(typeof(GrenadeGun2)) as Weapon;
                             break;
-                        case 12:
+                        case Define.ITEM_TYPE_BULLET3_FOR_GRENADE_GUN:
                             weapon = AddTask(typeof(GrenadeGun3)) as Weapon;
                             break;
                         default:
@@ -4038,10 +4036,10 @@ namespace Evlelia {
             Weapon weapon = AddWeapon(itemType);
             if (weapon != null) {
                 // Depth 3800 is used for every shot weapon so it draws at the same layer.
-                startPosition.z = 3800;
-                endPosition.z = 3800;
+                startPosition.z = Define.Z_WEAPON;
+                endPosition.z = Define.Z_WEAPON;
                 weapon.SetTargetStage(Work.stage);
-                weapon.SetPosition(0, 0, 3800);
+                weapon.SetPosition(0, 0, Define.Z_WEAPON);
                 weapon.Shot(startPosition, endPosition);
             }
             return weapon;
@@ -4050,7 +4048,7 @@ namespace Evlelia {
             Weapon weapon = AddWeapon(itemType);
             if (weapon != null) {
                 weapon.SetTargetStage(Work.stage);
-                weapon.SetPosition(0, 0, 3800);
+                weapon.SetPosition(0, 0, Define.Z_WEAPON);
                 weapon.Shot(startMapChipNo, endMapChipNo);
             }
             return weapon;
@@ -4069,7 +4067,7 @@ namespace Evlelia {
         private void CreateMessageWindow() {
             if (Work.messageWindow == null) {
                 Work.messageWindow = AddTask(typeof(MessageWindow)) as MessageWindow;
-                Work.messageWindow.SetPosition(0, -100, -1000);
+                Work.messageWindow.SetPosition(0, -100, Define.Z_MESSAGE_WINDOW);
             }
         }
         private void DeleteMessageWindow() {
@@ -4082,7 +4080,7 @@ namespace Evlelia {
         private void CreateLongMessageWindow() {
             if (Work.longMessageWindow == null) {
                 Work.longMessageWindow = AddTask(typeof(LongMessageWindow)) as LongMessageWindow;
-                Work.longMessageWindow.SetPosition(0, -100, -1000);
+                Work.longMessageWindow.SetPosition(0, -100, Define.Z_MESSAGE_WINDOW);
             }
         }
         private void DeleteLongMessageWindow() {
@@ -4094,7 +4092,7 @@ namespace Evlelia {
         private void CreateTutorialWindow() {
             if (Work.tutorialWindow == null) {
                 Work.tutorialWindow = AddTask(typeof(TutorialWindow)) as TutorialWindow;
-                Work.tutorialWindow.SetPosition(0, -100, -3150);
+                Work.tutorialWindow.SetPosition(0, -100, Define.Z_TUTORIAL_WINDOW);
             }
         }
         private void DeleteTutorialWindow() {
@@ -4189,7 +4187,7 @@ namespace Evlelia {
                                 Work.belongingsInBag[i].count = 0;
                             }
                             // グレネードガンならアイテムタイプを記録
-                            if (equippedItemType == 4) {
+                            if (equippedItemType == Define.ITEM_TYPE_WEAPON_GRENADE_GUN) {
                                 Work.playData.grenadeGunItemType = itemType;
                             }
                             return true;
@@ -4203,7 +4201,7 @@ namespace Evlelia {
             if (Work.playData.equippedItemTrayNo != -1) {
                 // 弾数が無限大 or 槌なら処理しない
                 if (Work.belongingsInBag[Work.playData.equippedItemTrayNo].count == -1 ||
-                    Work.belongingsInBag[Work.playData.equippedItemTrayNo].itemType == 1) {
+                    Work.belongingsInBag[Work.playData.equippedItemTrayNo].itemType == Define.ITEM_TYPE_WEAPON_HAMMER) {
                     return;
                 }
                 int resCount = Work.belongingsInBag[Work.playData.equippedItemTrayNo].count - count;
@@ -4239,8 +4237,8 @@ namespace Evlelia {
         }
 
         private bool RestoreGame() {
-            if (Work.playData.IsFlagSet(Data.GetFlagInfoByDefine(110430).no) ||
-                Work.playData.IsFlagSet(Data.GetFlagInfoByDefine(110830).no)) {
+            if (Work.playData.IsFlagSet(Data.GetFlagInfoByDefine(Define.EVENT_ID_BAKABON_DIED_OF_POISON).no) ||
+                Work.playData.IsFlagSet(Data.GetFlagInfoByDefine(Define.EVENT_ID_BAKABON_DIED_OF_PLANT).no)) {
                     // After Bakabon's poison or plant death the stage is rebuilt with Ahona as the
                     // player at the tile saved in IsBakabonDead. The timer is reset from system
                     // params 9000 or 9010 and the death flags are cleared so the event can run
@@ -4254,59 +4252,59 @@ namespace Evlelia {
                     Work.playData.playerCharacterType = Character.Type.Ahona;
                     Work.playData.currentMapChipNo = Work.tempCurrentMapChipNo;
                     Work.playData.playerDirection = Work.tempPlayerDirection;
-                    if (Work.playData.IsFlagSet(Data.GetFlagInfoByDefine(110430).no)) {
+                    if (Work.playData.IsFlagSet(Data.GetFlagInfoByDefine(Define.EVENT_ID_BAKABON_DIED_OF_POISON).no)) {
                         // The map is set back to lastMapID, except when that is 200430 or 200630,
                         // where the player stays on the current map.
                         if(Work.playData.lastMapID != 200430) {
                             Work.playData.currentMapID = Work.playData.lastMapID;
                         }
                         Work.playData.lastMapID = 0;
-                        Work.playData.eventRestTime = Data.GetSystemParam(9000);
-                        Work.playData.ResetFlag(Data.GetFlagInfoByDefine(178080).no);
-                        Work.playData.ResetFlag(Data.GetFlagInfoByDefine(110430).no);
+                        Work.playData.eventRestTime = Data.GetSystemParam(Define.SYSTEM_PARAM_TIME_LIMIT_OF_POISON);
+                        Work.playData.ResetFlag(Data.GetFlagInfoByDefine(Define.EVENT_ID_POISON_TIMER).no);
+                        Work.playData.ResetFlag(Data.GetFlagInfoByDefine(Define.EVENT_ID_BAKABON_DIED_OF_POISON).no);
                     } else {
                         if (Work.playData.lastMapID != 200630) {
                             Work.playData.currentMapID = Work.playData.lastMapID;
                         }
                         Work.playData.lastMapID = 0;
-                        Work.playData.eventRestTime = Data.GetSystemParam(9010);
-                        Work.playData.ResetFlag(Data.GetFlagInfoByDefine(178110).no);
-                        Work.playData.ResetFlag(Data.GetFlagInfoByDefine(110830).no);
+                        Work.playData.eventRestTime = Data.GetSystemParam(Define.SYSTEM_PARAM_TIME_LIMIT_OF_PLANT);
+                        Work.playData.ResetFlag(Data.GetFlagInfoByDefine(Define.EVENT_ID_PLANT_TIMER).no);
+                        Work.playData.ResetFlag(Data.GetFlagInfoByDefine(Define.EVENT_ID_BAKABON_DIED_OF_PLANT).no);
                     }
                     // The assignment both sets f_continuedByAhona and returns true, so StageEnter
                     // later goes to the CONTINUE phase.
                     return f_continuedByAhona = true;
             }
-            else if (Work.playData.IsFlagSet(Data.GetFlagInfoByDefine(112020).no)) {
+            else if (Work.playData.IsFlagSet(Data.GetFlagInfoByDefine(Define.EVENT_ID_BAKABON_DIED_OF_HOUSE_BLAST).no)) {
                 int timeLimitOfHouseBlast = GetTimeLimitOfHouseBlast();
                 // After the house blast death the timer is raised to at least the map's limit,
                 // never lowered, and the countdown script 178170 restarts on child player 1.
                 if (timeLimitOfHouseBlast > Work.playData.eventRestTime) {
                     Work.playData.eventRestTime = timeLimitOfHouseBlast;
                 }
-                Work.playData.ResetFlag(Data.GetFlagInfoByDefine(178170).no);
-                Work.playData.ResetFlag(Data.GetFlagInfoByDefine(112020).no);
-                Work.rpgScriptPlayer.Play(900020);
+                Work.playData.ResetFlag(Data.GetFlagInfoByDefine(Define.EVENT_ID_HOUSE_BLAST_TIMER).no);
+                Work.playData.ResetFlag(Data.GetFlagInfoByDefine(Define.EVENT_ID_BAKABON_DIED_OF_HOUSE_BLAST).no);
+                Work.rpgScriptPlayer.Play(Define.EVENT_ID_ALARM_STRAT);
                 Work.rpgScriptPlayer.SetArgs(0, Work.playData.currentMapID);
                 RpgScriptPlayer rpgScriptPlayer = Work.rpgScriptPlayer.GetChildRpgScriptPlayer(1);
                 if (rpgScriptPlayer != null) {
-                    rpgScriptPlayer.Play(178170);
+                    rpgScriptPlayer.Play(Define.EVENT_ID_HOUSE_BLAST_TIMER);
                 }
                 Work.eventRestTimeUpdateEnabled = true;
                 Work.limitTimer.Show();
             }
-            else if (Work.playData.IsFlagSet(Data.GetFlagInfoByDefine(170191).no)) {
+            else if (Work.playData.IsFlagSet(Data.GetFlagInfoByDefine(Define.EVENT_ID_BAKABON_DIED_OF_WALL).no)) {
                 // The wall enemy is reset and its flag cleared, so that encounter starts over.
                 for (int i = 0; i < Work.enemies.Length; i++) {
                     if ((Work.enemies[i] != null) && (Work.enemies[i].GetType() == Enemy.Type.Wall)) {
                         Work.enemies[i].Reset();
-                        Work.playData.ResetFlag(Data.GetFlagInfoByDefine(170191).no);
+                        Work.playData.ResetFlag(Data.GetFlagInfoByDefine(Define.EVENT_ID_BAKABON_DIED_OF_WALL).no);
                     }
                 }
             }
             else if (Work.player.GetType() == Character.Type.Bakabon) {
                 RpgScriptPlayer childScriptPlayer = Work.rpgScriptPlayer.GetChildRpgScriptPlayer(1);
-                if (childScriptPlayer != null && childScriptPlayer.GetScriptID() == 178170) {
+                if (childScriptPlayer != null && childScriptPlayer.GetScriptID() == Define.EVENT_ID_HOUSE_BLAST_TIMER) {
                     int timeLimitOfHouseBlast = GetTimeLimitOfHouseBlast();
                     if (timeLimitOfHouseBlast > Work.playData.eventRestTime) {
                         Work.playData.eventRestTime = timeLimitOfHouseBlast;
@@ -4319,11 +4317,11 @@ namespace Evlelia {
                 RpgScriptPlayer childScriptPlayer = Work.rpgScriptPlayer.GetChildRpgScriptPlayer(1);
                 if (childScriptPlayer != null) {
                     switch (childScriptPlayer.GetScriptID()) {
-                        case 178080:
-                            Work.playData.eventRestTime = Data.GetSystemParam(9000);
+                        case Define.EVENT_ID_POISON_TIMER:
+                            Work.playData.eventRestTime = Data.GetSystemParam(Define.SYSTEM_PARAM_TIME_LIMIT_OF_POISON);
                             break;
-                        case 178110:
-                            Work.playData.eventRestTime = Data.GetSystemParam(9010);
+                        case Define.EVENT_ID_PLANT_TIMER:
+                            Work.playData.eventRestTime = Data.GetSystemParam(Define.SYSTEM_PARAM_TIME_LIMIT_OF_PLANT);
                             break;
                     }
                 }
@@ -4337,13 +4335,13 @@ namespace Evlelia {
             // param 9020.
             switch (Work.stage.GetMapNo()) {
                 case 200960:
-                    time = Data.GetSystemParam(9021);
+                    time = Data.GetSystemParam(Define.SYSTEM_PARAM_TIME_LIMIT_OF_HOUSE_BLAST_2);
                     break;
                 case 201190:
-                    time = Data.GetSystemParam(9022);
+                    time = Data.GetSystemParam(Define.SYSTEM_PARAM_TIME_LIMIT_OF_HOUSE_BLAST_3);
                     break;
                 default:
-                    time = Data.GetSystemParam(9020);
+                    time = Data.GetSystemParam(Define.SYSTEM_PARAM_TIME_LIMIT_OF_HOUSE_BLAST_1);
                     break;
             }
             return time;

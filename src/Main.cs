@@ -225,7 +225,7 @@ public class Main : Task
 			Work.playData.Save(0);
 			Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 			Work.okDialog.SetMessage(Data.GetText(1395));
-			Work.okDialog.Open(PHASE_GAME);
+			Work.okDialog.Open(Define.LAYER_UI);
 		}
 		else if (Work.okDialog.IsMenuDecided())
 		{
@@ -306,7 +306,7 @@ public class Main : Task
 			sound.effect.Play(Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 			Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
 			Work.yesNoDialog.SetMessage(Data.GetText(1390));
-			Work.yesNoDialog.Open(PHASE_GAME);
+			Work.yesNoDialog.Open(Define.LAYER_UI);
 		}
 		else if (Work.yesNoDialog.IsMenuDecided())
 		{
@@ -363,7 +363,7 @@ public class Main : Task
 			Work.transition.FadeIn(0);
 			sound.effect.Play(Define.SE_QUESTION, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 			Work.keyTypeSelectDialog = AddTask(typeof(KeyTypeSelectDialog)) as KeyTypeSelectDialog;
-			Work.keyTypeSelectDialog.Open(PHASE_GAME);
+			Work.keyTypeSelectDialog.Open(Define.LAYER_UI);
 		}
 		else if (Work.keyTypeSelectDialog.IsMenuDecided())
 		{
@@ -453,18 +453,18 @@ public class Main : Task
 			// back only when the game was cleared. The 13 must not exceed
 			// weaponProficiencies.Length, or both loops go out of range.
 			case 3:     // ゲームオーバー継続の場合で、武器熟練度を戻す
-				int[] tmp_wep_prof = new int[13];
-				for (int i = 0; i < tmp_wep_prof.Length; i++)
+				int[] savedProficiencies = new int[13];
+				for (int i = 0; i < savedProficiencies.Length; i++)
 				{
-					tmp_wep_prof[i] = Work.playData.weaponProficiencies[i];
+					savedProficiencies[i] = Work.playData.weaponProficiencies[i];
 				}
 				Work.playData.currentSaveSlot = SaveSlot.None;
 				Work.playData.InitTempSlot();
 				if (Work.gameCleared)
 				{
-					for (int i = 0; i < tmp_wep_prof.Length; i++)
+					for (int i = 0; i < savedProficiencies.Length; i++)
 					{
-						Work.playData.weaponProficiencies[i] = tmp_wep_prof[i];
+						Work.playData.weaponProficiencies[i] = savedProficiencies[i];
 					}					
 				}
 				SetPhase(PHASE_INIT_SETTING);
@@ -491,7 +491,7 @@ public class Main : Task
 			sound.effect.Play(Define.SE_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 			Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 			Work.okDialog.SetMessage("セーブデータがこわれています\n初期化します");
-			Work.okDialog.Open(PHASE_GAME);
+			Work.okDialog.Open(Define.LAYER_UI);
 			
 		}
 		else if (Work.okDialog.IsMenuDecided())
@@ -523,7 +523,7 @@ public class Main : Task
 			sound.effect.Play(Define.SE_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
 			Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 			Work.okDialog.SetMessage("ストレージの権限を\n許可してください\nバカハザを終了します");
-			Work.okDialog.Open(PHASE_GAME);
+			Work.okDialog.Open(Define.LAYER_UI);
 			
 		}
 		else if (Work.okDialog.IsMenuDecided())
@@ -550,135 +550,135 @@ public class Main : Task
 		{
 			// Each camera is built only if its entry is null, so calling this again keeps existing
 			// cameras and only adds a letterbox mask.
-			Work.cameras = new Camera[7];
+			Work.cameras = new Camera[Define.CAMERA_NUM];
 		}
 		
 		GameObject	root = UnityEngine.GameObject.Find("UI Root");
 		
-		if (Work.cameras[0] == null)
+		if (Work.cameras[Define.CAMERA_MAIN] == null)
 		{
 			GameObject	camera2d = UnityEngine.GameObject.Find("Camera");
 			// The main camera reuses the scene object named "Camera" and is the touch target. The
 			// other cameras are parented under "UI Root" and clear depth only, so they draw on top
 			// in depth order 10 through 60.
-			Work.cameras[0] = graphic.AddUICamera(camera2d.AddComponent<Camera>(), null);
-			Work.cameras[0].SetName("Camera(Main)");
-			Work.cameras[0].SetDefaultSetting(Camera.TargetMode.Target2D, true);
-			Work.cameras[0].ResetCullingMask();
-			Work.cameras[0].SetClearFlag(Camera.ClearFlags.SolidColor);
-			Work.cameras[0].SetCullingMask(8);
-			Work.cameras[0].SetNearClipPlane(-8000.0f);
-			Work.cameras[0].SetFarClipPlane(4000.1f);
-			Work.cameras[0].SetDepth(0.0f);
-			Work.cameras[0].SetScale(1.0f, 1.0f, 1.0f);
-			Work.cameras[0].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
-			input.touchPanel.SetTargetCamera(Work.cameras[0].GetCameraOfUnityEngine());
-			Work.cameras[0].SetRect(0.0f, 0.0f, 640.0f, 1136.0f);
-			display.Adjust(Work.cameras[0], 160.0f, 284.0f);
+			Work.cameras[Define.CAMERA_MAIN] = graphic.AddUICamera(camera2d.AddComponent<Camera>(), null);
+			Work.cameras[Define.CAMERA_MAIN].SetName("Camera(Main)");
+			Work.cameras[Define.CAMERA_MAIN].SetDefaultSetting(Camera.TargetMode.Target2D, true);
+			Work.cameras[Define.CAMERA_MAIN].ResetCullingMask();
+			Work.cameras[Define.CAMERA_MAIN].SetClearFlag(Camera.ClearFlags.SolidColor);
+			Work.cameras[Define.CAMERA_MAIN].SetCullingMask(Define.LAYER_MAIN);
+			Work.cameras[Define.CAMERA_MAIN].SetNearClipPlane(Define.Z_NEAR);
+			Work.cameras[Define.CAMERA_MAIN].SetFarClipPlane(Define.Z_FAR);
+			Work.cameras[Define.CAMERA_MAIN].SetDepth(0.0f);
+			Work.cameras[Define.CAMERA_MAIN].SetScale(1.0f, 1.0f, 1.0f);
+			Work.cameras[Define.CAMERA_MAIN].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
+			input.touchPanel.SetTargetCamera(Work.cameras[Define.CAMERA_MAIN].GetCameraOfUnityEngine());
+			Work.cameras[Define.CAMERA_MAIN].SetRect(0.0f, 0.0f, Define.SCREEN_SIZE_W, Define.SCREEN_SIZE_H);
+			display.Adjust(Work.cameras[Define.CAMERA_MAIN], Define.GAME_SCREEN_SIZE_W, Define.GAME_SCREEN_SIZE_H);
 		}
-		if (Work.cameras[1] == null)
+		if (Work.cameras[Define.CAMERA_UI] == null)
 		{
-			Work.cameras[1] = graphic.AddUICamera(null);
-			Work.cameras[1].SetParent(root);
-			Work.cameras[1].SetName("Camera(UI)");
-			Work.cameras[1].SetDefaultSetting(Camera.TargetMode.Target2D, false);
-			Work.cameras[1].ResetCullingMask();
-			Work.cameras[1].SetClearFlag(Camera.ClearFlags.Depth);
-			Work.cameras[1].SetCullingMask(10);
-			Work.cameras[1].SetNearClipPlane(-8000.0f);
-			Work.cameras[1].SetFarClipPlane(4000.1f);
-			Work.cameras[1].SetDepth(10.0f);
-			Work.cameras[1].SetScale(1.0f, 1.0f, 1.0f);
-			Work.cameras[1].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
-			Work.cameras[1].SetRect(0.0f, 0.0f, 640.0f, 1136.0f);
-			display.Adjust(Work.cameras[1], 160.0f, 284.0f);
+			Work.cameras[Define.CAMERA_UI] = graphic.AddUICamera(null);
+			Work.cameras[Define.CAMERA_UI].SetParent(root);
+			Work.cameras[Define.CAMERA_UI].SetName("Camera(UI)");
+			Work.cameras[Define.CAMERA_UI].SetDefaultSetting(Camera.TargetMode.Target2D, false);
+			Work.cameras[Define.CAMERA_UI].ResetCullingMask();
+			Work.cameras[Define.CAMERA_UI].SetClearFlag(Camera.ClearFlags.Depth);
+			Work.cameras[Define.CAMERA_UI].SetCullingMask(Define.LAYER_UI);
+			Work.cameras[Define.CAMERA_UI].SetNearClipPlane(Define.Z_NEAR);
+			Work.cameras[Define.CAMERA_UI].SetFarClipPlane(Define.Z_FAR);
+			Work.cameras[Define.CAMERA_UI].SetDepth(10.0f);
+			Work.cameras[Define.CAMERA_UI].SetScale(1.0f, 1.0f, 1.0f);
+			Work.cameras[Define.CAMERA_UI].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
+			Work.cameras[Define.CAMERA_UI].SetRect(0.0f, 0.0f, Define.SCREEN_SIZE_W, Define.SCREEN_SIZE_H);
+			display.Adjust(Work.cameras[Define.CAMERA_UI], Define.GAME_SCREEN_SIZE_W, Define.GAME_SCREEN_SIZE_H);
 		}
-		if (Work.cameras[2] == null)
+		if (Work.cameras[Define.CAMERA_HR] == null)
 		{
-			Work.cameras[2] = graphic.AddUICamera(null);
-			Work.cameras[2].SetParent(root);
-			Work.cameras[2].SetName("Camera(HR)");
-			Work.cameras[2].SetDefaultSetting(Camera.TargetMode.Target2D, false);
-			Work.cameras[2].ResetCullingMask();
-			Work.cameras[2].SetClearFlag(Camera.ClearFlags.Depth);
-			Work.cameras[2].SetCullingMask(11);
-			Work.cameras[2].SetNearClipPlane(-8000.0f);
-			Work.cameras[2].SetFarClipPlane(4000.1f);
-			Work.cameras[2].SetDepth(20.0f);
-			Work.cameras[2].SetScale(1.0f, 1.0f, 1.0f);
-			Work.cameras[2].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
-			Work.cameras[2].SetRect(0.0f, 0.0f, 640.0f, 1136.0f);
+			Work.cameras[Define.CAMERA_HR] = graphic.AddUICamera(null);
+			Work.cameras[Define.CAMERA_HR].SetParent(root);
+			Work.cameras[Define.CAMERA_HR].SetName("Camera(HR)");
+			Work.cameras[Define.CAMERA_HR].SetDefaultSetting(Camera.TargetMode.Target2D, false);
+			Work.cameras[Define.CAMERA_HR].ResetCullingMask();
+			Work.cameras[Define.CAMERA_HR].SetClearFlag(Camera.ClearFlags.Depth);
+			Work.cameras[Define.CAMERA_HR].SetCullingMask(Define.LAYER_HR);
+			Work.cameras[Define.CAMERA_HR].SetNearClipPlane(Define.Z_NEAR);
+			Work.cameras[Define.CAMERA_HR].SetFarClipPlane(Define.Z_FAR);
+			Work.cameras[Define.CAMERA_HR].SetDepth(20.0f);
+			Work.cameras[Define.CAMERA_HR].SetScale(1.0f, 1.0f, 1.0f);
+			Work.cameras[Define.CAMERA_HR].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
+			Work.cameras[Define.CAMERA_HR].SetRect(0.0f, 0.0f, Define.SCREEN_SIZE_W, Define.SCREEN_SIZE_H);
 			// The HR cameras are adjusted to 640x1136, the full rect. The others use a quarter of
 			// it, 160x284.
-			display.Adjust(Work.cameras[2], 640.0f, 1136.0f);
+			display.Adjust(Work.cameras[Define.CAMERA_HR], Define.SCREEN_SIZE_W, Define.SCREEN_SIZE_H);
 		}
-		if (Work.cameras[3] == null)
+		if (Work.cameras[Define.CAMERA_UI_2] == null)
 		{
-			Work.cameras[3] = graphic.AddUICamera(null);
-			Work.cameras[3].SetParent(root);
-			Work.cameras[3].SetName("Camera(UI2)");
-			Work.cameras[3].SetDefaultSetting(Camera.TargetMode.Target2D, false);
-			Work.cameras[3].ResetCullingMask();
-			Work.cameras[3].SetClearFlag(Camera.ClearFlags.Depth);
-			Work.cameras[3].SetCullingMask(12);
-			Work.cameras[3].SetNearClipPlane(-8000.0f);
-			Work.cameras[3].SetFarClipPlane(4000.1f);
-			Work.cameras[3].SetDepth(30.0f);
-			Work.cameras[3].SetScale(1.0f, 1.0f, 1.0f);
-			Work.cameras[3].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
-			Work.cameras[3].SetRect(0.0f, 0.0f, 640.0f, 1136.0f);
-			display.Adjust(Work.cameras[3], 160.0f, 284.0f);
+			Work.cameras[Define.CAMERA_UI_2] = graphic.AddUICamera(null);
+			Work.cameras[Define.CAMERA_UI_2].SetParent(root);
+			Work.cameras[Define.CAMERA_UI_2].SetName("Camera(UI2)");
+			Work.cameras[Define.CAMERA_UI_2].SetDefaultSetting(Camera.TargetMode.Target2D, false);
+			Work.cameras[Define.CAMERA_UI_2].ResetCullingMask();
+			Work.cameras[Define.CAMERA_UI_2].SetClearFlag(Camera.ClearFlags.Depth);
+			Work.cameras[Define.CAMERA_UI_2].SetCullingMask(Define.LAYER_UI_2);
+			Work.cameras[Define.CAMERA_UI_2].SetNearClipPlane(Define.Z_NEAR);
+			Work.cameras[Define.CAMERA_UI_2].SetFarClipPlane(Define.Z_FAR);
+			Work.cameras[Define.CAMERA_UI_2].SetDepth(30.0f);
+			Work.cameras[Define.CAMERA_UI_2].SetScale(1.0f, 1.0f, 1.0f);
+			Work.cameras[Define.CAMERA_UI_2].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
+			Work.cameras[Define.CAMERA_UI_2].SetRect(0.0f, 0.0f, Define.SCREEN_SIZE_W, Define.SCREEN_SIZE_H);
+			display.Adjust(Work.cameras[Define.CAMERA_UI_2], Define.GAME_SCREEN_SIZE_W, Define.GAME_SCREEN_SIZE_H);
 		}
-		if (Work.cameras[4] == null)
+		if (Work.cameras[Define.CAMERA_TRANSITION] == null)
 		{
-			Work.cameras[4] = graphic.AddUICamera(null);
-			Work.cameras[4].SetParent(root);
-			Work.cameras[4].SetName("Camera(Transition)");
-			Work.cameras[4].SetDefaultSetting(Camera.TargetMode.Target2D, false);
-			Work.cameras[4].ResetCullingMask();
-			Work.cameras[4].SetClearFlag(Camera.ClearFlags.Depth);
-			Work.cameras[4].SetCullingMask(13);
-			Work.cameras[4].SetNearClipPlane(-8000.0f);
-			Work.cameras[4].SetFarClipPlane(4000.1f);
-			Work.cameras[4].SetDepth(40.0f);
-			Work.cameras[4].SetScale(1.0f, 1.0f, 1.0f);
-			Work.cameras[4].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
-			Work.cameras[4].SetRect(0.0f, 0.0f, 640.0f, 1136.0f);
-			display.Adjust(Work.cameras[4], 160.0f, 284.0f);
+			Work.cameras[Define.CAMERA_TRANSITION] = graphic.AddUICamera(null);
+			Work.cameras[Define.CAMERA_TRANSITION].SetParent(root);
+			Work.cameras[Define.CAMERA_TRANSITION].SetName("Camera(Transition)");
+			Work.cameras[Define.CAMERA_TRANSITION].SetDefaultSetting(Camera.TargetMode.Target2D, false);
+			Work.cameras[Define.CAMERA_TRANSITION].ResetCullingMask();
+			Work.cameras[Define.CAMERA_TRANSITION].SetClearFlag(Camera.ClearFlags.Depth);
+			Work.cameras[Define.CAMERA_TRANSITION].SetCullingMask(Define.LAYER_TRANSITION);
+			Work.cameras[Define.CAMERA_TRANSITION].SetNearClipPlane(Define.Z_NEAR);
+			Work.cameras[Define.CAMERA_TRANSITION].SetFarClipPlane(Define.Z_FAR);
+			Work.cameras[Define.CAMERA_TRANSITION].SetDepth(40.0f);
+			Work.cameras[Define.CAMERA_TRANSITION].SetScale(1.0f, 1.0f, 1.0f);
+			Work.cameras[Define.CAMERA_TRANSITION].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
+			Work.cameras[Define.CAMERA_TRANSITION].SetRect(0.0f, 0.0f, Define.SCREEN_SIZE_W, Define.SCREEN_SIZE_H);
+			display.Adjust(Work.cameras[Define.CAMERA_TRANSITION], Define.GAME_SCREEN_SIZE_W, Define.GAME_SCREEN_SIZE_H);
 		}
-		if (Work.cameras[5] == null)
+		if (Work.cameras[Define.CAMERA_HR_2] == null)
 		{
-			Work.cameras[5] = graphic.AddUICamera(null);
-			Work.cameras[5].SetParent(root);
-			Work.cameras[5].SetName("Camera(HR2)");
-			Work.cameras[5].SetDefaultSetting(Camera.TargetMode.Target2D, false);
-			Work.cameras[5].ResetCullingMask();
-			Work.cameras[5].SetClearFlag(Camera.ClearFlags.Depth);
-			Work.cameras[5].SetCullingMask(14);
-			Work.cameras[5].SetNearClipPlane(-8000.0f);
-			Work.cameras[5].SetFarClipPlane(4000.1f);
-			Work.cameras[5].SetDepth(50.0f);
-			Work.cameras[5].SetScale(1.0f, 1.0f, 1.0f);
-			Work.cameras[5].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
-			Work.cameras[5].SetRect(0.0f, 0.0f, 640.0f, 1136.0f);
-			display.Adjust(Work.cameras[5], 640.0f, 1136.0f);
+			Work.cameras[Define.CAMERA_HR_2] = graphic.AddUICamera(null);
+			Work.cameras[Define.CAMERA_HR_2].SetParent(root);
+			Work.cameras[Define.CAMERA_HR_2].SetName("Camera(HR2)");
+			Work.cameras[Define.CAMERA_HR_2].SetDefaultSetting(Camera.TargetMode.Target2D, false);
+			Work.cameras[Define.CAMERA_HR_2].ResetCullingMask();
+			Work.cameras[Define.CAMERA_HR_2].SetClearFlag(Camera.ClearFlags.Depth);
+			Work.cameras[Define.CAMERA_HR_2].SetCullingMask(Define.LAYER_HR_2);
+			Work.cameras[Define.CAMERA_HR_2].SetNearClipPlane(Define.Z_NEAR);
+			Work.cameras[Define.CAMERA_HR_2].SetFarClipPlane(Define.Z_FAR);
+			Work.cameras[Define.CAMERA_HR_2].SetDepth(50.0f);
+			Work.cameras[Define.CAMERA_HR_2].SetScale(1.0f, 1.0f, 1.0f);
+			Work.cameras[Define.CAMERA_HR_2].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
+			Work.cameras[Define.CAMERA_HR_2].SetRect(0.0f, 0.0f, Define.SCREEN_SIZE_W, Define.SCREEN_SIZE_H);
+			display.Adjust(Work.cameras[Define.CAMERA_HR_2], Define.SCREEN_SIZE_W, Define.SCREEN_SIZE_H);
 		}
-		if (Work.cameras[6] == null)
+		if (Work.cameras[Define.CAMERA_DEBUG] == null)
 		{
-			Work.cameras[6] = graphic.AddUICamera(null);
-			Work.cameras[6].SetParent(root);
-			Work.cameras[6].SetName("Camera(Debug)");
-			Work.cameras[6].SetDefaultSetting(Camera.TargetMode.Target2D, false);
-			Work.cameras[6].ResetCullingMask();
-			Work.cameras[6].SetClearFlag(Camera.ClearFlags.Depth);
-			Work.cameras[6].SetCullingMask(15);
-			Work.cameras[6].SetNearClipPlane(-8000.0f);
-			Work.cameras[6].SetFarClipPlane(4000.1f);
-			Work.cameras[6].SetDepth(60.0f);
-			Work.cameras[6].SetScale(1.0f, 1.0f, 1.0f);
-			Work.cameras[6].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
-			Work.cameras[6].SetRect(0.0f, 0.0f, 640.0f, 1136.0f);
-			display.Adjust(Work.cameras[6], 160.0f, 284.0f);
+			Work.cameras[Define.CAMERA_DEBUG] = graphic.AddUICamera(null);
+			Work.cameras[Define.CAMERA_DEBUG].SetParent(root);
+			Work.cameras[Define.CAMERA_DEBUG].SetName("Camera(Debug)");
+			Work.cameras[Define.CAMERA_DEBUG].SetDefaultSetting(Camera.TargetMode.Target2D, false);
+			Work.cameras[Define.CAMERA_DEBUG].ResetCullingMask();
+			Work.cameras[Define.CAMERA_DEBUG].SetClearFlag(Camera.ClearFlags.Depth);
+			Work.cameras[Define.CAMERA_DEBUG].SetCullingMask(Define.LAYER_DEBUG);
+			Work.cameras[Define.CAMERA_DEBUG].SetNearClipPlane(Define.Z_NEAR);
+			Work.cameras[Define.CAMERA_DEBUG].SetFarClipPlane(Define.Z_FAR);
+			Work.cameras[Define.CAMERA_DEBUG].SetDepth(60.0f);
+			Work.cameras[Define.CAMERA_DEBUG].SetScale(1.0f, 1.0f, 1.0f);
+			Work.cameras[Define.CAMERA_DEBUG].SetBackGroundColor(Convert.ToColor(0, 0, 0, 255));
+			Work.cameras[Define.CAMERA_DEBUG].SetRect(0.0f, 0.0f, Define.SCREEN_SIZE_W, Define.SCREEN_SIZE_H);
+			display.Adjust(Work.cameras[Define.CAMERA_DEBUG], Define.GAME_SCREEN_SIZE_W, Define.GAME_SCREEN_SIZE_H);
 		}
 		f_letterBoxMask	= AddTask(typeof(LetterBoxMask)) as LetterBoxMask;
 	}
@@ -690,11 +690,11 @@ public class Main : Task
 		{
 			Work.transition	= AddTask(typeof(Transition)) as Transition;
 			Work.transition.SetPauseGroup(Task.PauseGroup.I, false);
-			Work.transition.SetPosition(0.0f, 0.0f, -3200.0f);
+			Work.transition.SetPosition(0.0f, 0.0f, Define.Z_TRANSITION);
 			Work.transition.SetSize(Screen.width, Screen.height);
 			Work.transition.Blank(Color.black);
 			// The render target 13 matches the culling mask of the Transition camera.
-			Work.transition.SetRenderTarget(13);
+			Work.transition.SetRenderTarget(Define.LAYER_TRANSITION);
 		}
 	}
 	
@@ -799,7 +799,7 @@ public class Main : Task
 			sound.effect.SetVolume((Sound.Effect.Channel)i, 1.0f);
 		}
 		
-		for (int i = 0; i < 27; i++)
+		for (int i = 0; i < (int)Task.PauseGroup.Num; i++)
 		{
 			Task.Pause((Task.PauseGroup)i, false);
 		}

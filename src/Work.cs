@@ -130,7 +130,7 @@ public static class Work
 	public static int						stageExitCount;
 	public static bool						adShown;
 	public static bool						niconicoBroadcasting;
-	public static int						layerUI						= 10;
+	public static int						layerUI						= Define.LAYER_UI;
 	
 	// debug
 	public static bool						debugScriptPlayRequest;
