@@ -11,7 +11,7 @@ public struct CryptBool : ICryptValue<bool>
 	
 	public CryptBool(bool v)
 	{
-		f_key	= (int)CryptSimple.NextKey();
+		f_key	= CryptSimple.NextKey();
 		f_data	= 0;
 		value	= v;
 	}

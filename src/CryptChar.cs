@@ -11,7 +11,7 @@ public struct CryptChar : ICryptValue<char>
 	
 	public CryptChar(char v)
 	{
-		f_key	= (int)CryptSimple.NextKey();
+		f_key	= CryptSimple.NextKey();
 		f_data	= 0;
 		value	= v;
 	}

@@ -1270,8 +1270,7 @@ namespace Evlelia
 				// The character name is hashed to build the name key. Dictionary.Add throws if two
 				// rows give the same hash, so names must be unique and their hashes must not
 				// collide.
-				uint hash = HashCode.Make( characterInfo.name );
-				f_characterInfoDictionary.Add( hash, characterInfo );
+				f_characterInfoDictionary.Add( HashCode.Make( characterInfo.name ), characterInfo );
 			}
 		}
 			

@@ -114,7 +114,7 @@ namespace Evlelia {
 			/// <summary>
 			/// There is one image number per layer, so the length must equal Layer.Num.
 			/// </summary>
-			public int[] imageNos = new int[4]; 
+			public int[] imageNos = new int[(int)Layer.Num]; 
 			public int soundNo = -1;
 			public int lightingNo = -1;
 			

@@ -111,12 +111,12 @@ namespace Evlelia {
 				set { f_playerDirection.value = (int) value; }
 			} // 4 bytes.
 
-			public Character.Type[] partyMemberTypes = new Character.Type[9];	// 4 * 9 bytes.
+			public Character.Type[] partyMemberTypes = new Character.Type[Define.PARTY_MEMBER_NUM];	// 4 * 9 bytes.
 
-			private CryptArray<CryptInt, int> f_partyMemberMapChipNos = new CryptArray<CryptInt, int>(9);
+			private CryptArray<CryptInt, int> f_partyMemberMapChipNos = new CryptArray<CryptInt, int>(Define.PARTY_MEMBER_NUM);
 			public CryptArray<CryptInt, int> partyMemberMapChipNos { get { return f_partyMemberMapChipNos; } set { f_partyMemberMapChipNos = value; } } // 4 * 9 bytes
 
-			public Direction[] partyMemberDirections = new Direction[9];		// 4 * 9 bytes.
+			public Direction[] partyMemberDirections = new Direction[Define.PARTY_MEMBER_NUM];		// 4 * 9 bytes.
 
 			private CryptInt f_equippedItemTrayNo = new CryptInt(-1);
 			public int equippedItemTrayNo { get { return f_equippedItemTrayNo.value; } set { f_equippedItemTrayNo.value = value; } } // 4 bytes.
@@ -124,9 +124,9 @@ namespace Evlelia {
 			private CryptInt f_selectedItemTrayNo = new CryptInt(-1);
 			public int selectedItemTrayNo { get { return f_selectedItemTrayNo.value; } set { f_selectedItemTrayNo.value = value; } } // 4 bytes.
 
-			public Belonging[] belongingsInBag1 = new Belonging[30];
-			public Belonging[] belongingsInBag2 = new Belonging[30];
-			public Belonging[] belongingsInBox  = new Belonging[10];
+			public Belonging[] belongingsInBag1 = new Belonging[Define.BELONGING_NUM_IN_BAG];
+			public Belonging[] belongingsInBag2 = new Belonging[Define.BELONGING_NUM_IN_BAG];
+			public Belonging[] belongingsInBox  = new Belonging[Define.BELONGING_NUM_IN_BOX];
 
 			private CryptArray<CryptInt, int> f_weaponProficiencies = new CryptArray<CryptInt, int>(13);
 			public CryptArray<CryptInt, int> weaponProficiencies { get { return f_weaponProficiencies; } set { f_weaponProficiencies = value; } } // 4 * 13 bytes
@@ -217,7 +217,7 @@ namespace Evlelia {
 
 				// 音量の初期値
 				for (var i = 0; i < soundVolumes.Length; i++) {
-					soundVolumes[i] = 25;
+					soundVolumes[i] = Define.SOUND_VOLUME_DEFAULT;
 				}
 
 				// フラグを全部オフ。
@@ -272,14 +272,14 @@ namespace Evlelia {
 			/// Numbers outside 0..4095 are ignored.
 			/// </summary>
 			public void SetFlag(int flagNo) {
-				if (flagNo >= 0 && flagNo < 4096) {
+				if (flagNo >= 0 && flagNo < Define.FLAG_NUM) {
 					// For a non-negative n, the & 31 does not change n % 32.
 					flags[flagNo / DATA_BLOCK_SWAP_COUNT] |= (1 << (flagNo % (DATA_BLOCK_SWAP_COUNT) & (DATA_BLOCK_SWAP_COUNT - 1)));
 				}
 			}
 
 			public void ResetFlag(int flagNo) {
-				if (flagNo >= 0 && flagNo < 4096) {
+				if (flagNo >= 0 && flagNo < Define.FLAG_NUM) {
 					flags[flagNo / DATA_BLOCK_SWAP_COUNT] &= ~(1 << (flagNo % (DATA_BLOCK_SWAP_COUNT) & (DATA_BLOCK_SWAP_COUNT - 1)));
 				}
 			}
@@ -288,7 +288,7 @@ namespace Evlelia {
 			/// Out-of-range numbers read as not set rather than throwing.
 			/// </summary>
 			public bool IsFlagSet(int flagNo) {
-				if (flagNo >= 0 && flagNo < 4096) {
+				if (flagNo >= 0 && flagNo < Define.FLAG_NUM) {
 					return ((flags[flagNo / DATA_BLOCK_SWAP_COUNT] & (1 << flagNo % (DATA_BLOCK_SWAP_COUNT))) != 0 ? true : false);
 				}
 				return false;
@@ -331,7 +331,7 @@ namespace Evlelia {
 		/// <summary>
 		/// Post box shared by all slots. Unlike bag items, each entry also carries a moved mark.
 		/// </summary>
-		public Belonging[] belongingsInPost = new Belonging[30];
+		public Belonging[] belongingsInPost = new Belonging[Define.BELONGING_NUM_IN_POST];
 
 		public Header.BannerType bannerType;											// 4バイト。
 		public Header.WatchType watchType;											// 4バイト。
@@ -379,7 +379,7 @@ namespace Evlelia {
 		/// <summary>
 		/// Load upgrades older files and then sets this back to 1.
 		/// </summary>
-		public int formatVersion = 1;												// 4 bytes。
+		public int formatVersion = Define.PLAY_DATA_FORMAT_VERSION;												// 4 bytes。
 
 		private CryptArray<CryptInt, int> f_collectionEventVieweds = new CryptArray<CryptInt, int>(8); // 4 * 8 bytes.
 		public CryptArray<CryptInt, int> collectionEventVieweds { get { return f_collectionEventVieweds; } set { f_collectionEventVieweds = value; } }
@@ -400,8 +400,8 @@ namespace Evlelia {
 			get { return tempSlot.playTime; }
 			set {
 				// Play time is capped at 10799970; larger values are stored as the cap.
-				if (value > 10799970) {
-					value = 10799970;
+				if (value > Define.PLAY_TIME_MAX) {
+					value = Define.PLAY_TIME_MAX;
 				}
 				tempSlot.playTime = value;
 			}
@@ -413,8 +413,8 @@ namespace Evlelia {
 			get { return tempSlot.saveCount; }
 			set {
 				// Save count is capped at 999.
-				if (value > 999) {
-					value = 999;
+				if (value > Define.SAVE_COUNT_MAX) {
+					value = Define.SAVE_COUNT_MAX;
 				}
 				tempSlot.saveCount = value;
 			}
@@ -503,7 +503,7 @@ namespace Evlelia {
 			}
 			
 			for (var i = 0; i < soundVolumes.Length; i++) {
-				soundVolumes[i] = 25;
+				soundVolumes[i] = Define.SOUND_VOLUME_DEFAULT;
 			}
 
 			messageSpeed		= MessageSpeed.Fast;
@@ -534,7 +534,7 @@ namespace Evlelia {
 		/// checked.
 		/// </summary>
 		public bool IsFlagSetAllSlot(int flagNo) {
-			if (flagNo >= 0 && flagNo < 4096) {
+			if (flagNo >= 0 && flagNo < Define.FLAG_NUM) {
 				for (var i = 0; i < 9; i++) {
 					if ((slots[i].flags[flagNo / DATA_BLOCK_SWAP_COUNT] & (1 << flagNo % (DATA_BLOCK_SWAP_COUNT))) != 0) {
 						return true;
@@ -573,9 +573,9 @@ namespace Evlelia {
 		/// </summary>
 		public void InitTempSlot() {
 			tempSlot.Init();
-			SetFlag(7);
-			SetFlag(8);
-			SetFlag(9);
+			SetFlag(Define.FLAG_EVENT_REACTION_ENABLED);
+			SetFlag(Define.FLAG_ENEMY_ENTRY_ENABLED);
+			SetFlag(Define.FLAG_ENEMY_ATTACK_ENABLED);
 		}
 
 		/// <summary>
@@ -789,7 +789,7 @@ namespace Evlelia {
 			WriteCheckSum(CryptSimple.EncryptInt(checkSum, checkSum, 5));
 
 			var byteBuffer = Encrypt(recoveryKey, checkPrecision, 128);
-			return File.Write("play_data", File.DOCUMENT_DIRECTORY_NAME, byteBuffer);
+			return File.Write(Define.PLAY_DATA_FILE_NAME, File.DOCUMENT_DIRECTORY_NAME, byteBuffer);
 		}
 
 		/// <summary>
@@ -804,25 +804,25 @@ namespace Evlelia {
 			var characterDirections	= new int[slot.partyMemberDirections.Length];
 			slot.partyMemberDirections.CopyTo(characterDirections, 0);
 
-			var bitemTypesInBag1	= new int[slot.belongingsInBag1.Length];
-			var bbounts1InBag1		= new int[slot.belongingsInBag1.Length];
+			var itemTypesInBag1	= new int[slot.belongingsInBag1.Length];
+			var countsInBag1		= new int[slot.belongingsInBag1.Length];
 			for (var i = 0; i < slot.belongingsInBag1.Length; i++) {
-				bitemTypesInBag1[i]	= slot.belongingsInBag1[i].itemType;
-				bbounts1InBag1[i]	= slot.belongingsInBag1[i].count;
+				itemTypesInBag1[i]	= slot.belongingsInBag1[i].itemType;
+				countsInBag1[i]	= slot.belongingsInBag1[i].count;
 			}
 
-			var bitemTypesInBag2	= new int[slot.belongingsInBag2.Length];
-			var bbounts1InBag2		= new int[slot.belongingsInBag2.Length];
+			var itemTypesInBag2	= new int[slot.belongingsInBag2.Length];
+			var countsInBag2		= new int[slot.belongingsInBag2.Length];
 			for (var i = 0; i < slot.belongingsInBag1.Length; i++) {
-				bitemTypesInBag2[i]	= slot.belongingsInBag2[i].itemType;
-				bbounts1InBag2[i]	= slot.belongingsInBag2[i].count;
+				itemTypesInBag2[i]	= slot.belongingsInBag2[i].itemType;
+				countsInBag2[i]	= slot.belongingsInBag2[i].count;
 			}
 
-			var bitemTypesInBox		= new int[slot.belongingsInBox.Length];
-			var bbounts1InBox		= new int[slot.belongingsInBox.Length];
+			var itemTypesInBox		= new int[slot.belongingsInBox.Length];
+			var countsInBox		= new int[slot.belongingsInBox.Length];
 			for (var i = 0; i < slot.belongingsInBox.Length; i++) {
-				bitemTypesInBox[i]	= slot.belongingsInBox[i].itemType;
-				bbounts1InBox[i]	= slot.belongingsInBox[i].count;
+				itemTypesInBox[i]	= slot.belongingsInBox[i].itemType;
+				countsInBox[i]	= slot.belongingsInBox[i].count;
 			}
 
 			WriteInt(slot.playTime, writeSkipped);							// 4バイト。
@@ -848,12 +848,12 @@ namespace Evlelia {
 			WriteInts(characterDirections, characterDirections.Length, writeSkipped);	// characterDirections.Length回分*4バイト。
 			// Bag 1 and bag 2 item types are written before their counts; ReadSlot follows the
 			// same interleaving.
-			WriteInts(bitemTypesInBag1, bitemTypesInBag1.Length, writeSkipped);	// bitemTypesInBag1.Length回分*4バイト。
-			WriteInts(bitemTypesInBag2, bitemTypesInBag2.Length, writeSkipped);	// bitemTypesInBag2.Length回分*4バイト。
-			WriteInts(bbounts1InBag1, bbounts1InBag1.Length, writeSkipped);		// bbounts1InBag1.Length回分*4バイト。
-			WriteInts(bbounts1InBag2, bbounts1InBag2.Length, writeSkipped);		// bbounts1InBag2.Length回分*4バイト。
-			WriteInts(bitemTypesInBox, bitemTypesInBox.Length, writeSkipped);	// bitemTypesInBox.Length回分*4バイト。
-			WriteInts(bbounts1InBox, bbounts1InBox.Length, writeSkipped);		// bbounts1InBox.Length回分*4バイト。
+			WriteInts(itemTypesInBag1, itemTypesInBag1.Length, writeSkipped);	// itemTypesInBag1.Length回分*4バイト。
+			WriteInts(itemTypesInBag2, itemTypesInBag2.Length, writeSkipped);	// itemTypesInBag2.Length回分*4バイト。
+			WriteInts(countsInBag1, countsInBag1.Length, writeSkipped);		// countsInBag1.Length回分*4バイト。
+			WriteInts(countsInBag2, countsInBag2.Length, writeSkipped);		// countsInBag2.Length回分*4バイト。
+			WriteInts(itemTypesInBox, itemTypesInBox.Length, writeSkipped);	// itemTypesInBox.Length回分*4バイト。
+			WriteInts(countsInBox, countsInBox.Length, writeSkipped);		// countsInBox.Length回分*4バイト。
 			WriteInts(slot.weaponProficiencies, writeSkipped);				// 4 * 13バイト。
 			WriteInt(slot.equippedItemTrayNo, writeSkipped);				// 4バイト。
 			WriteInt(slot.selectedItemTrayNo, writeSkipped);				// 4バイト。
@@ -881,7 +881,7 @@ namespace Evlelia {
 		/// success.
 		/// </summary>
 		public override bool Load(int option = SAVE_OPTION_COMMON_ONLY) {
-			if (!File.Exists("play_data", File.DOCUMENT_DIRECTORY_NAME)) {
+			if (!File.Exists(Define.PLAY_DATA_FILE_NAME, File.DOCUMENT_DIRECTORY_NAME)) {
 				Init();
 				return true;
 			}
@@ -889,7 +889,7 @@ namespace Evlelia {
 			InitTempBufferCursor();
 			// Returns false without touching the current fields when the file cannot be placed in
 			// the buffer.
-			if (!SetTempBuffer(File.Read("play_data", File.DOCUMENT_DIRECTORY_NAME))) {
+			if (!SetTempBuffer(File.Read(Define.PLAY_DATA_FILE_NAME, File.DOCUMENT_DIRECTORY_NAME))) {
 				return false;
 			}
 
@@ -967,7 +967,7 @@ namespace Evlelia {
 			}
 
 			// フォーマットバージョンチェック
-			if (formatVersion != 1) {
+			if (formatVersion != Define.PLAY_DATA_FORMAT_VERSION) {
 				switch (formatVersion) {
 					// Version 0 kept these settings per slot, so they are copied from the current
 					// slot into the shared fields. With no current slot, the shared defaults stay.
@@ -985,7 +985,7 @@ namespace Evlelia {
 						break;
 					}
 				}
-				formatVersion = 1;
+				formatVersion = Define.PLAY_DATA_FORMAT_VERSION;
 			}
 
 			return true;
@@ -1080,8 +1080,8 @@ namespace Evlelia {
 		/// A missing file counts as deleted.
 		/// </summary>
 		public override bool Delete() {
-			if (File.Exists("play_data", File.DOCUMENT_DIRECTORY_NAME)) {
-				return File.Delete("play_data", File.DOCUMENT_DIRECTORY_NAME);
+			if (File.Exists(Define.PLAY_DATA_FILE_NAME, File.DOCUMENT_DIRECTORY_NAME)) {
+				return File.Delete(Define.PLAY_DATA_FILE_NAME, File.DOCUMENT_DIRECTORY_NAME);
 			}
 			return true;
 		}
@@ -1098,12 +1098,12 @@ namespace Evlelia {
 		public bool HaveItem(int itemType) {
 			var index = Work.mapItemTypeList.IndexOf(itemType);
 			if (index != -1) {
-				return IsFlagSet(780 + index);
+				return IsFlagSet(Define.FLAG_MAP_00_HAD + index);
 			}
 
 			index = Work.documentItemTypeList.IndexOf(itemType);
 			if (index != -1) {
-				return IsFlagSet(800 + index);
+				return IsFlagSet(Define.FLAG_DOCUMENT_00_HAD + index);
 			}
 
 			for (var i = 0; i < Work.numBelongingsInBag; i++) {
@@ -1406,35 +1406,35 @@ namespace Evlelia {
 
 		public Weapon.Type ConvertItemTypeToWeaponType(int itemType) {
 			switch (itemType) {
-				case 1: {
+				case Define.ITEM_TYPE_WEAPON_HAMMER: {
 					return Weapon.Type.Hammer;
 				}
-				case 2: {
+				case Define.ITEM_TYPE_WEAPON_WATER_GUN: {
 					return Weapon.Type.WaterGun;
 				}
-				case 3: {
+				case Define.ITEM_TYPE_WEAPON_SHOT_GUN: {
 					return Weapon.Type.ShotGun;
 				}
-				case 5: {
+				case Define.ITEM_TYPE_WEAPON_MAGNUM_GUN: {
 					return Weapon.Type.MagnumGun;
 				}
-				case 6:	{
+				case Define.ITEM_TYPE_WEAPON_FLAMETHROWER:	{
 					return Weapon.Type.Flamethrower;
 				}
-				case 7: {
+				case Define.ITEM_TYPE_WEAPON_ROCKET_LAUNCHER: {
 					return Weapon.Type.RocketLauncher;
 				}
-				case 121: {
+				case Define.ITEM_TYPE_WEAPON_INFINITE_ROCKET_LAUNCHER: {
 					return Weapon.Type.RocketLauncher;
 				}
 				// Item 4 maps to a grenade gun variant picked by grenadeGunItemType. Any value
 				// other than 11 or 12 gives the first variant.
-				case 4: {
+				case Define.ITEM_TYPE_WEAPON_GRENADE_GUN: {
 					switch (grenadeGunItemType) {
-						case 11: {
+						case Define.ITEM_TYPE_BULLET2_FOR_GRENADE_GUN: {
 							return Weapon.Type.GrenadeGun_2;
 						}
-						case 12: {
+						case Define.ITEM_TYPE_BULLET3_FOR_GRENADE_GUN: {
 							return Weapon.Type.GrenadeGun_3;
 						}
 						default: {
@@ -1451,9 +1451,9 @@ namespace Evlelia {
 		private void WriteCollectionFlag() {
 			var i = 0;
 			while (true) {
-				var status = Data.GetStoryEventInfoByCollectionNo(i);
-				if (status != null) {
-					var flagInfo = Data.GetFlagInfoByDefine(status.ID);
+				var storyEventInfo = Data.GetStoryEventInfoByCollectionNo(i);
+				if (storyEventInfo != null) {
+					var flagInfo = Data.GetFlagInfoByDefine(storyEventInfo.ID);
 					
 					// The entry counts as viewed when its flag is set in any stored slot. Bits are
 					// only ever set here, never cleared, so views persist after slots are

@@ -349,7 +349,7 @@ protected void WriteChars(
 }
 
 /// char書き込み
-protected void WriteBool(
+protected void WriteChar(
     CryptChar c,
     bool writeSkipped = false
     ) {

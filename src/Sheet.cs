@@ -128,12 +128,12 @@ public int GetInteger(int column, int row, int sheetNo) {
 
 /// 整数値の取得（シート名指定）
 public int GetInteger(int column, int row, string sheetName) {
-    string cellIndex = GetString(column, row, sheetName);
+    string cellText = GetString(column, row, sheetName);
     int val = 0;
 
     // 整数に変換
-    if (cellIndex != null) {
-        if (int.TryParse(cellIndex, out val)) {
+    if (cellText != null) {
+        if (int.TryParse(cellText, out val)) {
             return val;
         }
     }
@@ -155,12 +155,12 @@ public float GetFloat(int column, int row, int sheetNo) {
 
 /// 実数値の取得（シート名指定）
 public float GetFloat(int column, int row, string sheetName) {
-    string cellIndex = GetString(column, row, sheetName);
+    string cellText = GetString(column, row, sheetName);
     float val = 0.0f;
 
     // 実数に変換
-    if (cellIndex != null) {
-        if (float.TryParse(cellIndex, out val)) {
+    if (cellText != null) {
+        if (float.TryParse(cellText, out val)) {
             return val;
         }
     }
@@ -181,8 +181,8 @@ public bool IsEmpty(int column, int row, int sheetNo) {
 
 /// 値が存在するかを取得（シート名指定）
 public bool IsEmpty(int column, int row, string sheetName) {
-    string cellIndex = GetString(column, row, sheetName);
-    if (cellIndex == null || cellIndex == string.Empty) {
+    string cellText = GetString(column, row, sheetName);
+    if (cellText == null || cellText == string.Empty) {
         return true;
     }
 
@@ -283,7 +283,7 @@ public virtual int GetColumnToNumber(string columnName) {
     foreach (char columnChar in columns) {
         // Subtracting 64 maps 'A' (65) to 1 and 'Z' (90) to 26. Anything else, including
         // lowercase, returns 0.
-        int columnAlphabet = columnChar - COLOR_NO_DEFAULT;
+        int columnAlphabet = columnChar - ('A' - 1);
         if (columnAlphabet < 1 || columnAlphabet > 26) {
             return 0;
         }
