@@ -271,11 +271,11 @@ namespace Evlelia
             {
                 f_sprite = graphic.AddMenuSprite(typeof(MenuSprite));
                 f_sprite.SetName("DebugMenu_sprite");
-                f_sprite.SetRenderTarget(15, true);
+                f_sprite.SetRenderTarget(Define.LAYER_DEBUG, true);
                 f_sprite.SetData("MenuPrefabs/Systems/debug_menu");
                 f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
                 f_sprite.SetDepth(10, false);
-                f_sprite.SetPosition(0, 0, -3500);
+                f_sprite.SetPosition(0, 0, Define.Z_DEBUG_MODE);
                 f_sprite.Hide();
                 ResetAllButtonLabel();
                 SetButtonSound();
@@ -351,7 +351,7 @@ namespace Evlelia
                 Work.cameras[0].SetFarClipPlane(-3400f);
                 Work.cameras[1].SetFarClipPlane(-3400f);
                 Work.cameras[4].SetFarClipPlane(-3400f);
-                Work.layerUI = 15;
+                Work.layerUI = Define.LAYER_DEBUG;
             }
             if (GetPhaseTime() == 1)
             {
@@ -441,8 +441,8 @@ namespace Evlelia
                 SetPhaseTime(0);
                 return;
             }
-            int flag = GetButtonNo();
-            if (flag != -1)
+            int buttonNo = GetButtonNo();
+            if (buttonNo != -1)
             {
                 switch (pageNo)
                 {
@@ -584,9 +584,9 @@ namespace Evlelia
                 SetPageTitle("PARTY MEMBER " + (pageNo + 1) + "/" + pageCount);
                 ResetAllButtonLabel();
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     if (serialNo >= (int)Character.Type.Num) break;     // Num行ったらもうない
                     if (serialNo == 0) continue;                        // 空行
                     if (serialNo == (int)Work.playData.playerCharacterType) continue;   // 主人公
@@ -596,7 +596,7 @@ namespace Evlelia
                     {
                         string t = "00" + serialNo;
                         string flag = Work.game.ExistsMemberInParty((Character.Type)serialNo) ? FlagNames[1] : FlagNames[0];
-                        SetButtonLabel((DebugMode.Button)i, t.Substring(t.Length - 2, 2) + " " + flag + " " + characterInfo.name, (BaseColor)DebugMode.BaseColor.Red);
+                        SetButtonLabel((DebugMode.Button)i, t.Substring(t.Length - 2, 2) + " " + flag + " " + characterInfo.name, DebugMode.BaseColor.Red);
                         EnableButton((DebugMode.Button)i);
                     }
                 }
@@ -636,7 +636,7 @@ namespace Evlelia
             int characterType = GetButtonNo();
             if (characterType != -1)
             {
-                characterType = f_pageNos[(int)Menu.PartyMember] * 10 + characterType;
+                characterType = f_pageNos[(int)Menu.PartyMember] * ITEMS_PER_PAGE + characterType;
 
                 if (Work.game.ExistsMemberInParty((Character.Type)characterType))
                 {
@@ -737,13 +737,13 @@ namespace Evlelia
                 SetPageTitle("SUPPORT");
                 ResetAllButtonLabel();
 
-                SetButtonLabel(DebugMode.Button.Item0, "0 DEBUG SCREEN     - " + ShowNames[Work.playData.IsFlagSet(5) ? 1 : 0], DebugMode.BaseColor.Blue);
-                SetButtonLabel(DebugMode.Button.Item1, "1 EVENT MARK       - " + ShowNames[Work.playData.IsFlagSet(6) ? 1 : 0], DebugMode.BaseColor.Blue);
-                SetButtonLabel(DebugMode.Button.Item2, "2 EVENT REACTION   - " + EnableNames[Work.playData.IsFlagSet(7) ? 1 : 0], DebugMode.BaseColor.Blue);
-                SetButtonLabel(DebugMode.Button.Item3, "3 ENEMY ENTRY      - " + EnableNames[Work.playData.IsFlagSet(8) ? 1 : 0], DebugMode.BaseColor.Blue);
-                SetButtonLabel(DebugMode.Button.Item4, "4 GUIDE            - " + ShowNames[Work.playData.IsFlagSet(10) ? 1 : 0], DebugMode.BaseColor.Blue);
-                SetButtonLabel(DebugMode.Button.Item5, "5 LIFE GAUGE       - " + ShowNames[Work.playData.IsFlagSet(11) ? 1 : 0], DebugMode.BaseColor.Blue);
-                SetButtonLabel(DebugMode.Button.Item6, "6 ENEMY ATTACK     - " + EnableNames[Work.playData.IsFlagSet(9) ? 1 : 0], DebugMode.BaseColor.Blue);
+                SetButtonLabel(DebugMode.Button.Item0, "0 DEBUG SCREEN     - " + ShowNames[Work.playData.IsFlagSet(Define.FLAG_DEBUG_SCREEN_SHOWN) ? 1 : 0], DebugMode.BaseColor.Blue);
+                SetButtonLabel(DebugMode.Button.Item1, "1 EVENT MARK       - " + ShowNames[Work.playData.IsFlagSet(Define.FLAG_EVENT_MARK_SHOWN) ? 1 : 0], DebugMode.BaseColor.Blue);
+                SetButtonLabel(DebugMode.Button.Item2, "2 EVENT REACTION   - " + EnableNames[Work.playData.IsFlagSet(Define.FLAG_EVENT_REACTION_ENABLED) ? 1 : 0], DebugMode.BaseColor.Blue);
+                SetButtonLabel(DebugMode.Button.Item3, "3 ENEMY ENTRY      - " + EnableNames[Work.playData.IsFlagSet(Define.FLAG_ENEMY_ENTRY_ENABLED) ? 1 : 0], DebugMode.BaseColor.Blue);
+                SetButtonLabel(DebugMode.Button.Item4, "4 GUIDE            - " + ShowNames[Work.playData.IsFlagSet(Define.FLAG_GUIDE_SHOWN) ? 1 : 0], DebugMode.BaseColor.Blue);
+                SetButtonLabel(DebugMode.Button.Item5, "5 LIFE GAUGE       - " + ShowNames[Work.playData.IsFlagSet(Define.FLAG_LIFE_GAUGE_SHOWN) ? 1 : 0], DebugMode.BaseColor.Blue);
+                SetButtonLabel(DebugMode.Button.Item6, "6 ENEMY ATTACK     - " + EnableNames[Work.playData.IsFlagSet(Define.FLAG_ENEMY_ATTACK_ENABLED) ? 1 : 0], DebugMode.BaseColor.Blue);
                 SetButtonLabel(DebugMode.Button.Item9, "9 SAVE DATA DELETE", DebugMode.BaseColor.Red);
                 EnableButton(DebugMode.Button.Item0);
                 EnableButton(DebugMode.Button.Item1);
@@ -767,10 +767,10 @@ namespace Evlelia
                 switch (buttonNo)
                 {
                     case 0:
-                        Work.playData.ReverseFlag(5);
+                        Work.playData.ReverseFlag(Define.FLAG_DEBUG_SCREEN_SHOWN);
                         if (Work.debugScreen != null)
                         {
-                            if (Work.playData.IsFlagSet(5))
+                            if (Work.playData.IsFlagSet(Define.FLAG_DEBUG_SCREEN_SHOWN))
                             {
                                 Work.debugScreen.Show();
                             }
@@ -781,10 +781,10 @@ namespace Evlelia
                         }
                         break;
                     case 1:
-                        Work.playData.ReverseFlag(6);
+                        Work.playData.ReverseFlag(Define.FLAG_EVENT_MARK_SHOWN);
                         if (Work.stage != null)
                         {
-                            if (Work.playData.IsFlagSet(6))
+                            if (Work.playData.IsFlagSet(Define.FLAG_EVENT_MARK_SHOWN))
                             {
                                 Work.stage.EnableEventMark();
                             }
@@ -794,11 +794,11 @@ namespace Evlelia
                             }
                         }
                         break;
-                    case 2: Work.playData.ReverseFlag(7); break;
-                    case 3: Work.playData.ReverseFlag(8); break;
-                    case 4: Work.playData.ReverseFlag(10); break;
-                    case 5: Work.playData.ReverseFlag(11); break;
-                    case 6: Work.playData.ReverseFlag(9); break;
+                    case 2: Work.playData.ReverseFlag(Define.FLAG_EVENT_REACTION_ENABLED); break;
+                    case 3: Work.playData.ReverseFlag(Define.FLAG_ENEMY_ENTRY_ENABLED); break;
+                    case 4: Work.playData.ReverseFlag(Define.FLAG_GUIDE_SHOWN); break;
+                    case 5: Work.playData.ReverseFlag(Define.FLAG_LIFE_GAUGE_SHOWN); break;
+                    case 6: Work.playData.ReverseFlag(Define.FLAG_ENEMY_ATTACK_ENABLED); break;
                     case 9:
                         sound.effect.Play(Define.SE_WARNING, false, 0, 0, 0, Sound.Effect.Channel.Error);
                         Work.playData.Init();
@@ -814,7 +814,7 @@ namespace Evlelia
 
         private void _MenuEventTest()
         {
-            int pageCount = (f_storyEventInfoList.Count + 10 - 1) / 10;
+            int pageCount = (f_storyEventInfoList.Count + ITEMS_PER_PAGE - 1) / ITEMS_PER_PAGE;
             int pageNo = f_pageNos[(int)Menu.EventTest];
 
             if (GetPhaseTime() == 0)
@@ -824,9 +824,9 @@ namespace Evlelia
                 SetPageTitle("EVENT TEST " + number1.Substring(number1.Length - 2, 2) + "/" + number2.Substring(number2.Length - 2, 2));
                 ResetAllButtonLabel();
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     if (serialNo >= f_storyEventInfoList.Count) break;  // 番号足りなかったらもうないから
                     string t = "00" + serialNo;
                     DebugMode.BaseColor baseColor = (DebugMode.BaseColor)f_storyEventInfoList[serialNo].colorNo;
@@ -869,7 +869,7 @@ namespace Evlelia
             int buttonNo = GetButtonNo();
             if (buttonNo != -1)
             {
-                int infoNo = pageNo * 10 + buttonNo;
+                int infoNo = pageNo * ITEMS_PER_PAGE + buttonNo;
                 Work.debugScriptPlayRequest = true;
                 Work.debugMapID = f_storyEventInfoList[infoNo].mapID;
                 Work.debugEventID = f_storyEventInfoList[infoNo].ID;
@@ -882,7 +882,7 @@ namespace Evlelia
         private void _MenuFlagManagement()
         {
             int flagCount = Data.GetFlagInfoList().Count;
-            int pageCount = (flagCount + 10 - 1) / 10;
+            int pageCount = (flagCount + ITEMS_PER_PAGE - 1) / ITEMS_PER_PAGE;
             int pageNo = f_pageNos[(int)Menu.FlagManagement];
 
             if (GetPhaseTime() == 0)
@@ -892,9 +892,9 @@ namespace Evlelia
                 SetPageTitle("FLAG MANAGEMENT " + number1.Substring(number1.Length - 3, 3) + "/" + number2.Substring(number2.Length - 3, 3));
                 ResetAllButtonLabel();
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     if (serialNo >= Data.GetFlagInfoList().Count) break;    // 番号足りなかったらもうないから
 
                     var flagInfoList = Data.GetFlagInfoList();
@@ -945,7 +945,7 @@ namespace Evlelia
             if (buttonNo != -1)
             {
                 var flagInfoList = Data.GetFlagInfoList();
-                int flagNo = flagInfoList[pageNo * 10 + buttonNo].no;
+                int flagNo = flagInfoList[pageNo * ITEMS_PER_PAGE + buttonNo].no;
                 if (Work.playData.IsFlagSet(flagNo))
                 {
                     Work.playData.ResetFlag(flagNo);
@@ -1203,7 +1203,7 @@ namespace Evlelia
 
         private void _MenuCharacterView()
         {
-            int pageCount = ((int)Character.Type.Num + 10 - 1) / 10;
+            int pageCount = ((int)Character.Type.Num + ITEMS_PER_PAGE - 1) / ITEMS_PER_PAGE;
             int pageNo = f_pageNos[(int)Menu.CharacterView];
 
             if (GetPhaseTime() == 0)
@@ -1212,9 +1212,9 @@ namespace Evlelia
                 ResetAllButtonLabel();
 
                 // 背景色０（黒）の時、テキスト見えなくなるので注意
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     if (serialNo >= (int)Character.Type.Num) break;     // Num行ったらもうない
                     var characterInfo = Data.GetCharacterInfoBySerialNo(serialNo);
                     if (characterInfo != null)
@@ -1259,7 +1259,7 @@ namespace Evlelia
             int buttonNo = GetButtonNo();
             if (buttonNo != -1)
             {
-                f_characterType = (Character.Type)(pageNo * 10 + buttonNo);
+                f_characterType = (Character.Type)(pageNo * ITEMS_PER_PAGE + buttonNo);
                 f_characterAction = MapObject.Action.Wait;
                 f_characterFeeling = MapObject.Feeling.Normal;
                 f_direction = Direction.Down;
@@ -1274,7 +1274,7 @@ namespace Evlelia
         private void _MenuEnemyView()
         {
             int enemyCount = Data.GetEnemyInfoList().Count;
-            int pageCount = (enemyCount + 10 - 1) / 10;
+            int pageCount = (enemyCount + ITEMS_PER_PAGE - 1) / ITEMS_PER_PAGE;
             int pageNo = f_pageNos[(int)Menu.EnemyView];
 
             if (GetPhaseTime() == 0)
@@ -1282,9 +1282,9 @@ namespace Evlelia
                 SetPageTitle("ENEMY VIEW " + (pageNo + 1) + "/" + pageCount);
                 ResetAllButtonLabel();
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     if (serialNo >= enemyCount) break;    // 番号足りなかったらもうないから
                     var enemyInfo = Data.GetEnemyInfoBySerialNo(serialNo);
                     if (enemyInfo != null)
@@ -1329,7 +1329,7 @@ namespace Evlelia
             int buttonNo = GetButtonNo();
             if (buttonNo != -1)
             {
-                f_enemyType = (Enemy.Type)(pageNo * 10 + buttonNo);
+                f_enemyType = (Enemy.Type)(pageNo * ITEMS_PER_PAGE + buttonNo);
                 f_enemyAction = MapObject.Action.Wait;
                 f_direction = Direction.Down;
                 f_magnification = Magnification.x2;
@@ -1342,7 +1342,7 @@ namespace Evlelia
         private void _MenuMapView()
         {
             int mapCount = Data.GetMapInfoList().Count;
-            int pageCount = (mapCount + 10 - 1) / 10;
+            int pageCount = (mapCount + ITEMS_PER_PAGE - 1) / ITEMS_PER_PAGE;
             int pageNo = f_pageNos[(int)Menu.MapView];
 
             if (GetPhaseTime() == 0)
@@ -1352,9 +1352,9 @@ namespace Evlelia
                 SetPageTitle("MAP VIEW " + number1.Substring(number1.Length - 2, 2) + "/" + number2.Substring(number2.Length - 2, 2));
                 ResetAllButtonLabel();
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     if (serialNo >= Data.GetMapInfoList().Count) break;    // 番号足りなかったらもうないから
                     var mapInfo = Data.GetMapInfoBySerialNo(serialNo);
                     if (mapInfo != null)
@@ -1401,7 +1401,7 @@ namespace Evlelia
             int buttonNo = GetButtonNo();
             if (buttonNo != -1)
             {
-                f_mapNo = pageNo * 10 + buttonNo;
+                f_mapNo = pageNo * ITEMS_PER_PAGE + buttonNo;
                 f_lastMapNo = 999;
                 f_mapViewMode = MapViewMode.Full;
                 SetPhase(PHASE_MAP_VIEW);
@@ -1412,7 +1412,7 @@ namespace Evlelia
 
         private void _MenuFaceView()
         {
-            int pageCount = ((int)FaceWindow.Type.Num + 10 - 1) / 10;
+            int pageCount = ((int)FaceWindow.Type.Num + ITEMS_PER_PAGE - 1) / ITEMS_PER_PAGE;
             int pageNo = f_pageNos[(int)Menu.FaceView];
 
             if (GetPhaseTime() == 0)
@@ -1422,9 +1422,9 @@ namespace Evlelia
                 SetPageTitle("FACE VIEW " + number1 + "/" + number2);
                 ResetAllButtonLabel();
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     if (serialNo >= (int)FaceWindow.Type.Num) break;     // Num行ったらもうない
                     var characterInfo = Data.GetCharacterInfoBySerialNo(serialNo);
                     if (characterInfo != null)
@@ -1469,7 +1469,7 @@ namespace Evlelia
             int buttonNo = GetButtonNo();
             if (buttonNo != -1)
             {
-                f_faceType = (FaceWindow.Type)(pageNo * 10 + buttonNo);
+                f_faceType = (FaceWindow.Type)(pageNo * ITEMS_PER_PAGE + buttonNo);
                 f_faceFeeling = FaceWindow.Feeling.Normal;
                 f_magnification = Magnification.x2;
                 SetPhase(PHASE_FACE_VIEW);
@@ -1482,7 +1482,7 @@ namespace Evlelia
         {
             int bgmNum = Data.GetBgmInfoList().Count;
             int seNum = Data.GetSeInfoList().Count;
-            int pageCount = (bgmNum + seNum + 10 - 1) / 10;
+            int pageCount = (bgmNum + seNum + ITEMS_PER_PAGE - 1) / ITEMS_PER_PAGE;
             int pageNo = f_pageNos[(int)Menu.SoundTest];
 
             if (GetPhaseTime() == 0)
@@ -1492,9 +1492,9 @@ namespace Evlelia
                 SetPageTitle("SOUND TEST " + number1.Substring(number1.Length - 2, 2) + "/" + number2.Substring(number2.Length - 2, 2));
                 ResetAllButtonLabel();
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     if (serialNo >= bgmNum + seNum) break;
 
                     if (serialNo <= bgmNum)
@@ -1556,7 +1556,7 @@ namespace Evlelia
             int buttonNo = GetButtonNo();
             if (buttonNo != -1)
             {
-                buttonNo = pageNo * 10 + buttonNo;
+                buttonNo = pageNo * ITEMS_PER_PAGE + buttonNo;
                 if (buttonNo <= bgmNum)
                 {
                     // BGMの試聴
@@ -1612,9 +1612,9 @@ namespace Evlelia
                     b.itemType = f_itemType;
                     b.count = f_itemCount;
                 }
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     BaseColor baseColor = BaseColor.Black;
                     if (f_itemTrayNo == serialNo) baseColor = BaseColor.Yellow;
 
@@ -1667,11 +1667,11 @@ namespace Evlelia
             int buttonNo = GetButtonNo();
             if (buttonNo != -1)
             {
-                f_itemTrayNo = pageNo * 10 + buttonNo;
+                f_itemTrayNo = pageNo * ITEMS_PER_PAGE + buttonNo;
                 Belonging b = inventory[f_itemTrayNo];
                 f_itemType = b.itemType;
                 f_itemCount = b.count;
-                f_pageNos[(int)Menu.ItemSelect] = GetItemInfoListNo(f_itemType) / 10;
+                f_pageNos[(int)Menu.ItemSelect] = GetItemInfoListNo(f_itemType) / ITEMS_PER_PAGE;
 
                 SetPhase(PHASE_MENU_ITEM_SELECT);
             }
@@ -1737,7 +1737,7 @@ namespace Evlelia
                 Belonging b = Work.playData.belongingsInBox[f_itemTrayNo];
                 f_itemType = b.itemType;
                 f_itemCount = b.count;
-                f_pageNos[(int)Menu.ItemSelect] = GetItemInfoListNo(f_itemType) / 10;
+                f_pageNos[(int)Menu.ItemSelect] = GetItemInfoListNo(f_itemType) / ITEMS_PER_PAGE;
 
                 SetPhase(PHASE_MENU_ITEM_SELECT);
             }
@@ -1748,7 +1748,7 @@ namespace Evlelia
         private void _MenuItemSelect()
         {
             var itemInfoList = f_itemInfoList;
-            int pageCount = (itemInfoList.Count + 10 - 1) / 10;
+            int pageCount = (itemInfoList.Count + ITEMS_PER_PAGE - 1) / ITEMS_PER_PAGE;
             int pageNo = f_pageNos[(int)Menu.ItemSelect];
 
             if (GetPhaseTime() == 0)
@@ -1758,9 +1758,9 @@ namespace Evlelia
                 SetPageTitle("ITEM SELECT " + number1.Substring(number1.Length - 2, 2) + "/" + number2.Substring(number2.Length - 2, 2));
                 ResetAllButtonLabel();
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     if (serialNo >= itemInfoList.Count) break;
 
                     var itemInfo = itemInfoList[serialNo];
@@ -1815,7 +1815,7 @@ namespace Evlelia
             int buttonNo = GetButtonNo();
             if (buttonNo != -1)
             {
-                int serialNo = pageNo * 10 + buttonNo;
+                int serialNo = pageNo * ITEMS_PER_PAGE + buttonNo;
                 var itemInfo = itemInfoList[serialNo];
                 f_itemType = itemInfo.serialNo;
                 if (itemInfo.category != Item.Category.Map && itemInfo.category != Item.Category.File)
@@ -1836,17 +1836,17 @@ namespace Evlelia
             int mapItemNo = Work.mapItemTypeList.IndexOf(itemType);
             if (mapItemNo != -1)
             {
-                return Work.playData.IsFlagSet(780 + mapItemNo) ? 1 : 0;
+                return Work.playData.IsFlagSet(Define.FLAG_MAP_00_HAD + mapItemNo) ? 1 : 0;
             }
             mapItemNo = Work.documentItemTypeList.IndexOf(itemType);
             if (mapItemNo != -1)
             {
-                return Work.playData.IsFlagSet(800 + mapItemNo) ? 1 : 0;
+                return Work.playData.IsFlagSet(Define.FLAG_DOCUMENT_00_HAD + mapItemNo) ? 1 : 0;
             }
 
             Belonging[] items = Work.belongingsInBag;
             int sum = 0;
-            for (int i = 0; i < 30; i++)
+            for (int i = 0; i < Define.BELONGING_NUM_IN_BAG; i++)
             {
                 if (items[i].itemType == itemType)
                 {
@@ -1861,7 +1861,7 @@ namespace Evlelia
         private void _MenuPictureView()
         {
             int sceneCount = Data.GetEventPictureInfoList().Count;
-            int pageCount = ((int)sceneCount + 10 - 1) / 10;
+            int pageCount = (sceneCount + ITEMS_PER_PAGE - 1) / ITEMS_PER_PAGE;
             int pageNo = f_pageNos[(int)Menu.PictureView];
 
             if (GetPhaseTime() == 0)
@@ -1871,9 +1871,9 @@ namespace Evlelia
                 SetPageTitle("PICTURE VIEW " + number1 + "/" + number2);
                 ResetAllButtonLabel();
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < ITEMS_PER_PAGE; i++)
                 {
-                    int serialNo = pageNo * 10 + i;
+                    int serialNo = pageNo * ITEMS_PER_PAGE + i;
                     if (serialNo >= Data.GetEventPictureInfoList().Count) break;
                     string t = "00" + serialNo;
                     var eventPictureInfo = Data.GetEventPictureInfoBySerialNo(serialNo);
@@ -1915,7 +1915,7 @@ namespace Evlelia
             int buttonNo = GetButtonNo();
             if (buttonNo != -1)
             {
-                f_eventPictureScene = (EventPicture.Scene)(pageNo * 10 + buttonNo);
+                f_eventPictureScene = (EventPicture.Scene)(pageNo * ITEMS_PER_PAGE + buttonNo);
                 SetPhase(PHASE_PICTURE_VIEW);
             }
         }
@@ -2221,7 +2221,7 @@ namespace Evlelia
                 int scene = (int)f_eventPictureScene;
                 if (--scene < 0) scene = (int)EventPicture.Scene.Num - 1;
                 f_eventPictureScene = (EventPicture.Scene)scene;
-                f_pageNos[(int)Menu.PictureView] = scene / 10;
+                f_pageNos[(int)Menu.PictureView] = scene / ITEMS_PER_PAGE;
                 SetPhaseTime(0);
                 return;
             }
@@ -2230,7 +2230,7 @@ namespace Evlelia
                 int scene = (int)f_eventPictureScene;
                 if (++scene >= (int)EventPicture.Scene.Num) scene = 0;
                 f_eventPictureScene = (EventPicture.Scene)scene;
-                f_pageNos[(int)Menu.PictureView] = scene / 10;
+                f_pageNos[(int)Menu.PictureView] = scene / ITEMS_PER_PAGE;
                 SetPhaseTime(0);
                 return;
             }
@@ -2379,7 +2379,7 @@ namespace Evlelia
                 int no = f_mapNo;
                 if (--no < 0) no = Data.GetMapInfoList().Count - 1;
                 f_mapNo = no;
-                f_pageNos[(int)Menu.MapView] = f_mapNo / 10;
+                f_pageNos[(int)Menu.MapView] = f_mapNo / ITEMS_PER_PAGE;
                 SetPhaseTime(0);
                 return;
             }
@@ -2388,7 +2388,7 @@ namespace Evlelia
                 int no = f_mapNo;
                 if (++no >= Data.GetMapInfoList().Count) no = 0;
                 f_mapNo = no;
-                f_pageNos[(int)Menu.MapView] = f_mapNo / 10;
+                f_pageNos[(int)Menu.MapView] = f_mapNo / ITEMS_PER_PAGE;
                 SetPhaseTime(0);
                 return;
             }
@@ -2509,8 +2509,7 @@ namespace Evlelia
                 if (File.Exists("play_data", File.DOCUMENT_DIRECTORY_NAME))
                 {
                     byte[] playData = File.Read("play_data", File.DOCUMENT_DIRECTORY_NAME);
-                    string playDataHexText = Convert.ByteToHex(playData);
-                    string postData = "savedata=" + playDataHexText;
+                    string postData = "savedata=" + Convert.ByteToHex(playData);
                     byte[] bytes = System.Text.Encoding.GetEncoding("utf-8").GetBytes(postData);
                     f_httpConnector.POST(SERVER_URL + "save.php", bytes, null);
                 }
@@ -2673,10 +2672,10 @@ namespace Evlelia
 
                 // 再生状態初期化
                 Work.cameras[0].SetBackGroundColor(Convert.ToColor(0, 0, 0));
-                Work.cameras[0].SetFarClipPlane(4000.1f);
-                Work.cameras[1].SetFarClipPlane(4000.1f);
-                Work.cameras[4].SetFarClipPlane(4000.1f);
-                Work.layerUI = 10;
+                Work.cameras[0].SetFarClipPlane(Define.Z_FAR);
+                Work.cameras[1].SetFarClipPlane(Define.Z_FAR);
+                Work.cameras[4].SetFarClipPlane(Define.Z_FAR);
+                Work.layerUI = Define.LAYER_UI;
             }
             if (GetPhaseTime() == 1)
             {

@@ -37,7 +37,7 @@ namespace Evlelia
 				f_sprite.SetData("MenuPrefabs/Systems/debug_screen");
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
 				f_sprite.SetTextAlignment(MenuSprite.AlignmentType.Left);
-				f_sprite.SetPosition(-80, 116, -3400);
+				f_sprite.SetPosition(-80, 116, Define.Z_DEBUG_SCREEN);
 				f_sprite.Hide();
 			}
 		}
@@ -99,12 +99,12 @@ namespace Evlelia
 			switch (f_mode)
 			{
 			case Mode.Normal:
-				// 現在使用中のスロットNo
-				int slotNo = 0;
+				// 現在使用中のスロットの死亡回数
+				int deadCount = 0;
 				// deadCounts is indexed by the slot enum; SaveSlot.None has no entry and shows 0.
 				if (Work.playData.currentSaveSlot != SaveSlot.None)
 				{
-					slotNo = Work.playData.deadCounts[(int)Work.playData.currentSaveSlot];
+					deadCount = Work.playData.deadCounts[(int)Work.playData.currentSaveSlot];
 				}
 				// Each field is prefixed with "00" and its last two characters are kept, giving
 				// zero padding: 7 becomes "007" and then "07".
@@ -113,7 +113,7 @@ namespace Evlelia
 						"\nscriptID " + scriptID +
 						"\nplayTime " + playTimeH.Substring(playTimeH.Length-2, 2) + ":" + playTimeM.Substring(playTimeM.Length-2, 2) + ":" + playTimeS.Substring(playTimeS.Length-2, 2) + 
 						"\nrestTime " + restTimeH.Substring(restTimeH.Length-2, 2) + ":" + restTimeM.Substring(restTimeM.Length-2, 2) + ":" + restTimeS.Substring(restTimeS.Length-2, 2) + 
-						"\ndeadCount " + slotNo +
+						"\ndeadCount " + deadCount +
 						"\nmovieTime " + Work.playData.movieAdsDisableTime+
 						"\npresskey " + GetInputKeyName() +
 						"\nmessage " + Work.debugMessage;

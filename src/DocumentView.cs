@@ -223,7 +223,7 @@ public class DocumentView : Task{
 	private Page f_currentPage;
 	private Document f_selectedDocument;
 	private Menu f_selectedMenu	 	= Menu.None;
-	private Vector3[] f_pagePositions 	= new Vector3[3];
+	private Vector3[] f_pagePositions 	= new Vector3[(int)Page.Num];
 
 
 	// -------------------------------------------------------
@@ -320,12 +320,12 @@ public class DocumentView : Task{
 
 			// Base table positions are captured once; UpdatePage offsets from these, never from
 			// the current positions.
-			for( int i = 0; i < 3; ++i ){
+			for( int i = 0; i < (int)Page.Num; ++i ){
 				f_pagePositions[i] = f_sprite.GetPosition(TableNames[i]);
 			}
-			for( int i = 0; i < 21; ++i ){
+			for( int i = 0; i < (int)Document.Num; ++i ){
 				// Flags 800 to 820 mark documents 0 to 20 as unlocked.
-				if( Work.playData.IsFlagSet( 800+i ) ){
+				if( Work.playData.IsFlagSet( Define.FLAG_DOCUMENT_00_HAD+i ) ){
 					f_sprite.SetSprite( DocumentHadNames[i], "item", DocumentButtonNames[i] );
 				} else {
 					f_sprite.SetSprite( "100", "item", DocumentButtonNames[i] );
@@ -424,7 +424,7 @@ public class DocumentView : Task{
 				int doc = (int)f_selectedMenu - (int)Menu.Document_00;
 				// A second tap on the selected unlocked entry opens it; otherwise the tap only
 				// moves the selection, even onto a locked entry.
-				if( doc == (int)f_selectedDocument && Work.playData.IsFlagSet( 800 + (int)f_selectedDocument ) ) {
+				if( doc == (int)f_selectedDocument && Work.playData.IsFlagSet( Define.FLAG_DOCUMENT_00_HAD + (int)f_selectedDocument ) ) {
 					sound.effect.Play(Define.SE_DECISION, false, 0, 0, 0, Sound.Effect.Channel.Error);
 					SetPhase( PHASE_DOCUMENT_VIEW );
 				} else {
@@ -500,7 +500,7 @@ public class DocumentView : Task{
 		// Each page shifts the tables 160 units left: page B moves them by 160 and page C by 320.
 		int move = (int)f_currentPage * 160;
 
-		for( int i = 0; i < 3; ++i ){
+		for( int i = 0; i < (int)Page.Num; ++i ){
 			f_sprite.MovePosition(
 				f_pagePositions[i].x - move,
 				f_pagePositions[i].y,
@@ -517,7 +517,7 @@ public class DocumentView : Task{
 		f_sprite.Show( "button_next" );
 
 		// Page A hides Prev and page C hides Next; with three pages these never coincide.
-		if( (int)f_currentPage == 0 ){
+		if( f_currentPage == Page.A ){
 			f_sprite.Hide( "button_prev" );
 		} else if( f_currentPage == Page.C ){
 			f_sprite.Hide( "button_next" );
@@ -528,11 +528,11 @@ public class DocumentView : Task{
 	// -------------------------------------------------------
 	private void UpdateDocument( int runTime = 0 ){
 		// まずは全部表示
-		for( int i = 0; i < 21; ++i ){
+		for( int i = 0; i < (int)Document.Num; ++i ){
 			f_sprite.EnableButton( DocumentButtonNames[i] );
 		}
 		// 表示するテーブルを変更
-		if( Work.playData.IsFlagSet( 800 + (int)f_selectedDocument ) ){
+		if( Work.playData.IsFlagSet( Define.FLAG_DOCUMENT_00_HAD + (int)f_selectedDocument ) ){
 			// A preview of an unlocked entry grows from zero scale to 1 over runTime frames; when
 			// runTime is 0 it appears at once.
 			f_sprite.SetScale( 0, 0, 0, "filepicture" );
@@ -555,7 +555,7 @@ public class DocumentView : Task{
 			f_sprite.Hide( "button_view" );
 			f_sprite.Hide( "text_filepicture" );
 		}
-		for( int i = 0; i < 3; ++i ){
+		for( int i = 0; i < (int)Page.Num; ++i ){
 			f_sprite.Hide( "cursor", TableNames[i] );
 		}
 		// The cursor copies the button's position but is shown only in the current page's table;

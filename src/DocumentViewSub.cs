@@ -111,7 +111,7 @@ public class DocumentViewSub : Task {
     if (f_sprite == null) {
       f_sprite = graphic.AddSprite(typeof(MenuSprite)) as MenuSprite;
       f_sprite.SetName("DocumentViewSub_sprite");
-      f_sprite.SetRenderTarget(LINE_PER_PAGE);
+      f_sprite.SetRenderTarget(Define.LAYER_UI);
       f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
       f_sprite.SetPosition(0, 0, -2000);
       f_sprite.Show();

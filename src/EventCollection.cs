@@ -324,7 +324,7 @@ namespace Evlelia
 					if (--f_pageNo < 0)
 					{
 						if(f_tabNo == 0)
-							f_tabNo = (int)TAB_NUM - 1;
+							f_tabNo = TAB_NUM - 1;
 						else
 							f_tabNo--;
 						UpdateTab();
@@ -339,7 +339,7 @@ namespace Evlelia
 					if (++f_pageNo >= f_pageMax)
 					{
 
-						if (f_tabNo == (int)TAB_NUM - 1)
+						if (f_tabNo == TAB_NUM - 1)
 							f_tabNo = 0;
 						else
 							f_tabNo++;
@@ -438,7 +438,7 @@ namespace Evlelia
 			f_sprite.Show("button_next");
 			if (f_pageNo == 0 && f_tabNo == 0)
 				f_sprite.Hide("button_prev");
-			if (f_pageNo >= f_pageMax - 1 && f_tabNo == (int)TAB_NUM - 1)
+			if (f_pageNo >= f_pageMax - 1 && f_tabNo == TAB_NUM - 1)
 				f_sprite.Hide("button_next");
 
 			for (int i = 0; i < ITEMS_PER_TAB; ++i)
@@ -468,7 +468,7 @@ namespace Evlelia
 				}
 			}
 
-			if (f_tabNo == (int)TAB_NUM - 1)
+			if (f_tabNo == TAB_NUM - 1)
 			{
 				// On the last tab, only the pages left over after full tabs are shown. For
 				// example, 167 events give 34 pages, and 34 % 10 = 4. If the page count is an

@@ -62,10 +62,10 @@ public class GameMenu : Task {
     if(f_sprite == null) {
       f_sprite = graphic.AddMenuSprite(typeof(MenuSprite));
       f_sprite.SetName("GameMenu_sprite");
-      f_sprite.SetRenderTarget(10);
+      f_sprite.SetRenderTarget(Define.LAYER_UI);
       f_sprite.SetData("MenuPrefabs/Systems/game_menu");
       f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
-      f_sprite.SetPosition(0, 0, -1000);
+      f_sprite.SetPosition(0, 0, Define.Z_GAME_MENU);
       float screenScale = display.GetScreenScale();
       float width = Screen.width * screenScale;
       float height = Screen.height * screenScale;

@@ -56,7 +56,7 @@ namespace Evlelia
       Task.Pause( Task.PauseGroup.G, true );
 
       // 演出死亡かを判定する。
-      if( Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( 110430 ).no ) || Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( 110830 ).no ) || Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( 112020 ).no ) )
+      if( Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( Define.EVENT_ID_BAKABON_DIED_OF_POISON ).no ) || Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( Define.EVENT_ID_BAKABON_DIED_OF_PLANT ).no ) || Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( Define.EVENT_ID_BAKABON_DIED_OF_HOUSE_BLAST ).no ) )
       {
         // Once set, this flag is never cleared in this class, and it makes GetDiedCharacter ignore
         // the actual party.
@@ -228,7 +228,7 @@ namespace Evlelia
       {
         f_sprite = graphic.AddMenuSprite( typeof( MenuSprite ), null );
         f_sprite.SetName( "telop_gameover" );
-        f_sprite.SetRenderTarget( 10, true );
+        f_sprite.SetRenderTarget( Define.LAYER_UI, true );
         f_sprite.SetTextFilterMode( MenuSprite.TextFilterMode.Point );
         f_sprite.SetPosition( 0f, 0f, -1000f );
         f_sprite.Hide();
@@ -265,7 +265,7 @@ namespace Evlelia
         if( !resourceLoader.IsLoading() )
         {
           // フェイズを進める。
-					if( Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( 110430 ).no ) || Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( 110830 ).no ) || Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( 112020 ).no ) )
+					if( Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( Define.EVENT_ID_BAKABON_DIED_OF_POISON ).no ) || Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( Define.EVENT_ID_BAKABON_DIED_OF_PLANT ).no ) || Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( Define.EVENT_ID_BAKABON_DIED_OF_HOUSE_BLAST ).no ) )
 					{
 						SetPhase( PHASE_EVENT_DEAD_OPEN );
 					}
@@ -333,7 +333,7 @@ namespace Evlelia
     {
 			// The first two scripted deaths reuse the normal dimming and banner; the third one
 			// below hides the timer, turns the light fully black at once and fades in from white.
-			if( Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( 110430 ).no ) || Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( 110830 ).no ) )
+			if( Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( Define.EVENT_ID_BAKABON_DIED_OF_POISON ).no ) || Work.playData.IsFlagSet( Data.GetFlagInfoByDefine( Define.EVENT_ID_BAKABON_DIED_OF_PLANT ).no ) )
 			{
 				if( GetPhaseTime() == 0 )
 				{
@@ -403,7 +403,7 @@ namespace Evlelia
     {
       if( GetPhaseTime() == 0 )
       {
-        Work.rpgScriptPlayer.Play( 100300 );
+        Work.rpgScriptPlayer.Play( Define.EVENT_ID_GAME_OVER );
         Work.rpgScriptPlayer.SetArgs( 0, (int)GetDiedCharacter() );
       }
       else

@@ -232,7 +232,7 @@ namespace Evlelia {
 		/// Holds the pause state of each group from before SetPause, so ResetPause only lifts
 		/// pauses this task set itself.
 		/// </summary>
-		private bool[] f_paused = new bool[27];
+		private bool[] f_paused = new bool[(int)Task.PauseGroup.Num];
 		private bool f_bannerUpdated = false;
 		private Vector3[] f_buttonPositions = new Vector3[(int)Button.Num];
 
@@ -333,7 +333,7 @@ namespace Evlelia {
 			}
 
 			// button function.
-			Function button0 = Function.None;
+			Function decidedFunction = Function.None;
 			if (Work.game != null) {
 				 ChangeFunction(Button.A, Function.RunSpeedChange);
 			} else {
@@ -365,44 +365,44 @@ namespace Evlelia {
 
 			// Judge button select event.
 			if (IsButtonDecided(Button.Banner)) {
-				button0 = f_functions[(int)Button.Banner];
+				decidedFunction = f_functions[(int)Button.Banner];
 			} else if (IsButtonDecided(Button.A)) {
-				button0 = f_functions[(int)Button.A];
+				decidedFunction = f_functions[(int)Button.A];
 			} else if (IsButtonDecided(Button.B)) {
-				button0 = f_functions[(int)Button.B];
+				decidedFunction = f_functions[(int)Button.B];
 			} else if (IsButtonDecided(Button.C)) {
-				button0 = f_functions[(int)Button.C];
+				decidedFunction = f_functions[(int)Button.C];
 			} else if (IsButtonDecided(Button.Watch)) {
-				button0 = f_functions[(int)Button.Watch];
+				decidedFunction = f_functions[(int)Button.Watch];
 			} else if (IsButtonDecided(Button.NicoNico)) {
-				button0 = f_functions[(int)Button.NicoNico];
+				decidedFunction = f_functions[(int)Button.NicoNico];
 			}
 
-			switch(button0) {
+			switch(decidedFunction) {
 			case Function.BannerTypeChange:
 				// Index 25 is the purchase that unlocks banner and watch changes; changes are
 				// locked while streaming.
 				if (Work.playData.shopItemPurchaseds[25] && !Work.niconicoBroadcasting) {
 					sound.effect.Play(Define.SE_SELECTION);
-					int elMax = (int)BannerType.Num;
-					int el = (int)Work.playData.bannerType;
+					int typeNum = (int)BannerType.Num;
+					int type = (int)Work.playData.bannerType;
 					// Steps to the next type and wraps to 0 after the last.
-					if (++el >= elMax) {
-						el = 0;
+					if (++type >= typeNum) {
+						type = 0;
 					}
-					Work.playData.bannerType = (BannerType)el;
+					Work.playData.bannerType = (BannerType)type;
 					UpdateBanner();
 				}
 				break;
 			case Function.WatchTypeChange:
 				if (Work.playData.shopItemPurchaseds[25] && !Work.niconicoBroadcasting) {
 					sound.effect.Play(Define.SE_FIT);
-					int elMax = (int)WatchType.Num;
-					int el = (int)Work.playData.watchType;
-					if (++el >= elMax) {
-						el = 0;
+					int typeNum = (int)WatchType.Num;
+					int type = (int)Work.playData.watchType;
+					if (++type >= typeNum) {
+						type = 0;
 					}
-					Work.playData.watchType = (WatchType)el;
+					Work.playData.watchType = (WatchType)type;
 					UpdateWatch();
 					// The battery icon is redrawn too because its sprite row also depends on the
 					// watch type.
@@ -611,7 +611,7 @@ namespace Evlelia {
 				f_sprite.SetRenderTarget((int)Graphic.RenderTarget.Header);
 				f_sprite.SetData("MenuPrefabs/Systems/header");
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
-				f_sprite.SetPosition(0.0f, 468.0f, -3300.0f);
+				f_sprite.SetPosition(0.0f, 468.0f, Define.Z_HEADER);
 				// Saves each button's layout position before the watch and stream buttons are
 				// moved.
 				for (int ei = 0; ei < f_buttonPositions.Length; ei++) {

@@ -59,10 +59,10 @@ namespace Evlelia {
 				f_sprite.SetSprite(Work.GetSpriteNameOfItem(itemType), "item");
 				// Item flags start at 840 plus the item number; when set, the item shows its
 				// alternate name and description.
-				bool itemNew = Work.playData.IsFlagSet(840 + itemType);
-				string itemName = itemNew ? info.name2 : info.name;
+				bool itemChecked = Work.playData.IsFlagSet(Define.FLAG_ITEM_000_CHECKED + itemType);
+				string itemName = itemChecked ? info.name2 : info.name;
 				f_sprite.SetText(itemName, "text_name");
-				string itemDescription = itemNew ? info.description2 : info.description;
+				string itemDescription = itemChecked ? info.description2 : info.description;
 				f_sprite.SetText(itemDescription, "text_description");
 			}
 		}

@@ -44,8 +44,8 @@ namespace Evlelia {
 			ItemInfo info = Data.GetItemInfoBySerialNo(itemType);
 			if (info != null) {
 				f_sprite.SetSprite(info.spriteName, "item");
-				bool itemNew = Work.playData.IsFlagSet(840 + itemType);
-				string itemName = itemNew ? info.name2 : info.name;
+				bool itemChecked = Work.playData.IsFlagSet(Define.FLAG_ITEM_000_CHECKED + itemType);
+				string itemName = itemChecked ? info.name2 : info.name;
 				string message = Data.GetText(1020);
 				// Puts the item name in place of the <ITEM_NAME> token in the text template.
 				message = message.Replace("<ITEM_NAME>", itemName);

@@ -38,8 +38,8 @@ namespace Evlelia {
 				f_sprite.SetSprite(info.spriteName, "item");
 				// Uses the same flag offset of 840 as the other item dialogs to choose the
 				// alternate name.
-				bool itemNew = Work.playData.IsFlagSet(840 + itemType);
-				string itemName = itemNew ? info.name2 : info.name;
+				bool itemChecked = Work.playData.IsFlagSet(Define.FLAG_ITEM_000_CHECKED + itemType);
+				string itemName = itemChecked ? info.name2 : info.name;
 				string message = Data.GetText(1050);
 				message = message.Replace("<ITEM_NAME>", itemName);
 				SetMessage(message);

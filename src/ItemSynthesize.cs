@@ -94,8 +94,8 @@ namespace Evlelia {
                 f_sprite.SetSprite(Work.GetSpriteNameOfItem(itemTypeA), "item_a");
                 f_sprite.SetSprite(Work.GetSpriteNameOfItem(itemTypeB), "item_b");
 
-                bool identifiedA = Work.playData.IsFlagSet(840 + itemTypeA);
-                bool identifiedB = Work.playData.IsFlagSet(840 + itemTypeB);
+                bool identifiedA = Work.playData.IsFlagSet(Define.FLAG_ITEM_000_CHECKED + itemTypeA);
+                bool identifiedB = Work.playData.IsFlagSet(Define.FLAG_ITEM_000_CHECKED + itemTypeB);
 
                 string itemNameA = identifiedA ? infoA.name2 : infoA.name;
                 string itemNameB = identifiedB ? infoB.name2 : infoB.name;
@@ -147,7 +147,7 @@ namespace Evlelia {
                                 
                                 // Only applies when item A after the swap has serial number 4; the
                                 // paired item type is then stored in play data.
-                                if (itemTypeA == 4) {
+                                if (itemTypeA == Define.ITEM_TYPE_WEAPON_GRENADE_GUN) {
                                     Work.playData.grenadeGunItemType = itemTypeB;
                                 }
                                 // Stops the loop so slot 1 keeps the overflow value rather than

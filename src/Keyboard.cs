@@ -40,7 +40,7 @@ public override void OnUpdate()
 	// closed keyboard can also trigger the done callback below.
 	if (f_screenKeyboard.wasCanceled == true)
 	{
-		f_text = RoundText(f_screenKeyboard.text);
+		f_text = TrimText(f_screenKeyboard.text);
 		if (OnTextChange != null)
 		{
 			OnTextChange(f_text);
@@ -49,7 +49,7 @@ public override void OnUpdate()
 
 	if (f_screenKeyboard.done == true)
 	{
-		f_text = RoundText(f_screenKeyboard.text);
+		f_text = TrimText(f_screenKeyboard.text);
 		if (OnTextDone != null)
 		{
 			OnTextDone(f_text);
@@ -58,7 +58,7 @@ public override void OnUpdate()
 	}
 	else if (TouchScreenKeyboard.visible == false)
 	{
-		f_text = RoundText(f_screenKeyboard.text);
+		f_text = TrimText(f_screenKeyboard.text);
 		if (OnTextDone != null)
 		{
 			OnTextDone(f_text);
@@ -103,9 +103,9 @@ public void Close()
 /// Trims to at most f_maxChar characters; for example, maxChar 4 turns "hello" into "hell". A
 /// negative maxChar would throw.
 /// </summary>
-private string RoundText(string text)
+private string TrimText(string text)
 {
-	return text.Substring(0, (int)Mathf.Min(f_maxChar, text.Length));
+	return text.Substring(0, Mathf.Min(f_maxChar, text.Length));
 }
 
 public void AddEventCallback(InputEvent changeCallback, InputEvent doneCallback)

@@ -66,7 +66,7 @@ public class LimitTimer : Task {
       f_sprite.SetRenderTarget(MenuSprite.RenderTarget.BASE);
       f_sprite.SetData("MenuPrefabs/Systems/limittimer");
       f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
-      f_sprite.SetPosition(0,0,-3250);
+      f_sprite.SetPosition(0,0,Define.Z_LIMIT_TIMER);
       f_sprite.SetDepth(10);
     }
   }
@@ -86,15 +86,15 @@ public class LimitTimer : Task {
     string minutes = "0" + f_time / 30 / 60 % 60;
     string seconds = "0" + f_time / 30 % 60;
     // Frames 0..29 scaled to hundredths, e.g. 29 frames gives 96.
-    string flame   = "0" + (int)(f_time % 30 * 3.33f);
+    string hundredths = "0" + (int)(f_time % 30 * 3.33f);
 
-    string ltimer  =
+    string timerText =
       minutes.Substring(minutes.Length - 2, 2) + "’" +
       seconds.Substring(seconds.Length - 2, 2) + "”" +
-      flame  .Substring(  flame.Length - 2, 2);
+      hundredths.Substring(hundredths.Length - 2, 2);
 
     // Needs CreateSprite to have run first; it is called from OnAwake.
-    f_sprite.SetText(ltimer, "text_timer", null);
+    f_sprite.SetText(timerText, "text_timer", null);
   }
 
   // 表示

@@ -24,7 +24,7 @@ namespace Evlelia {
         /// </summary>
         public override void SetTextResolution(TextResolution textResolution)
         {
-            f_sprite.SetRenderTarget(11, true);
+            f_sprite.SetRenderTarget(Define.LAYER_HR, true);
             f_sprite.SetData("MenuPrefabs/Systems/long_dialog");
             f_scale = 4.0f;
             f_sprite.SetTextAlignment(MenuSprite.AlignmentType.Center);

@@ -106,17 +106,17 @@ namespace Evlelia {
         /// Index i matches Map i; a map item of that type opens the viewer on that floor.
         /// </summary>
         private static int[] MapItemTypes = new int[] {
-            80, 
-            81, 
-            82, 
-            83, 
-            84, 
-            85, 
-            86, 
-            87, 
-            88, 
-            89, 
-            90, 
+            Define.ITEM_TYPE_MAP_00, 
+            Define.ITEM_TYPE_MAP_01, 
+            Define.ITEM_TYPE_MAP_02, 
+            Define.ITEM_TYPE_MAP_03, 
+            Define.ITEM_TYPE_MAP_04, 
+            Define.ITEM_TYPE_MAP_05, 
+            Define.ITEM_TYPE_MAP_06, 
+            Define.ITEM_TYPE_MAP_07, 
+            Define.ITEM_TYPE_MAP_08, 
+            Define.ITEM_TYPE_MAP_09, 
+            Define.ITEM_TYPE_MAP_10, 
         };
         private static string[] MapButtonNames = new string[] {
             "button_map_00",
@@ -158,7 +158,7 @@ namespace Evlelia {
             "MenuPrefabs/Subs/sub_map_laboratory_b4",
         };
         // ページの移動距離
-        private Vector3[] f_pagePositions = new Vector3[4];
+        private Vector3[] f_pagePositions = new Vector3[(int)Page.Num];
 
         // ページ訪問フラグ
         private bool[] f_pageVieweds = new bool[(int)Page.Num];
@@ -232,18 +232,18 @@ namespace Evlelia {
                 for (int i = 0; i < SPRITE_NUM; i++) {
                     f_sprites[i] = graphic.AddMenuSprite(typeof(MenuSprite));
                     f_sprites[i].SetName("MapView_sprite_" + i);
-                    f_sprites[i].SetRenderTarget(10, true);
+                    f_sprites[i].SetRenderTarget(Define.LAYER_UI, true);
                     f_sprites[i].SetTextFilterMode(MenuSprite.TextFilterMode.Point);
-                    f_sprites[i].SetPosition(0, 0, -2000);
+                    f_sprites[i].SetPosition(0, 0, Define.Z_SUB);
                     f_sprites[i].Hide();
                 }
             }
             // The map sprite sits 10 units above the menu sprite and is drawn at depth 1 over the
             // menu's depth 0.
-            f_sprites[SPRITE_MENU].SetPosition(0, 0, -2000);
+            f_sprites[SPRITE_MENU].SetPosition(0, 0, Define.Z_SUB);
             f_sprites[SPRITE_MENU].SetDepth(SPRITE_MENU, false);
 
-            f_sprites[SPRITE_MAP].SetPosition(0, 10, -2000);
+            f_sprites[SPRITE_MAP].SetPosition(0, 10, Define.Z_SUB);
             f_sprites[SPRITE_MAP].SetDepth(SPRITE_MAP, false);
         }
 
@@ -286,7 +286,7 @@ namespace Evlelia {
                     // Flag 780 + i means the player owns the map for floor i, and it gets the
                     // obtained icon. A floor that has only been visited shows a plain button, and
                     // any other floor's button is hidden.
-                    if (Work.playData.IsFlagSet(780 + i)) {
+                    if (Work.playData.IsFlagSet(Define.FLAG_MAP_00_HAD + i)) {
                         f_sprites[SPRITE_MENU].SetSprite(MapHadNames[i], "item", MapButtonNames[i]);
                         f_sprites[SPRITE_MENU].Show(MapButtonNames[i]);
                     }
@@ -397,8 +397,7 @@ namespace Evlelia {
 
                     // Menu.Map_00 through Map_10 line up with Map 0 through 10, so subtracting
                     // Map_00 gives the floor.
-                    int index = (int)f_selectedMenu - (int)Menu.Map_00;
-                    f_selectedMap = (Map)index;
+                    f_selectedMap = (Map)((int)f_selectedMenu - (int)Menu.Map_00);
                     SetPhase(PHASE_MAP_CHANGE);
                     break;
 
@@ -523,7 +522,7 @@ namespace Evlelia {
             
             // The floor drawing is shown only if the player owns the map; visited rooms are drawn
             // either way.
-            if (Work.playData.IsFlagSet(780 + (int)f_selectedMap)) {
+            if (Work.playData.IsFlagSet(Define.FLAG_MAP_00_HAD + (int)f_selectedMap)) {
                 f_sprites[SPRITE_MAP].Show("map");
             }
             else {
@@ -534,7 +533,7 @@ namespace Evlelia {
             var mapInfoList = Data.GetMapInfoList();
             foreach (MapInfo mapInfo in mapInfoList) {
                 // Flag 600 + serialNo marks a room as visited.
-                if (Work.playData.IsFlagSet(600 + mapInfo.serialNo)) {
+                if (Work.playData.IsFlagSet(Define.FLAG_MAP_ENTERED_START + mapInfo.serialNo)) {
                     f_sprites[SPRITE_MAP].Show(string.Empty + mapInfo.ID);
                     ShowAttachmentArea(mapInfo.ID);
                 }
@@ -610,7 +609,7 @@ namespace Evlelia {
         private void CreateMapViewed() {
             var mapInfoList = Data.GetMapInfoList();
             foreach(MapInfo mapInfo in mapInfoList) {
-                if (Work.playData.IsFlagSet(600 + mapInfo.serialNo)) {
+                if (Work.playData.IsFlagSet(Define.FLAG_MAP_ENTERED_START + mapInfo.serialNo)) {
                     // The enum value stored on each map entry is used as an index, so it must lie
                     // within Map.Num.
                     f_mapVieweds[(int)mapInfo.map] = true;

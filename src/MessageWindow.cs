@@ -20,7 +20,7 @@ namespace Evlelia
 		protected float f_lastMessageOutputCount = 0;
 		protected string f_message = string.Empty;
 		protected float f_scale = 1.0f;
-		protected int f_speakSoundNo = 42;
+		protected int f_speakSoundNo = Define.SE_TALK;
 		protected int f_speakSoundedCount = 0;
 		protected TextResolution f_textResolution = TextResolution.Low;
 		
@@ -43,7 +43,7 @@ namespace Evlelia
 
 			// The sprite is created before this, because SetPosition writes through to it and
 			// would fail on a null sprite.
-			SetPosition(0, 0, -1000);
+			SetPosition(0, 0, Define.Z_MESSAGE_WINDOW);
 		}
 		
 		/// <summary>
@@ -212,7 +212,7 @@ namespace Evlelia
 			// 既にスプライトがあれば何もしない
 			if (f_sprite == null)
 			{
-				f_sprite = (MenuSprite)graphic.AddMenuSprite(typeof(MenuSprite));
+				f_sprite = graphic.AddMenuSprite(typeof(MenuSprite));
 				f_sprite.SetName("MessageWindow_sprite");
 				// Hide needs f_sprite, so it must come after the sprite is created.
 				Hide();
@@ -341,9 +341,9 @@ namespace Evlelia
 				// same as the field's initial value.
 				switch(speakerName)
 				{
-				case "？？？？": f_speakSoundNo = 104; break;
-				case "？？？？？？": f_speakSoundNo = 128; break;
-				default: f_speakSoundNo = 42; break;
+				case "？？？？": f_speakSoundNo = Define.SE_TALK_2; break;
+				case "？？？？？？": f_speakSoundNo = Define.SE_TALK_3; break;
+				default: f_speakSoundNo = Define.SE_TALK; break;
 				}
 			}
 
@@ -435,7 +435,7 @@ namespace Evlelia
 			{
 			case TextResolution.Low:
 				this.DebugPrint("LOW");
-				f_sprite.SetRenderTarget(10, true);
+				f_sprite.SetRenderTarget(Define.LAYER_UI, true);
 				f_sprite.SetData("MenuPrefabs/Dialogs/message_window_10x10");
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
 				f_scale = 1;
@@ -443,7 +443,7 @@ namespace Evlelia
 				
 			case TextResolution.High:
 				this.DebugPrint("HIGH");
-				f_sprite.SetRenderTarget(11, true);
+				f_sprite.SetRenderTarget(Define.LAYER_HR, true);
 				f_sprite.SetData("MenuPrefabs/Dialogs/message_window_hr");
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Bilinear);
 				f_scale = 4;

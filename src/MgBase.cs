@@ -69,7 +69,7 @@ public abstract class MgBase : Task
 			f_sprite = graphic.AddMenuSprite( typeof( MenuSprite ) );
 			f_sprite.SetName( GetName() + "_sprite" );
 			f_sprite.SetData( GetPrefabName() );
-			f_sprite.SetRenderTarget( 10, true );
+			f_sprite.SetRenderTarget( Define.LAYER_UI, true );
 			f_sprite.SetTextFilterMode( MenuSprite.TextFilterMode.Point );
 			f_sprite.SetPosition( 0, 0, -3100f );
 			f_sprite.SetScale( Screen.width * display.GetScreenScale(), Screen.height * display.GetScreenScale(), 1, "base" );

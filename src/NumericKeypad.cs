@@ -264,10 +264,10 @@ namespace Evlelia
             // 既にスプライトがあれば何もしない
             if (f_sprite == null)
             {
-                f_sprite = (MenuSprite)graphic.AddMenuSprite(typeof(MenuSprite));
+                f_sprite = graphic.AddMenuSprite(typeof(MenuSprite));
                 f_sprite.SetName("NumericKeypad_Sprite");
                 f_sprite.SetData("MenuPrefabs/Systems/debug_calculator");
-                f_sprite.SetRenderTarget(15, true);
+                f_sprite.SetRenderTarget(Define.LAYER_DEBUG, true);
                 f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
                 f_sprite.SetPosition(0, 0, -3100);
                 f_sprite.SetDepth(11, false);

@@ -88,7 +88,7 @@ namespace Evlelia
 			{
 				f_sprite = graphic.AddSprite(typeof(MenuSprite)) as MenuSprite;
 				f_sprite.SetName("Dialog_sprite");
-				f_sprite.SetRenderTarget(12, true);
+				f_sprite.SetRenderTarget(Define.LAYER_UI_2, true);
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
 				f_sprite.SetPosition(0, 0, -2001);
 				f_sprite.SetDepth(10, true);
@@ -229,7 +229,7 @@ namespace Evlelia
 				sound.effect.Play(Define.SE_ERROR, false, 0, 0, 0, Sound.Effect.Channel.Error);
 				f_okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				f_okDialog.SetMessage(Data.GetText(9130));
-				f_okDialog.SetPosition(0, 0, -3100);
+				f_okDialog.SetPosition(0, 0, Define.Z_DIALOG);
 				// The dialog goes in front of the page at z -3100.
 				f_okDialog.Open(13);
 			}

@@ -75,9 +75,9 @@ namespace Evlelia
 			{
 				f_sprite = graphic.AddSprite(typeof(MenuSprite)) as MenuSprite;
 				f_sprite.SetName("PartyView_sprite");
-				f_sprite.SetRenderTarget(10, true);
+				f_sprite.SetRenderTarget(Define.LAYER_UI, true);
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
-				f_sprite.SetPosition(0, 0, -2000);
+				f_sprite.SetPosition(0, 0, Define.Z_SUB);
 				f_sprite.Hide();
 			}
 		}

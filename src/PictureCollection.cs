@@ -5,7 +5,7 @@ namespace Evlelia
 	public class PictureCollection : Task
 	{
 		private const string PREFAB_DIRECTORY_NAME = "SpritePrefabs/Pictures/";
-		private const string UNLOCKED_PREFAB_NAME  = "SpritePrefabs/Pictures/picture_00";
+		private const string LOCKED_PREFAB_NAME  = "SpritePrefabs/Pictures/picture_00";
 		private const string DETAIL_PREFAB_NAME    = "SpritePrefabs/Pictures/picture_17";
 		private const string BASE_PREFAB_NAME      = "SpritePrefabs/Pictures/picture_base";
 
@@ -85,9 +85,9 @@ namespace Evlelia
 
 				f_sprite.SetName("PictureCollection_sprite");
 				f_sprite.SetData("MenuPrefabs/Subs/sub_collection_still");
-				f_sprite.SetRenderTarget(12);
+				f_sprite.SetRenderTarget(Define.LAYER_UI_2);
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
-				f_sprite.SetPosition(0.0f, 0.0f, -2000.0f);
+				f_sprite.SetPosition(0.0f, 0.0f, Define.Z_SUB);
 				f_sprite.SetDepth(3, true);
 				f_sprite.SetScale(Screen.width * display.GetScreenScale(), Screen.height * display.GetScreenScale(), 1.0f, "base");
 				f_sprite.Hide();
@@ -97,8 +97,8 @@ namespace Evlelia
 				f_picture = graphic.AddSprite(typeof(StillSprite)) as StillSprite;
 
 				f_picture.SetName("PictureCollection_picture");
-				f_picture.SetRenderTarget(13);
-				f_picture.SetPosition(0.0f, 0.0f, -2000.0f);
+				f_picture.SetRenderTarget(Define.LAYER_TRANSITION);
+				f_picture.SetPosition(0.0f, 0.0f, Define.Z_SUB);
 				f_picture.Hide();
 			}
 			if (f_detail == null)
@@ -106,7 +106,7 @@ namespace Evlelia
 				f_detail = graphic.AddSprite(typeof(StillSprite)) as StillSprite;
 
 				f_detail.SetName("PictureCollection_detail");
-				f_detail.SetRenderTarget(13);
+				f_detail.SetRenderTarget(Define.LAYER_TRANSITION);
 				f_detail.SetPosition(0.0f, 0.0f, -2001.0f);
 				f_detail.Hide();
 			}
@@ -115,7 +115,7 @@ namespace Evlelia
 				f_base = graphic.AddSprite(typeof(StillSprite)) as StillSprite;
 
 				f_base.SetName("PictureCollection_base");
-				f_base.SetRenderTarget(13);
+				f_base.SetRenderTarget(Define.LAYER_TRANSITION);
 				f_base.SetPosition(0.0f, 0.0f, -2000.5f);
 				f_base.Hide();
 			}
@@ -220,9 +220,9 @@ namespace Evlelia
                 f_sprite.DisableButton();
 			    // Entering the zoomed view hides close, prev and the subtitle. The next button is
 			    // not hidden.
-			    f_sprite.Hide(ButtonNames[0]);
+			    f_sprite.Hide(ButtonNames[(int)Button.Close]);
 			    f_sprite.Hide("subtitle");
-			    f_sprite.Hide(ButtonNames[1]);
+			    f_sprite.Hide(ButtonNames[(int)Button.Prev]);
 			    resource.LoadRsPrefab(DETAIL_PREFAB_NAME);
 			    resource.LoadRsPrefab(BASE_PREFAB_NAME);
 			    f_detail.SetData(DETAIL_PREFAB_NAME);
@@ -249,9 +249,9 @@ namespace Evlelia
                         SetPhase(PHASE_MENU_SELECT);
                         f_sprite.EnableButton();
                         f_base.Hide();
-					    f_sprite.Show(ButtonNames[0]);
+					    f_sprite.Show(ButtonNames[(int)Button.Close]);
 					    f_sprite.Show("subtitle");
-					    f_sprite.Show(ButtonNames[1]);
+					    f_sprite.Show(ButtonNames[(int)Button.Prev]);
 			        }
                 }
             }
@@ -290,9 +290,8 @@ namespace Evlelia
 
 			EventPictureInfo info = Data.GetEventPictureInfoByCollectionNo(n);
 
-			int eventPictureID = info.ID;
             bool isUnlocked = false;
-			FlagInfo flagInfo = Data.GetFlagInfoByDefine(eventPictureID);
+			FlagInfo flagInfo = Data.GetFlagInfoByDefine(info.ID);
 			// Unlike EventCollection's counting, the bit index here is n = collection number. For
 			// example, page 0 tests bit 1 of word 0.
 			if ((Work.playData.collectionPictureVieweds[n / 32] & (0x00000001 << (n % 32))) != 0 || Work.playData.IsFlagSetAllSlot(flagInfo.no))
@@ -309,8 +308,8 @@ namespace Evlelia
             }
             else
             {
-			    resource.LoadRsPrefab(UNLOCKED_PREFAB_NAME);
-                f_picture.SetData(UNLOCKED_PREFAB_NAME);
+			    resource.LoadRsPrefab(LOCKED_PREFAB_NAME);
+                f_picture.SetData(LOCKED_PREFAB_NAME);
                 f_hasDetail = false;
             }
 

@@ -13,7 +13,7 @@ namespace Evlelia
 		protected override void CreateSprite()
 		{
 			base.CreateSprite();
-			f_sprite.SetRenderTarget(15, true);
+			f_sprite.SetRenderTarget(Define.LAYER_DEBUG, true);
 			f_sprite.SetData("MenuPrefabs/Dialogs/yesno_dialog");
 			// The shop button from the base layout is hidden here because this dialog only offers
 			// Yes and No.

@@ -150,7 +150,7 @@ namespace Evlelia
 
 				// Flag 2 decides the layout: when unset, only the title button remains, relabelled
 				// and moved down to where both buttons sat.
-				if (Work.playData.IsFlagSet(2) == true)
+				if (Work.playData.IsFlagSet(Define.FLAG_GAME_CLEARED) == true)
 				{
 					f_menuSprite.SetText(Data.GetText((int)Data.TextNo.ButtonNewGame), "text_newgame", "button_newgame");
 					f_menuSprite.SetText(Data.GetText(8030), "text_title", "button_title");
@@ -162,13 +162,11 @@ namespace Evlelia
 					f_menuSprite.Hide("button_newgame");
 				}
 
-				bool goodEnd = CheckGoodEndCleared();
-
-				if (goodEnd == true)
+				if (CheckGoodEndCleared() == true)
 				{
 					// Flag 16 is set here on a good end, before the medal is drawn, so it is
 					// recorded even if the player later leaves without saving.
-					Work.playData.SetFlag(16);
+					Work.playData.SetFlag(Define.FLAG_GOOD_END_CLEARED);
 
 					f_menuSprite.SetSprite("medal_good", "medal");
 				}
@@ -348,7 +346,7 @@ namespace Evlelia
 			if (GetPhaseTime() == 0)
 			{
                 // ゲームクリアフラグを立てる
-                if (Work.playData.IsFlagSet(2) == true)
+                if (Work.playData.IsFlagSet(Define.FLAG_GAME_CLEARED) == true)
                 {
                     int playTime = Work.playData.playTime;
 					Work.gameCleared = true;
@@ -392,7 +390,7 @@ namespace Evlelia
 			{
 				f_menuSprite = graphic.AddSprite (typeof(MenuSprite)) as MenuSprite;
 				f_menuSprite.SetName ("Result_sprite");
-				f_menuSprite.SetRenderTarget (10);
+				f_menuSprite.SetRenderTarget (Define.LAYER_UI);
 
 				f_menuSprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
 
@@ -405,9 +403,9 @@ namespace Evlelia
 		{
 			// Cap 10799970 frames is 359999 seconds, which displays as 99:59:59 at 30 frames per
 			// second.
-			if (frameTime > 10799970)
+			if (frameTime > Define.PLAY_TIME_MAX)
 			{
-				frameTime = 10799970;
+				frameTime = Define.PLAY_TIME_MAX;
 			}
 
 			int seconds = frameTime / 30;
@@ -424,9 +422,9 @@ namespace Evlelia
 		private void SetSaveCount(int count)
 		{
 			// Clamped to 999 so the count fits the three-digit number sprite.
-			if (count > 999)
+			if (count > Define.SAVE_COUNT_MAX)
 			{
-				count = 999;
+				count = Define.SAVE_COUNT_MAX;
 			}
 
 			f_menuSprite.SetNumberVolume(count, "number_00_2", "save_count");
@@ -434,9 +432,9 @@ namespace Evlelia
 
 		private void SetDeadCount(int count)
 		{
-			if (count > 999)
+			if (count > Define.DEAD_COUNT_MAX)
 			{
-				count = 999;
+				count = Define.DEAD_COUNT_MAX;
 			}
 
 			f_menuSprite.SetNumberVolume(count, "number_00_2", "dead_count");

@@ -227,10 +227,10 @@ namespace Evlelia {
 			if( f_sprite == null ) {
 				f_sprite = graphic.AddSprite( typeof( MenuSprite ), null ) as MenuSprite;
 				f_sprite.SetName( "Setting_sprite" );
-				f_sprite.SetRenderTarget( 10, true );
+				f_sprite.SetRenderTarget( Define.LAYER_UI, true );
 				f_sprite.SetTextFilterMode( MenuSprite.TextFilterMode.Point );
 				// Placed at z -2000 and hidden until the prefab is loaded and _Open shows it.
-				f_sprite.SetPosition( 0.0f, 0.0f, -2000.0f );
+				f_sprite.SetPosition( 0.0f, 0.0f, Define.Z_SUB );
 				f_sprite.Hide();
 			}
 		}

@@ -56,7 +56,7 @@ public class ShotTarget : Task
 				// Tap radius grows with the target, e.g. width 40 gives a radius of 52.
 				f_targetSize = s.w + 12;
 
-				f_sprite.SetPosition(f_targetPosition.x, f_targetPosition.y, -799.0f);
+				f_sprite.SetPosition(f_targetPosition.x, f_targetPosition.y, Define.Z_SHOT_TARGET);
 				f_sprite.Show();
 			}
 		}

@@ -58,7 +58,7 @@ namespace Evlelia{
 
 		private void CreateSprite(){
 			if(f_sprite == null){
-				f_sprite = (MenuSprite)graphic.AddMenuSprite(typeof(MenuSprite));
+				f_sprite = graphic.AddMenuSprite(typeof(MenuSprite));
 				f_sprite.SetName("SkipMenu_sprite");
 				f_sprite.SetRenderTarget(Graphic.RenderTarget.HR, true);
 				f_sprite.SetData("MenuPrefabs/Systems/button_skip");
@@ -69,7 +69,7 @@ namespace Evlelia{
 				float screenScale = display.GetScreenScale();
 				float width = Screen.width * screenScale;
 				float height = Screen.height * screenScale;
-				f_sprite.SetPosition(-width / 2, + height / 2 - 40.0f, -3210.0f);
+				f_sprite.SetPosition(-width / 2, + height / 2 - 40.0f, Define.Z_SKIP_MENU);
 
 				// Starts hidden; only Open or Show make it visible.
 				f_sprite.Hide();

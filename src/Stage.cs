@@ -186,7 +186,7 @@ namespace Evlelia {
 				int mapH = f_mapData.height;
 				f_numSprites = 0;
 				for( int layer = 0; layer < (int)Layer.Num; layer++ ) {
-					f_tiledMaps[layer].SetMapChipSize( 24, 24 );
+					f_tiledMaps[layer].SetMapChipSize( Define.MAP_CHIP_SIZE_W, Define.MAP_CHIP_SIZE_H );
 					f_tiledMaps[layer].SetMapSize( mapW, mapH );
 					f_tiledMaps[layer].SetMapChipPrefab( PREFAB_DIRECTORY + f_mapData.prefabNames[layer] );
 					
@@ -250,7 +250,7 @@ namespace Evlelia {
 
 						}
 					}
-					f_tiledMaps[layer].SetViewSize( 12, 16 );
+					f_tiledMaps[layer].SetViewSize( Define.MAP_VIEW_SIZE_W, Define.MAP_VIEW_SIZE_H );
 					f_numSprites += f_tiledMaps[layer].GetNumSprite();
 				}
 				// f_mapDataLoaded must be set before UpdateEventMark, because that method returns
@@ -898,7 +898,7 @@ namespace Evlelia {
 				// characters and enemies also match on the chip they came from and the chip they
 				// are heading to, except the destination chip is skipped when the query comes from
 				// a Weapon.
-				if( mapObjectSize.w <= 24 && mapObjectSize.d <= 24 ) {
+				if( mapObjectSize.w <= Define.MAP_CHIP_SIZE_W && mapObjectSize.d <= Define.MAP_CHIP_SIZE_D ) {
 					if( mapObject is Character || mapObject is Enemy ) {
 						if( ownerMapObject != null && ownerMapObject is Weapon ) {
 							if( mapObject.GetMapChipNoOnPosition( Direction.Neutral ) == mapChipNo || mapObject.GetFromMapChipNo() == mapChipNo ) {
@@ -919,15 +919,15 @@ namespace Evlelia {
 						}
 					}
 				} else {
-					int tempMapChipNo = mapObject.GetMapChipNoOnPosition( Direction.Neutral );
-					int anotherCX = tempMapChipNo % layerMapSize.w;
-					int anotherCY = tempMapChipNo / layerMapSize.w;
+					int anchorMapChipNo = mapObject.GetMapChipNoOnPosition( Direction.Neutral );
+					int anotherCX = anchorMapChipNo % layerMapSize.w;
+					int anotherCY = anchorMapChipNo / layerMapSize.w;
 					// Larger objects cover w/24 chips to the right and d/24 rows upward from their
 					// anchor chip. For example, a 48×48 object anchored at (5,10) covers cx 5..6
 					// and cy 9..10. Dead state is not checked for these objects.
-					int anotherMapObjW24IntLessen = mapObjectSize.w / 24;
-					int anotherMapObjH24IntLessen = mapObjectSize.d / 24;
-					if( mapChipCX >= anotherCX && mapChipCX < ( anotherCX + anotherMapObjW24IntLessen ) && mapChipCY > ( anotherCY - anotherMapObjH24IntLessen ) && mapChipCY <= anotherCY ) {
+					int chipCountW = mapObjectSize.w / Define.MAP_CHIP_SIZE_W;
+					int chipCountD = mapObjectSize.d / Define.MAP_CHIP_SIZE_D;
+					if( mapChipCX >= anotherCX && mapChipCX < ( anotherCX + chipCountW ) && mapChipCY > ( anotherCY - chipCountD ) && mapChipCY <= anotherCY ) {
 						resultList.Add( mapObject );
 					}
 				}
@@ -947,17 +947,17 @@ namespace Evlelia {
 			// マップオブジェクトリストからサーチ.
 			foreach( MapObject mapObject in f_mapObjectList ) {
 				Size mapObjectSize = mapObject.GetSize();
-				if ( mapObjectSize.w <= 24 && mapObjectSize.d <= 24 ) {
+				if ( mapObjectSize.w <= Define.MAP_CHIP_SIZE_W && mapObjectSize.d <= Define.MAP_CHIP_SIZE_D ) {
 					if ( mapObject.GetMapChipNoOnPosition(Direction.Neutral) == mapChipNo && !mapObject.IsDead() ) {
 						return mapObject;
 					}
 				} else {
-					int tempMapChipNo = mapObject.GetMapChipNoOnPosition(Direction.Neutral);
-					int anotherCX = tempMapChipNo % layerMapSize.w;
-					int anotherCY = tempMapChipNo / layerMapSize.w;
-					int anotherMapObjW24IntLessen = mapObjectSize.w / 24;
-					int anotherMapObjH24IntLessen = mapObjectSize.d / 24;
-					if ( mapChipCX >= anotherCX && mapChipCX < (anotherCX + anotherMapObjW24IntLessen) && mapChipCY > (anotherCY - anotherMapObjH24IntLessen) && mapChipCY <= anotherCY ) {
+					int anchorMapChipNo = mapObject.GetMapChipNoOnPosition(Direction.Neutral);
+					int anotherCX = anchorMapChipNo % layerMapSize.w;
+					int anotherCY = anchorMapChipNo / layerMapSize.w;
+					int chipCountW = mapObjectSize.w / Define.MAP_CHIP_SIZE_W;
+					int chipCountD = mapObjectSize.d / Define.MAP_CHIP_SIZE_D;
+					if ( mapChipCX >= anotherCX && mapChipCX < (anotherCX + chipCountW) && mapChipCY > (anotherCY - chipCountD) && mapChipCY <= anotherCY ) {
 						return mapObject;
 					}
 				}

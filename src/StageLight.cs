@@ -53,8 +53,8 @@ namespace Evlelia
 			if(f_ambientSprite == null)
 			{
 				f_ambientSprite = graphic.AddSprite(typeof(PlaneSprite)) as PlaneSprite;
-				f_ambientSprite.SetRenderTarget(8, true);
-				f_ambientSprite.SetPosition(0, 0, 1200);
+				f_ambientSprite.SetRenderTarget(Define.LAYER_MAIN, true);
+				f_ambientSprite.SetPosition(0, 0, Define.Z_STAGE_LIGHT);
 				// Scale covers the full display range (both sides of the origin) in sprite units,
 				// so the plane fills the screen whatever the screen scale.
 				f_ambientSprite.SetScale(display.GetRangeRight()*2/display.GetScreenScale(), display.GetRangeTop()*2/display.GetScreenScale(), 1);
@@ -70,7 +70,7 @@ namespace Evlelia
 				{
 					f_peripheralSprites[i] = graphic.AddMenuSprite(typeof(PinHoleMenuSprite)) as PinHoleMenuSprite;
 					f_peripheralSprites[i].SetName("StageLight_sprite_"+i);
-					f_peripheralSprites[i].SetRenderTarget(8, true);
+					f_peripheralSprites[i].SetRenderTarget(Define.LAYER_MAIN, true);
 					f_peripheralSprites[i].SetData("MenuPrefabs/Systems/stage_light");
 					// Z 1199 is only a placeholder; every ring is moved to 1200 below, level with
 					// the ambient plane.
@@ -87,19 +87,19 @@ namespace Evlelia
 				f_peripheralSprites[PERIPHERAL_SPRITE_3].SetAlpha(0.4f);
 				f_peripheralSprites[PERIPHERAL_SPRITE_3].SetScale(1.25f, 1.25f, 1);
 				f_peripheralSprites[PERIPHERAL_SPRITE_3].SetPinHoleBlurThick(0.1f);
-				f_peripheralSprites[PERIPHERAL_SPRITE_3].SetPosition(0, 0, 1200);
+				f_peripheralSprites[PERIPHERAL_SPRITE_3].SetPosition(0, 0, Define.Z_STAGE_LIGHT);
 
 				f_peripheralSprites[PERIPHERAL_SPRITE_2].SetColor(0, 0, 0);
 				f_peripheralSprites[PERIPHERAL_SPRITE_2].SetAlpha(0.4f);
 				f_peripheralSprites[PERIPHERAL_SPRITE_2].SetScale(1.5f, 1.5f, 1);
 				f_peripheralSprites[PERIPHERAL_SPRITE_2].SetPinHoleBlurThick(0.1f);
-				f_peripheralSprites[PERIPHERAL_SPRITE_2].SetPosition(0, 0, 1200);
+				f_peripheralSprites[PERIPHERAL_SPRITE_2].SetPosition(0, 0, Define.Z_STAGE_LIGHT);
 
 				f_peripheralSprites[PERIPHERAL_SPRITE_1].SetColor(0, 0, 0);
 				f_peripheralSprites[PERIPHERAL_SPRITE_1].SetAlpha(0.4f);
 				f_peripheralSprites[PERIPHERAL_SPRITE_1].SetScale(1.75f, 1.75f, 1);
 				f_peripheralSprites[PERIPHERAL_SPRITE_1].SetPinHoleBlurThick(0.1f);
-				f_peripheralSprites[PERIPHERAL_SPRITE_1].SetPosition(0, 0, 1200);
+				f_peripheralSprites[PERIPHERAL_SPRITE_1].SetPosition(0, 0, Define.Z_STAGE_LIGHT);
 			}
 		}
 

@@ -561,11 +561,11 @@ namespace Evlelia {
 				f_sprite.SetName("Dialog_sprite");
 				
 				// Drawn far in front (z -2000) and hidden until the prefab data is loaded.
-				f_sprite.SetRenderTarget(10, true);
+				f_sprite.SetRenderTarget(Define.LAYER_UI, true);
 				
 				f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
 				
-				f_sprite.SetPosition(0.0f, 0.0f, -2000.0f);
+				f_sprite.SetPosition(0.0f, 0.0f, Define.Z_SUB);
 				
 				f_sprite.Hide();
 			}
@@ -883,12 +883,12 @@ namespace Evlelia {
 						// 0 is treated as unset and replaced with item type 10 before the
 						// comparison below.
 						if (Work.playData.grenadeGunItemType == 0) {
-							Work.playData.grenadeGunItemType = 10;
+							Work.playData.grenadeGunItemType = Define.ITEM_TYPE_BULLET1_FOR_GRENADE_GUN;
 						}
 						
 						// Item type 4 is the grenade launcher. If both slots hold something, one
 						// of them must be the type loaded in it, or the error dialog is shown.
-						if (currentItemType == 4 || selectedItemType == 4) {
+						if (currentItemType == Define.ITEM_TYPE_WEAPON_GRENADE_GUN || selectedItemType == Define.ITEM_TYPE_WEAPON_GRENADE_GUN) {
 							// 手榴弾筒に爆弾がセットされている
 							if (currentItemCount != 0 && selectedItemCount != 0 && currentItemType != Work.playData.grenadeGunItemType && selectedItemType != Work.playData.grenadeGunItemType) {
 								SetPhase(PHASE_GRENADE_GUN_ERROR);
@@ -1203,15 +1203,15 @@ namespace Evlelia {
 				
 				f_sprite.SetText(string.Empty, "text_guide");
 				
-				int bgItemType = f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].itemType;
-				int bgCount = f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].count;
+				int mainItemType = f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].itemType;
+				int mainCount = f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagMain]].count;
 				
-				int sbItemType = f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagSub]].itemType;
-				int sbCount = f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagSub]].count;
+				int subItemType = f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagSub]].itemType;
+				int subCount = f_belongingsInBag[f_itemTrayNos[(int)ItemTrayCursor.BagSub]].count;
 				
 				f_itemSynthesize = AddTask(typeof(ItemSynthesize)) as ItemSynthesize;
 				
-				f_itemSynthesize.SetItemType(bgItemType, bgCount, sbItemType, sbCount);
+				f_itemSynthesize.SetItemType(mainItemType, mainCount, subItemType, subCount);
 				
 				f_itemSynthesize.Open();
 			} else {
@@ -1224,7 +1224,7 @@ namespace Evlelia {
 						// OK with a non-empty first result commits. Anything else goes back to
 						// partner picking without changing the bag.
 						if (f_itemSynthesize.GetSelectedMenu() == Dialog.Menu.OK  && f_results[0].itemType != Define.ITEM_TYPE_NONE) {
-							bool isComboned = false;
+							bool isCombined = false;
 							bool isNoGood = false;
 							
 							// A result that differs from both inputs is a real combination. Item
@@ -1240,7 +1240,7 @@ namespace Evlelia {
 								if (f_results[0].itemType == Data.GetItemInfo(500560).serialNo) {
 									isNoGood = true;
 								} else {
-									isComboned = true;
+									isCombined = true;
 								}
 							}
 							
@@ -1276,7 +1276,7 @@ namespace Evlelia {
 							
 							UpdateItemBagPage();
 							
-							if (isComboned) {
+							if (isCombined) {
 								UpdateSelectedItem(0, ItemTrayCursor.BagMain, true);
 								
 								SetPhase(PHASE_ITEM_GET);
@@ -1344,7 +1344,7 @@ namespace Evlelia {
 				
 				// Flag 840 plus the item type is set once the item has been inspected. It switches
 				// to the alternate name.
-				string itemName = Work.playData.IsFlagSet(840 + f_itemType) ? itemInfo.name2 : itemInfo.name;
+				string itemName = Work.playData.IsFlagSet(Define.FLAG_ITEM_000_CHECKED + f_itemType) ? itemInfo.name2 : itemInfo.name;
 				
 				Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
 				
@@ -1386,7 +1386,7 @@ namespace Evlelia {
 				
 				ItemInfo itemInfo = Data.GetItemInfoBySerialNo(f_itemType);
 				
-				string itemName = Work.playData.IsFlagSet(840 + f_itemType) ? itemInfo.name2 : itemInfo.name;
+				string itemName = Work.playData.IsFlagSet(Define.FLAG_ITEM_000_CHECKED + f_itemType) ? itemInfo.name2 : itemInfo.name;
 				
 				int itemTrayNo = f_itemTrayNos[(int)ItemTrayCursor.BagMain];
 				
@@ -1790,14 +1790,14 @@ namespace Evlelia {
 				if ( !Work.rpgScriptPlayer.IsPlaying() ){
 					// Inspecting sets the alternate-name flag whether the script ends normally or
 					// signals a change.
-					Work.playData.SetFlag(840 + f_itemType);
+					Work.playData.SetFlag(Define.FLAG_ITEM_000_CHECKED + f_itemType);
 					
 					SetPhase(PHASE_MENU_SELECT);
 				} else {
 					// The script can change the item while it runs, so the name and tray are
 					// redrawn mid-script.
 					if (Work.rpgScriptPlayer.GetSignal() == RpgScriptPlayer.Signal.ItemChange) {
-						Work.playData.SetFlag(840 + f_itemType);
+						Work.playData.SetFlag(Define.FLAG_ITEM_000_CHECKED + f_itemType);
 						
 						UpdateSelectedItem(10, ItemTrayCursor.BagMain);
 						
@@ -2150,7 +2150,7 @@ namespace Evlelia {
 				
 				ItemInfo itemInfo = Data.GetItemInfoBySerialNo(itemType);
 				
-				bool isItemChanged = Work.playData.IsFlagSet(840 + itemType);
+				bool isItemChanged = Work.playData.IsFlagSet(Define.FLAG_ITEM_000_CHECKED + itemType);
 				
 				string itemName = isItemChanged ? itemInfo.name2 : itemInfo.name;
 				

@@ -213,7 +213,7 @@ namespace Evlelia
 			for(int i=0; i<spriteNum; i++)
 			{
 				f_sprites[i] = graphic.AddSprite(typeof(StillSprite)) as StillSprite;
-				f_sprites[i].SetRenderTarget(8, true);
+				f_sprites[i].SetRenderTarget(Define.LAYER_MAIN, true);
 				f_sprites[i].SetName("TiledMap_StillSprite_" + i);
 			}
 		}
@@ -285,8 +285,8 @@ namespace Evlelia
 				float		vh	= mapChipSizeH * f_viewSize.h / 2 + mapChipSizeH;
 
 				//マップチップ用アニメーション
-				int		animationNo2	= f_animationTime / f_mapChipAnimationSpeeds[1] % 2;
-				int		animationNo3	= f_animationTime / f_mapChipAnimationSpeeds[2] % 3;
+				int		animationNo2	= f_animationTime / f_mapChipAnimationSpeeds[(int)MapChip.AnimationType.Loop2] % 2;
+				int		animationNo3	= f_animationTime / f_mapChipAnimationSpeeds[(int)MapChip.AnimationType.Loop3] % 3;
 
 				StillSprite	sprite;
 				MapChip		mapChip;
@@ -642,7 +642,7 @@ namespace Evlelia
 
 
 		//アニメーションをセットする
-		public void SetMapChipAnimation(MapChip.AnimationType animationType, int no, int[] mapChipNos)
+		public void SetMapChipAnimation(MapChip.AnimationType animationType, int no, int[] imageNos)
 		{
 			if(no < 0 || no >= MAP_CHIP_ANIMATION_NUM)
 			{
@@ -652,8 +652,8 @@ namespace Evlelia
 			int				num	= 1 + (int)animationType;
 			for(int i=0; i<num; i++)
 			{
-				// mapChipNos must hold at least 1 + type entries; no is the group slot.
-				f_mapChipAnimations[(int)animationType][no * num + i] = mapChipNos[i];
+				// imageNos must hold at least 1 + type entries; no is the group slot.
+				f_mapChipAnimations[(int)animationType][no * num + i] = imageNos[i];
 			}
 		}
 

@@ -326,10 +326,10 @@ namespace Evlelia
         // Both sprites sit at the same depth but draw to separate render targets, one to the base
         // target and one to the high-resolution target.
         f_sprites[SPRITE_LR].SetRenderTarget( Graphic.RenderTarget.Base, true );
-        f_sprites[SPRITE_LR].SetPosition( 0.0f, 0.0f, -2000.0f );
+        f_sprites[SPRITE_LR].SetPosition( 0.0f, 0.0f, Define.Z_SUB );
         f_sprites[SPRITE_LR].Hide();
         f_sprites[SPRITE_HR].SetRenderTarget( Graphic.RenderTarget.HR, true );
-        f_sprites[SPRITE_HR].SetPosition( 0.0f, 0.0f, -2000.0f );
+        f_sprites[SPRITE_HR].SetPosition( 0.0f, 0.0f, Define.Z_SUB );
         f_sprites[SPRITE_HR].Hide();
       }
     }

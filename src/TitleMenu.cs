@@ -10,8 +10,7 @@ namespace Evlelia {
     public class TitleMenu : Task {
 
         /// <summary>
-        /// Phase ids passed to SetPhase and dispatched in OnUpdate. Some cases there use the bare
-        /// numbers, so a renumbered value must be changed in both places.
+        /// Phase ids passed to SetPhase and dispatched in OnUpdate.
         /// </summary>
         const int
             PHASE_OPEN               =  0,
@@ -142,19 +141,19 @@ namespace Evlelia {
         public override void OnUpdate()
         {
             switch(GetPhase()){
-                case  0: _Open(); break;
-                case  1: _MenuSelect(); break;
-                case  2: _Notification(); break;
-                case  3: _Manual(); break;
-                case  4: _Credit(); break;
-                case  5: _Information(); break;
-                case  6: _ServiceTerms(); break;
-                case  7: _Inquiry(); break;
-                case  8: _OfficialSite1(); break;
-                case  9: _OfficialSite2(); break;
-                case 10: _Collection(); break;
-                case 20: _BakabonLink(); break;
-                case 11: _NicoNico(); break;
+                case PHASE_OPEN: _Open(); break;
+                case PHASE_MENU_SELECT: _MenuSelect(); break;
+                case PHASE_NOTIFICATION: _Notification(); break;
+                case PHASE_MANUAL: _Manual(); break;
+                case PHASE_CREDIT: _Credit(); break;
+                case PHASE_INFORMATION: _Information(); break;
+                case PHASE_SERVICE_TERMS: _ServiceTerms(); break;
+                case PHASE_INQUIRY: _Inquiry(); break;
+                case PHASE_OFFICIAL_SITE_1: _OfficialSite1(); break;
+                case PHASE_OFFICIAL_SITE_2: _OfficialSite2(); break;
+                case PHASE_COLLECTION: _Collection(); break;
+                case PHASE_BAKABON_LINK: _BakabonLink(); break;
+                case PHASE_NICONICO: _NicoNico(); break;
                 case PHASE_CLOUD_SAVE_CONFIRM:   _CloudSaveConfirm(); break;
                 case PHASE_CLOUD_SAVE:           _CloudSave(); break;
                 case PHASE_CLOUD_SAVE_COMPLETE:  _CloudSaveComplete(); break;
@@ -162,7 +161,7 @@ namespace Evlelia {
                 case PHASE_RESTORE:          _Restore(); break;
                 case PHASE_RESTORE_COMPLETE: _RestoreComplete(); break;
                 case PHASE_RESTORE_ERROR:    _RestoreError(); break;
-                case 19: _Close(); break;
+                case PHASE_CLOSE: _Close(); break;
                 case PHASE_SUB_CALL:   _SubCall(); break;
                 case PHASE_SUB_RETURN: _SubReturn(); break;
             }
@@ -182,9 +181,9 @@ namespace Evlelia {
                 f_sprite.SetData("MenuPrefabs/Subs/sub_menu");
                 // Render target and z -2000 keep the menu behind the connecting icon, which uses
                 // target 13 and z -3201.
-                f_sprite.SetRenderTarget(11, true);
+                f_sprite.SetRenderTarget(Define.LAYER_HR, true);
                 f_sprite.SetTextFilterMode(MenuSprite.TextFilterMode.Point);
-                f_sprite.SetPosition(0.0f, 0.0f, -2000.0f);
+                f_sprite.SetPosition(0.0f, 0.0f, Define.Z_SUB);
                 f_sprite.SetDepth(1, true);
                 // The "base" node is stretched to the current screen size in pixels.
                 f_sprite.SetScale((float)Screen.width, (float)Screen.height, 1.0f, "base");
@@ -360,7 +359,7 @@ namespace Evlelia {
                 Work.yesNoDialog.SetMessage(Data.GetText(1300));
                 Work.yesNoDialog.SetMenuLabel(Dialog.Menu.Yes, "通知ＯＮ");
                 Work.yesNoDialog.SetMenuLabel(Dialog.Menu.No, "通知ＯＦＦ");
-                Work.yesNoDialog.Open(PHASE_RESTORE_CONFIRM);
+                Work.yesNoDialog.Open(Define.LAYER_UI_2);
             }else
             if (Work.yesNoDialog.IsMenuDecided()){
                 if (Work.yesNoDialog.IsOpened()){
@@ -529,7 +528,7 @@ namespace Evlelia {
                 Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
                 Work.yesNoDialog.SetPauseGroup(PauseGroup.C);
                 Work.yesNoDialog.SetMessage(Data.GetText(1320));
-                Work.yesNoDialog.Open(PHASE_RESTORE_CONFIRM);
+                Work.yesNoDialog.Open(Define.LAYER_UI_2);
             }else
             if (Work.yesNoDialog.IsMenuDecided()){
                 if (Work.yesNoDialog.IsOpened()){
@@ -565,7 +564,7 @@ namespace Evlelia {
             if (!f_gameService.IsConnecting()){
                 if (f_gameService.IsPlayerActive() && !f_cloudSaveSent){
                     f_cloudSaveSent = true;
-                    f_gameService.Save("play_data", File.Read("play_data", File.DOCUMENT_DIRECTORY_NAME));
+                    f_gameService.Save(Define.PLAY_DATA_FILE_NAME, File.Read(Define.PLAY_DATA_FILE_NAME, File.DOCUMENT_DIRECTORY_NAME));
                 }else{
                     Work.connectingIcon.Hide();
                     if (f_cloudSaveSent && f_gameService.IsSuccess()){
@@ -585,7 +584,7 @@ namespace Evlelia {
                 Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
                 Work.okDialog.SetPauseGroup(PauseGroup.C);
                 Work.okDialog.SetMessage(Data.GetText(1330));
-                Work.okDialog.Open(PHASE_RESTORE_CONFIRM);
+                Work.okDialog.Open(Define.LAYER_UI_2);
             }else
             if (Work.okDialog.IsMenuDecided()){
                 if (Work.okDialog.IsOpened()){

@@ -54,7 +54,7 @@ public override void OnUpdate()
 		// Converts pixels to world units. For example, orthographicSize 5 with rect height 1 and
 		// Screen.height 1000 gives a factor of 10 * 0.001 = 0.01 per pixel.
 		float screenRate = camera.orthographicSize / (camera.rect.height / 2);
-		float screenScreen = camera.rect.height / Screen.height;
+		float rectPerPixel = camera.rect.height / Screen.height;
 
 		// Statuses reset each frame, so a finger that is not reported this frame reads as None.
 		for (int i = 0; i < f_touchMax; i++)
@@ -107,8 +107,8 @@ public override void OnUpdate()
 					f_lastTouchPoints[fingerID].Set(f_touchPoints[fingerID].x, f_touchPoints[fingerID].y);
 					f_touchPoints[fingerID].Set(position.x, position.y);
 
-					position.x = (position.x - Screen.width / 2) * screenRate * screenScreen;
-					position.y = (position.y - Screen.height / 2) * screenRate * screenScreen;
+					position.x = (position.x - Screen.width / 2) * screenRate * rectPerPixel;
+					position.y = (position.y - Screen.height / 2) * screenRate * rectPerPixel;
 
 					f_lastTouchPositions[fingerID].Set(f_touchPositions[fingerID].x, f_touchPositions[fingerID].y,
 						f_touchPositions[fingerID].z);

@@ -12,7 +12,7 @@ namespace Evlelia
         /// One flag per pause group, indexed by the group's integer value. It holds the state
         /// captured by OnOpen.
         /// </summary>
-        private bool[]     f_paused = new bool[ 27 ];
+        private bool[]     f_paused = new bool[ (int)Task.PauseGroup.Num ];
 
         public TutorialWindow()
         {
@@ -31,7 +31,7 @@ namespace Evlelia
             CreateSprite();
 
             SetTextResolution( f_textResolution );
-            SetPosition( 0.0f, 0.0f, -3150.0f );
+            SetPosition( 0.0f, 0.0f, Define.Z_TUTORIAL_WINDOW );
             SetArrowPosition( 0.0f, 0.0f, 0.0f );
             SetTargetPosition( 0.0f, 0.0f, 0.0f );
             SetFingerPosition( 0.0f, 0.0f, 0.0f );
@@ -60,7 +60,7 @@ namespace Evlelia
             // example, SetArrowPosition(10, 5, 1) places the arrow at (40, 20, 1).
             f_scale = 4.0f;
 
-            f_sprite.SetRenderTarget( 11, true );
+            f_sprite.SetRenderTarget( Define.LAYER_HR, true );
             f_sprite.SetData( "MenuPrefabs/Systems/tutorial_window" );
             f_sprite.SetTextAlignment( MenuSprite.AlignmentType.Left );
             f_sprite.SetText( string.Empty );
@@ -68,7 +68,7 @@ namespace Evlelia
             // Scaling the name plate to zero hides it, because this window shows no speaker name.
             f_sprite.SetScale( 0.0f, 0.0f, 0.0f, "name_base", null );
 
-            f_cursorSprite.SetRenderTarget( 11, true );
+            f_cursorSprite.SetRenderTarget( Define.LAYER_HR, true );
             f_cursorSprite.SetData( "MenuPrefabs/Systems/tutorial_cursor" );
             f_cursorSprite.SetTextAlignment( MenuSprite.AlignmentType.Left );
 
@@ -191,7 +191,7 @@ namespace Evlelia
         {
             // Record the pause state of all 27 groups before pausing anything, so closing can
             // restore it. The loop count must match the size of f_paused.
-            for ( int i = 0; i < 27; ++i ) f_paused[i] = Task.CheckPause( ( Task.PauseGroup )i );
+            for ( int i = 0; i < (int)Task.PauseGroup.Num; ++i ) f_paused[i] = Task.CheckPause( ( Task.PauseGroup )i );
 
             Task.Pause( Task.PauseGroup.A, true );
             Task.Pause( Task.PauseGroup.B, true );
@@ -206,7 +206,7 @@ namespace Evlelia
         {
             // Only groups that were running at open are resumed. Groups that were already paused
             // stay paused, so an outer pause is not cancelled by this window.
-            for ( int i = 0; i < 27; ++i ) if ( f_paused[i] == false ) Task.Pause( ( Task.PauseGroup )i, false );
+            for ( int i = 0; i < (int)Task.PauseGroup.Num; ++i ) if ( f_paused[i] == false ) Task.Pause( ( Task.PauseGroup )i, false );
         }
 
         //--------------------------------

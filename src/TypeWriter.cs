@@ -170,9 +170,9 @@ namespace Evlelia
 			if( f_sprite == null ) {
 				f_sprite = graphic.AddSprite( typeof(MenuSprite) ) as MenuSprite;
 				f_sprite.SetName( "TypeWriter_sprite" );
-				f_sprite.SetRenderTarget( 10, true );
+				f_sprite.SetRenderTarget( Define.LAYER_UI, true );
 				f_sprite.SetTextFilterMode( MenuSprite.TextFilterMode.Point );
-				f_sprite.SetPosition( 0f, 0f, -2000f );
+				f_sprite.SetPosition( 0f, 0f, Define.Z_SUB );
 				f_sprite.Hide();
 			}
 		}
@@ -196,7 +196,7 @@ namespace Evlelia
 				// 表示
 				f_sprite.SetData( "MenuPrefabs/Subs/sub_typewriter" );
 				f_sprite.PlayAnimation( "wait" );
-				f_sprite.SetScale( (float)( UnityEngine.Screen.width*display.GetScreenScale() ), (float)( UnityEngine.Screen.height*display.GetScreenScale() ), 1f, "base" );
+				f_sprite.SetScale( UnityEngine.Screen.width*display.GetScreenScale(), UnityEngine.Screen.height*display.GetScreenScale(), 1f, "base" );
 				f_sprite.Hide( "button_shop" );
 				f_sprite.Hide( "button_new" );
 				f_sprite.SetText( Data.GetText( 3040 ), "text_center", "button_shop" );
@@ -390,10 +390,10 @@ namespace Evlelia
 		{
 			if( Work.yesNoDialog == null ) {
 				f_sprite.DisableButton();
-				string work = Data.GetText( 1510 );	// #<SLOT_NO>からはじめますか
-				work = work.Replace( "<SLOT_NO>", ZenkakuNumbers[1+f_selectedSlotNo] );
+				string message = Data.GetText( 1510 );	// #<SLOT_NO>からはじめますか
+				message = message.Replace( "<SLOT_NO>", ZenkakuNumbers[1+f_selectedSlotNo] );
 				Work.yesNoDialog = AddTask( typeof(YesNoDialog) ) as YesNoDialog;
-				Work.yesNoDialog.SetMessage( work );
+				Work.yesNoDialog.SetMessage( message );
 				Work.yesNoDialog.Open( 10 );
 			}
 			else if( Work.yesNoDialog.IsMenuDecided() ) {
@@ -424,10 +424,10 @@ namespace Evlelia
 		{
 			if( Work.yesNoDialog == null ) {
 				f_sprite.DisableButton();
-				string work = Data.GetText( 1520 );	// #<SLOT_NO>にセーブしますか
-				work = work.Replace( "<SLOT_NO>", ZenkakuNumbers[1+f_selectedSlotNo] );
+				string message = Data.GetText( 1520 );	// #<SLOT_NO>にセーブしますか
+				message = message.Replace( "<SLOT_NO>", ZenkakuNumbers[1+f_selectedSlotNo] );
 				Work.yesNoDialog = AddTask( typeof(YesNoDialog) ) as YesNoDialog;
-				Work.yesNoDialog.SetMessage( work );
+				Work.yesNoDialog.SetMessage( message );
 				Work.yesNoDialog.Open( 10 );
 			}
 			else if( Work.yesNoDialog.IsMenuDecided() ) {
@@ -481,7 +481,7 @@ namespace Evlelia
 					Work.playData.deadCounts[f_selectedSlotNo] = Work.playData.deadCounts[(int)Work.playData.currentSaveSlot];
 				}
 				if( f_mode == Mode.GameClearedSave ) {
-					Work.playData.SetFlag( 2 );
+					Work.playData.SetFlag( Define.FLAG_GAME_CLEARED );
 				}
 				// 現在スロット
 				Work.playData.currentSaveSlot = (SaveSlot)f_selectedSlotNo;
@@ -494,7 +494,7 @@ namespace Evlelia
 						ItemInfo info = Data.GetItemInfoBySerialNo( belonging.itemType );
 						if( info != null && info.haveMany ) {
 							// 複数持てる物
-							belonging.itemType = 0;
+							belonging.itemType = Define.ITEM_TYPE_NONE;
 							belonging.count = 0;
 							belonging.moved = false;
 						}
@@ -682,7 +682,7 @@ namespace Evlelia
 				string textPlayerName = "text_character_name_"+(1+i);
 				string textSaveCount = "text_save_count_"+(1+i);
 				string textSaveTo = "text_save_place_"+(1+i);
-				string textPlayName = "text_play_time_"+(1+i);
+				string textPlayTime = "text_play_time_"+(1+i);
 				string facePartName = "face_"+(1+i);
 				string medalPartName = "medal_"+(1+i);
 				// セーブデータ情報の更新
@@ -701,9 +701,9 @@ namespace Evlelia
 					// "／２３４".
 					string sSaveCount = "／"+ZenkakuNumbers[( slot.saveCount/100 )%10]+ZenkakuNumbers[( slot.saveCount/10 )%10]+ZenkakuNumbers[( slot.saveCount%10 )];
 					string sPlace = "ERROR";
-					if( slot.IsFlagSet( 2 ) ) {
+					if( slot.IsFlagSet( Define.FLAG_GAME_CLEARED ) ) {
 						sPlace = Data.GetText( 3065 );
-						f_sprite.SetSprite( slot.IsFlagSet( 16 ) ? "medal_good" : "medal_bad", medalPartName );
+						f_sprite.SetSprite( slot.IsFlagSet( Define.FLAG_GOOD_END_CLEARED ) ? "medal_good" : "medal_bad", medalPartName );
 						f_sprite.Show( medalPartName );
 					}
 					else {
@@ -723,7 +723,7 @@ namespace Evlelia
 					f_sprite.SetText( sName, textPlayerName );
 					f_sprite.SetText( sSaveCount, textSaveCount );
 					f_sprite.SetText( sPlace, textSaveTo );
-					f_sprite.SetText( sPlayTime, textPlayName );
+					f_sprite.SetText( sPlayTime, textPlayTime );
 					f_sprite.SetSprite( spriteFace, facePartName );
 					f_sprite.EnableButton( SlotButtonNames[i] );
 				} else {
@@ -731,7 +731,7 @@ namespace Evlelia
 					f_sprite.SetText( string.Empty, textPlayerName );
 					f_sprite.SetText( string.Empty, textSaveCount );
 					f_sprite.SetText( Data.GetText( 3060 ), textSaveTo );
-					f_sprite.SetText( string.Empty, textPlayName );
+					f_sprite.SetText( string.Empty, textPlayTime );
 					f_sprite.SetSprite( string.Empty, facePartName );
 					if( f_mode == Mode.Load ) {
 						// Empty slots cannot be chosen for loading, but they remain selectable as

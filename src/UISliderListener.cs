@@ -7,7 +7,7 @@ namespace Evlelia
 	{
 		private bool f_changed = false;
 		private UISlider f_uiSlider = null;
-		private float f_sliderVolme = 1.0f;
+		private float f_sliderValue = 1.0f;
 
 		public UISliderListener()
 		{
@@ -40,12 +40,12 @@ namespace Evlelia
 		{
 			f_changed = true;
 			// Keeps the last value read; 1.0 until the slider first changes.
-			f_sliderVolme = f_uiSlider.value;
+			f_sliderValue = f_uiSlider.value;
 		}
 
 		public float GetSliderVolume()
 		{
-			return f_sliderVolme;
+			return f_sliderValue;
 		}
 	}
 }
