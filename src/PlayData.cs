@@ -1289,14 +1289,14 @@ namespace Evlelia {
 					if (itemInfo != null) {
 						// A single-copy item already in the bag or the post is not delivered
 						// again.
-						var ratefisher = true;
+						var deliverable = true;
 						if (HaveItemInBag(itemInfo.serialNo) || HaveItemInPost(itemInfo.serialNo)) {
 							if (!itemInfo.haveMany) {
-								ratefisher = false;
+								deliverable = false;
 							}
 						}
 
-						if (ratefisher) {
+						if (deliverable) {
 							var itemNum = shopItemInfo.itemNum;
 							// Delivery is split into post entries of at most maxNum. For example,
 							// 25 items with maxNum 10 become entries of 10, 10 and 5. If the post
