@@ -388,7 +388,7 @@ namespace Evlelia {
 					textNo = 2145;
 				}
 				Work.okDialog.SetMessage(Data.GetText(textNo));
-				Work.okDialog.Open(PHASE_WARNING);
+				Work.okDialog.Open(Define.LAYER_UI);
 			}
 			else if(Work.okDialog.IsMenuDecided()) {
 				if(Work.okDialog.IsOpened()) {
@@ -418,7 +418,7 @@ namespace Evlelia {
 				Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
 				Work.yesNoDialog.SetPauseGroup(GetPauseGroup());
 				Work.yesNoDialog.SetMessage(Data.GetText(f_shopItemType == Define.SHOP_ITEM_TYPE_BIGINNER_SET ? 2100 : 2110));
-				Work.yesNoDialog.Open(PHASE_WARNING);
+				Work.yesNoDialog.Open(Define.LAYER_UI);
 			}
 			else {
 				if(Work.yesNoDialog.IsMenuDecided()) {
@@ -506,7 +506,7 @@ namespace Evlelia {
 				/// ダイアログ作成
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				Work.okDialog.SetMessage(Data.GetText(2070));
-				Work.okDialog.Open(PHASE_WARNING);
+				Work.okDialog.Open(Define.LAYER_UI);
 			}
 			else if(Work.okDialog.IsMenuDecided()) {
 				/// ダイアログ開閉設定
@@ -663,7 +663,7 @@ namespace Evlelia {
 				f_shopItemType = shopItemInfo.no;
 				Work.shopItemPurchaseDialog = AddTask(typeof(ShopItemPurchaseDialog)) as ShopItemPurchaseDialog;
 				Work.shopItemPurchaseDialog.SetShopItemNo(f_shopItemType);
-				Work.shopItemPurchaseDialog.Open(PHASE_WARNING);
+				Work.shopItemPurchaseDialog.Open(Define.LAYER_UI);
 			}
 			else {
 				if(Work.shopItemPurchaseDialog.IsMenuDecided()) {
@@ -837,7 +837,7 @@ namespace Evlelia {
 					Work.okDialog.SetMessage(Data.GetText(2020));
 				}
 
-				Work.okDialog.Open(PHASE_WARNING);
+				Work.okDialog.Open(Define.LAYER_UI);
 			}
 			else {
 				// ダイアログ完了時にフェーズ変更
@@ -873,7 +873,7 @@ namespace Evlelia {
 				sound.effect.Play(Define.SE_ERROR, false, 0f);
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				Work.okDialog.SetMessage(Data.GetText(2030));
-				Work.okDialog.Open(PHASE_WARNING);
+				Work.okDialog.Open(Define.LAYER_UI);
 			}
 			else {
 				if(Work.okDialog.IsMenuDecided()) {
@@ -904,7 +904,7 @@ namespace Evlelia {
 				sound.effect.Play(Define.SE_ERROR, false, 0f);
 				Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
 				Work.okDialog.SetMessage("ウケトリボックスが\nいっぱいです！");
-				Work.okDialog.Open(PHASE_WARNING);
+				Work.okDialog.Open(Define.LAYER_UI);
 			}
 			else {
 				if(Work.okDialog.IsMenuDecided()) {
@@ -996,7 +996,7 @@ namespace Evlelia {
 				string message = Data.GetText(2060);
 				message = message.Replace("<N>", "" + count);
 				Work.okDialog.SetMessage(message);
-				Work.okDialog.Open(PHASE_WARNING);
+				Work.okDialog.Open(Define.LAYER_UI);
 			}
 			else {
 				if(Work.okDialog.IsMenuDecided()) {

@@ -606,7 +606,7 @@ namespace Evlelia {
                 Work.yesNoDialog = AddTask(typeof(YesNoDialog)) as YesNoDialog;
                 Work.yesNoDialog.SetPauseGroup(PauseGroup.C);
                 Work.yesNoDialog.SetMessage(Data.GetText(1340));
-                Work.yesNoDialog.Open(PHASE_RESTORE_CONFIRM);
+                Work.yesNoDialog.Open(Define.LAYER_UI_2);
             }else
             if (Work.yesNoDialog.IsMenuDecided()){
                 if (Work.yesNoDialog.IsOpened()){
@@ -652,7 +652,7 @@ namespace Evlelia {
                 Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
                 Work.okDialog.SetPauseGroup(PauseGroup.C);
                 Work.okDialog.SetMessage(Data.GetText(1350));
-                Work.okDialog.Open(PHASE_RESTORE_CONFIRM);
+                Work.okDialog.Open(Define.LAYER_UI_2);
             }else
             if (Work.okDialog.IsMenuDecided()){
                 if (Work.okDialog.IsOpened()){
@@ -672,7 +672,7 @@ namespace Evlelia {
                 Work.okDialog = AddTask(typeof(OKDialog)) as OKDialog;
                 Work.okDialog.SetPauseGroup(PauseGroup.C);
                 Work.okDialog.SetMessage(Data.GetText(1351));
-                Work.okDialog.Open(PHASE_RESTORE_CONFIRM);
+                Work.okDialog.Open(Define.LAYER_UI_2);
                 // Plays the error sound once, on the first frame of the error phase.
                 sound.effect.Play(Define.SE_ERROR, false, 0.0f, 0.0f, 0.0f, Sound.Effect.Channel.Error);
             }else
