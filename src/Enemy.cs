@@ -647,7 +647,7 @@ namespace Evlelia
             // 復活する
 
             EnemyEventInfo enemyEventInfo = Data.GetEnemyEventInfo(f_uniqueID);
-            if (enemyEventInfo.resurrected == true && f_recoveryTime != 0 && f_recoveryTime <= Work.playData.playTime)
+            if (enemyEventInfo != null && enemyEventInfo.resurrected == true && f_recoveryTime != 0 && f_recoveryTime <= Work.playData.playTime)
             {
                 f_recoveryTime = 0;
                 f_lifePoint = f_lifePointMax;
@@ -768,7 +768,7 @@ namespace Evlelia
                         return Direction.Left;
                     }
 
-                    if (mapChipNo + 1 == mapChipNoOfPlayer + layerSize.w * i)
+                    if (mapChipNo + mapChipWidth == mapChipNoOfPlayer + layerSize.w * i)
                     {
                         return Direction.Right;
                     }
@@ -810,7 +810,7 @@ namespace Evlelia
             if (Work.player != null)
             {
                 Vector3 playerPosition = Work.player.GetPosition();
-                return Mathf.CalcDistance(GetPosition().x + (f_size.w - Define.MAP_CHIP_SIZE_W) / 2, GetPosition().y - (f_size.d - Define.MAP_CHIP_SIZE_D) / 2,
+                return Mathf.CalcDistance(GetPosition().x + (f_size.w - Define.MAP_CHIP_SIZE_W) / 2, GetPosition().y + (f_size.d - Define.MAP_CHIP_SIZE_D) / 2,
                     playerPosition.x, playerPosition.y);
             }
 

@@ -103,6 +103,20 @@ public class BattleTests : IDisposable
 	}
 	
 	[Fact]
+	public void AnEnemyThatNoEventPlacedGoesOnPastItsDeath()
+	{
+		Start();
+		// As a spider's babies or a boss's other parts: an ID with no 敵 event row.
+		Zombie().SetUniqueID(0);
+		Zombie().SetLifePoint(1);
+		UseItem(1);
+		Do("tap button_close\nwait 60");
+		Assert.Equal(1, StrikeZombie());
+		Do("wait 120");
+		Assert.Equal(0, Zombie().GetLifePoint());
+	}
+	
+	[Fact]
 	public void PoisonTakesALifePointAHalfSecondAndTheAntidoteCuresIt()
 	{
 		Start();
