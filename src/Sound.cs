@@ -61,17 +61,19 @@ namespace Evlelia
 		private int f_forceMuteTime;
 
 		/// <summary>
-		/// Edge-triggered on the device's music state: volumes are saved and zeroed once when it
-		/// starts, and restored once when it stops. The saved values share storage with OnSuspend,
-		/// so a suspend while device music plays overwrites them with zeros.
+		/// Edge-triggered on the device's music state: volumes are zeroed once when it starts, and
+		/// restored once when it stops. The saved values share storage with OnSuspend, so they are
+		/// saved only when no mute after a suspend is running.
 		/// </summary>
 		public override void OnUpdate ()
 		{
 			if (UtilityPlugin.IsMusicPlaying () && !f_musicPlaying) {
 				f_musicPlaying = true;
-				f_tempStreamVolume = stream.GetSystemVolume ();
-				f_tempEffectVolume = effect.GetSystemVolume ();
-				f_tempVoiceVolume = voice.GetSystemVolume ();
+				if (f_forceMuteTime <= 0) {
+					f_tempStreamVolume = stream.GetSystemVolume ();
+					f_tempEffectVolume = effect.GetSystemVolume ();
+					f_tempVoiceVolume = voice.GetSystemVolume ();
+				}
 				stream.SetSystemVolume (0.0f);
 				effect.SetSystemVolume (0.0f);
 				voice.SetSystemVolume (0.0f);
@@ -85,13 +87,14 @@ namespace Evlelia
 		}
 
 		/// <summary>
-		/// Restores the saved system volumes exactly once, on the frame the countdown reaches zero;
-		/// while it is above zero every group stays at zero.
+		/// Restores the saved system volumes exactly once, on the frame the countdown reaches zero,
+		/// unless device music plays, whose stop restores them; while it is above zero every group
+		/// stays at zero.
 		/// </summary>
 		public override void OnLateUpdate ()
 		{
 			if (f_forceMuteTime > 0) {
-				if (--f_forceMuteTime <= 0) {
+				if (--f_forceMuteTime <= 0 && !f_musicPlaying) {
 					stream.SetSystemVolume (f_tempStreamVolume);
 					effect.SetSystemVolume (f_tempEffectVolume);
 					voice.SetSystemVolume (f_tempVoiceVolume);
@@ -102,8 +105,9 @@ namespace Evlelia
 		public override void OnSuspend ()
 		{
 			// Only save the volumes when no mute is already running; a second suspend inside the
-			// window would otherwise save the zeros set by the first and restore silence.
-			if (f_forceMuteTime <= 0) {
+			// window, or one while device music plays, would otherwise save zeros and restore
+			// silence.
+			if (f_forceMuteTime <= 0 && !f_musicPlaying) {
 				f_tempStreamVolume = stream.GetSystemVolume ();
 				f_tempEffectVolume = effect.GetSystemVolume ();
 				f_tempVoiceVolume = voice.GetSystemVolume ();
