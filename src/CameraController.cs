@@ -223,7 +223,7 @@ namespace Evlelia
 				// 270° = 0 and sin 270° = -1.
 				f_targetCamera.SetPosition(targetPoint.x + Mathf.Cos(angle) * f_param.distance, f_param.height, targetPoint.z + Mathf.Sin(angle) * f_param.distance);	// カメラの位置を設定
 				// Aiming must come after positioning, so the view is taken from the new position.
-				f_targetCamera.LookAt(targetPoint);												// カメラの注視点を設定
+				f_targetCamera.LookAt(targetPoint, f_param.upDirection);												// カメラの注視点を設定
 			}
 		}
 
